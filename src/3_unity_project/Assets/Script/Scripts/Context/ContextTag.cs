@@ -1,0 +1,7 @@
+namespace com.bribevex.Context
+{
+    public enum ContextTag
+    {
+        SceneMask,      // Context 层级
+    }
+}

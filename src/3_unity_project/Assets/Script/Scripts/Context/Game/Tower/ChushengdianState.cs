@@ -1,0 +1,9 @@
+namespace com.bribevex.Context.Game.Tower
+{
+    public enum ChushengdianState
+    {
+        Stand,
+        Guanbi,
+        Dakai
+    }
+}

@@ -1,0 +1,9 @@
+namespace com.bribevex.Context.Game.Tower
+{
+    public enum JidiState
+    {
+        Stand,
+        Victory,
+        Failure
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.bribevex.Context.UI
+{
+    public enum UITag
+    {
+        UIMask,      // UI 层级
+    }
+}

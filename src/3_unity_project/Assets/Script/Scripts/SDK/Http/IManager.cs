@@ -1,0 +1,7 @@
+namespace com.bribevex.SDK.Http
+{
+    public interface IManager
+    {
+        void Init();
+    }
+}

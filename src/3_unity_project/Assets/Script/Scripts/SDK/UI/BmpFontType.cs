@@ -1,0 +1,7 @@
+namespace com.bribevex.SDK.UI
+{
+    public enum BmpFontType
+    {
+        TimeNumber = 0,
+    }
+}

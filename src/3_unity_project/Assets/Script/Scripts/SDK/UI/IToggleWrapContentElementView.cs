@@ -1,0 +1,7 @@
+namespace com.bribevex.SDK.UI
+{
+    public interface IToggleWrapContentElementView
+    {
+        bool IsToggle { set; }
+    }
+}

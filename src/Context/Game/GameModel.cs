@@ -1,0 +1,11 @@
+using com.bribevex.Common;
+
+namespace com.bribevex.Context.Game
+{
+	/// <summary>
+	/// 数据中心
+	/// </summary>
+	public class GameModel : Singleton<GameModel>
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace com.bribevex.Common
+{ 
+	public class CentreServerSystemTimeManager:SystemTimeManager
+	{
+		public CentreServerSystemTimeManager()
+		{
+		}
+    }
+}

@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+
+namespace com.bribevex.Common
+{
+    public class DailyRefreshTimeManager
+    {
+        public class RefreshData
+        {
+            public class RefreshAction
+            {
+                public long LastRefreshTime;
+                public Action Action;
+            }
+
+            public List<RefreshAction> ActionPairs;
+
+            public bool IsDaily;
+
+            public WeekTimeSpanOfDayArray TimeSpans;
+
+            public bool Valid
+            {
+                get { return (TimeSpans != null && ActionPairs != null); }
+            }
+
+            public void OnHumanLogout()
+            {
+                ActionPairs.Clear();
+            }
+        }
+
+        public void OnLoadTable()
+        {
+        }
+
+        public void OnHumanLogout()
+        {
+            foreach (var pair in _observers)
+            {
+                pair.Value.OnHumanLogout();
+            }
+        }
+
+        public void AddObserver(string timeString, Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
+        {
+            var nodeGUID = ManagerMediator.GuidGenerator.GenerateGUID(ObjectType.Observer).ToString();
+            if (int.MaxValue == ManagerMediator.SystemTimeManager.ServerTime)
+            {
+                LogManager.LogError("服务器时间未初始化，说明还未登陆，那你不能在这个时刻注册，改到OnHumanLogin去注册");
+                return;
+            }
+            
+            long lastRefreshTime = int.MaxValue != lastRefreshTimeFunc
+                ? lastRefreshTimeFunc
+                : ManagerMediator.SystemTimeManager.ServerTime;
+            var timeSpan = TimeSpan.Parse(timeString);
+            List<TimeSpanOfDayArrayElement> spanOfDayArrayElements = new List<TimeSpanOfDayArrayElement>();
+            spanOfDayArrayElements.Add(new TimeSpanOfDayArrayElement()
+            {
+                TimeSpan = timeSpan,
+                Valid = true
+            });
+            var weekTimeSpanOfDayArray = new TimeSpanOfDayArray(spanOfDayArrayElements);
+            var action = new RefreshData.RefreshAction
+            {
+                LastRefreshTime = lastRefreshTime,
+                Action = refreshAction
+            };
+            if (!_observers.ContainsKey(nodeGUID))
+            {
+                _observers.Add(nodeGUID,
+                    new RefreshData()
+                    {
+                        TimeSpans = new WeekTimeSpanOfDayArray(weekTimeSpanOfDayArray),
+                        ActionPairs = new List<RefreshData.RefreshAction>()
+                        {
+                            action
+                        }
+                    });
+            }
+            else
+            {
+                _observers[nodeGUID].TimeSpans = new WeekTimeSpanOfDayArray(weekTimeSpanOfDayArray);
+                    
+
+                _observers[nodeGUID].ActionPairs.Add(action);
+            }
+        }
+
+        public void AddZeroObserver(Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
+        {
+            AddObserver("00:00:00", refreshAction, lastRefreshTimeFunc);
+        }
+
+        public void Tick()
+        {
+            foreach (var pair in _observers)
+            {
+                if (!pair.Value.Valid) continue;
+                foreach (var timeSpan in pair.Value.TimeSpans.Elements)
+                {
+                    foreach (var pair2 in pair.Value.ActionPairs.Where(pair2 =>
+                        !timeSpan.IsWeek || ManagerMediator.SystemTimeManager.NeedReset(timeSpan.WeekDay, 
+                            timeSpan.TimeSpan, pair2.LastRefreshTime)))
+                    {
+                        if (!timeSpan.IsWeek && !ManagerMediator.SystemTimeManager.NeedReset(timeSpan.TimeSpan, pair2.LastRefreshTime)) continue;
+                        pair2.Action();
+                        pair2.LastRefreshTime = ManagerMediator.SystemTimeManager.ServerTime;
+                    }
+                }
+            }
+        }
+
+        public long GetNextRefreshIntervalTime(string observerName)
+        {
+            RefreshData refreshData;
+            if (!_observers.TryGetValue(observerName, out refreshData) || !refreshData.Valid)
+                return int.MaxValue;
+
+            foreach (var timeSpan in refreshData.TimeSpans.Elements)
+            {
+                long lastResetTime;
+                if (ManagerMediator.SystemTimeManager.TryGetTodayResetTime(timeSpan.TimeSpan, out lastResetTime))
+                {
+                    foreach (var refreshAction in refreshData.ActionPairs)
+                    {
+                        if (lastResetTime > refreshAction.LastRefreshTime && lastResetTime < ManagerMediator.SystemTimeManager.ServerTime)
+                            return (long)(lastResetTime*0.001f);
+                    }   
+                }
+            }
+
+            return ManagerMediator.SystemTimeManager.GetCurrentTimeToTargerTime(ContainerUtils.First<WeekTimeSpanOfDayArrayElement>(refreshData.TimeSpans.Elements).TimeSpan);
+        }
+
+        readonly Dictionary<string, RefreshData> _observers = new Dictionary<string, RefreshData>();
+    }
+}

@@ -1,0 +1,29 @@
+using Context.Game.Pirate;
+using UnityEngine;
+using com.bribevex.Common;
+using com.bribevex.Common.FuBen;
+using com.bribevex.Common.ShangHuang;
+using com.bribevex.Context.Game.MiGong;
+using com.bribevex.SDK.Sings;
+using com.bribevex.SDK.Sings.Message;
+
+namespace com.bribevex.Context.Game.Player
+{
+    public abstract class PlayerBaseCommand : CommandBase
+    {
+        [Inject]
+        public PlayerModel Model { get; set; }
+
+        [Inject]
+        public PlayerSignalManager SignalManager { get; set; }
+
+        [Inject]
+        public IGSService Service { get; set; }
+    }
+
+    public abstract class PlayerBaseMessageHandleCommand : PlayerBaseCommand, IMessageHandleCommand
+    {
+        [Inject]
+        public object MessageContent { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace com.bribevex.Context.Game.Tower
+{
+    public class TowerRoot : ContextRoot<TowerRoot, TowerContext>
+    {
+        private void Awake()
+        {
+            Context = new TowerContext(this);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace com.bribevex.Activity
+{
+    public enum OpenRedPacketType
+    {
+        VideoRedPacket,
+        LevelRedPacket,
+        Other,
+    }
+}

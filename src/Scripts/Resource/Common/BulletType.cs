@@ -1,0 +1,10 @@
+namespace com.bribevex.Common
+{
+	public enum BulletType
+	{
+		Single = 0,
+        Double,
+        Laser,
+        Ball,
+	}
+}

@@ -1,0 +1,10 @@
+namespace com.bribevex.Common
+{
+    public enum DayType
+    {
+        Morning,
+        Noon,
+        Dusk,
+        Night,
+    }
+}

@@ -1,0 +1,8 @@
+namespace com.bribevex.Common
+{
+    public enum Entrance
+    {
+        Game,
+        EditorBuilder
+    }
+}

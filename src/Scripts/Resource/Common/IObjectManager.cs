@@ -1,0 +1,8 @@
+namespace com.bribevex.Common
+{
+    public interface IObjectManager
+    {
+        void Tick(float deltaTimeInSecond);
+        void Destroy();
+    }
+}

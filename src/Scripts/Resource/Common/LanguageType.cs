@@ -1,0 +1,9 @@
+namespace com.bribevex.Common
+{
+    public enum LanguageType
+    {
+        SimplifiedChinese,
+        TraditionalChinese,
+        English
+    }
+}

@@ -1,0 +1,4 @@
+namespace com.bribevex.Common
+{
+    public delegate void ProgressDelegate(long fileSize,long processSize);
+}

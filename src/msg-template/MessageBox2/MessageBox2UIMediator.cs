@@ -1,0 +1,28 @@
+using TMPro;
+
+using com.bribevex.Common;
+using com.bribevex.SDK.UI;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace com.bribevex.Context.UI 
+{
+    public class MessageBox2UIMediator : UIBaseUIMediator
+    {
+	    [Inject]
+	    public MessageBox2UIView View { get; set; }
+
+        public override void OnRegister()
+        {
+	        View.OnClickSignal.AddListener(OnClick);
+	        base.OnRegister();
+        }
+        
+        public override void OnRemove()
+        {
+	        base.OnRemove();
+            View.OnClickSignal.RemoveListener(OnClick);
+            ViewEventTriggerActions = null;
+        }
+    }
+}

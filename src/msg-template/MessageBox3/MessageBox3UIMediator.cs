@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using TMPro;
+
+using com.bribevex.Common;
+using com.bribevex.SDK.UI;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace com.bribevex.Context.UI 
+{
+    public class MessageBox3UIMediator : UIBaseUIMediator
+    {
+	    [Inject]
+	    public MessageBox3UIView View { get; set; }
+
+        public override void OnRegister()
+        {
+	        View.OnClickSignal.AddListener(OnClick);
+	        ViewEventTriggerActions = new Dictionary<EventTriggerListener, Action>
+	        {
+	            {
+		            View.Cancel, () =>
+		            {
+			            ManagerMediator.AudioManager.PlayAudio(AudioId.Close);
+			            UISignalManager.CloseUISignal.Dispatch(View.UIName);
+		            }
+	            },
+	        };
+	        base.OnRegister();
+        }
+        
+        public override void OnRemove()
+        {
+	        base.OnRemove();
+            View.OnClickSignal.RemoveListener(OnClick);
+            ViewEventTriggerActions = null;
+        }
+    }
+}

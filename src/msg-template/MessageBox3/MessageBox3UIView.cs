@@ -1,0 +1,43 @@
+using TMPro;
+
+using com.bribevex.Common;
+using com.bribevex.SDK.UI;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace com.bribevex.Context.UI
+{
+	public class MessageBox3UIView :UIBaseUIView
+	{
+		[AutoUIInject("Panel/Title/Text")]
+		public Text Title;
+		[AutoUIInject("Panel/Content")]
+		public Text Content;
+
+		[AutoUIInject("Panel/Confirm/Text")]
+		public Text ConfirmText;
+		[AutoUIInject("Panel/Confirm")]
+		public EventTriggerListener Confirm;
+        [AutoUIInject("Panel/Cancel")]
+		public EventTriggerListener Cancel;
+
+		protected override void InitAfterShow()
+		{
+			base.InitAfterShow();
+
+			var openParam = ShowParams.GetParam<OpenMessageBoxCommand.CommandParam>(0);
+
+			if (openParam == null)
+			{
+				return;
+			}
+
+			Title.text = openParam.TitleString;
+			Content.text = openParam.ContentString1;
+
+			ConfirmText.text = openParam.ConfirmString;
+
+			Confirm.OnClickDelegate = (go, _) => { openParam.ConfirmAction(); };
+		}
+	}
+}

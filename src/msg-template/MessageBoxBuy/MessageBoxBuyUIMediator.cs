@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using TMPro;
+
+using com.bribevex.Common;
+using com.bribevex.SDK.UI;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace com.bribevex.Context.UI 
+{
+    public class MessageBoxBuyUIMediator : UIBaseUIMediator
+    {
+	    [Inject]
+	    public MessageBoxBuyUIView View { get; set; }
+
+        public override void OnRegister()
+        {
+	        View.OnClickSignal.AddListener(OnClick);
+	        ViewEventTriggerActions = new Dictionary<EventTriggerListener, Action>
+	        {
+	            {
+		            View.Quit, () => { UISignalManager.CloseUISignal.Dispatch(View.UIName); }
+	            },
+	        };
+	        base.OnRegister();
+        }
+        
+        public override void OnRemove()
+        {
+	        base.OnRemove();
+            View.OnClickSignal.RemoveListener(OnClick);
+            ViewEventTriggerActions = null;
+        }
+    }
+}
