@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using PublicSystem;
 namespace com.bribevex.Common
 {
     public class SystemTimeManager

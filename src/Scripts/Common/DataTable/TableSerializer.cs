@@ -289,7 +289,7 @@ namespace com.bribevex.Common
                     value = 0.0;
                     return;
                 }
-                value = StringUtils.ToFloat(subString);
+                value = StringUtils.ToDouble(subString);
             }
             catch (System.Exception crtlFExp)
             {

@@ -1,6 +1,3 @@
-using com.bribevex.Common.DataPacker;
-using com.bribevex.Common.Structs;
-using com.bribevex.Common.Draw;
 using UnityEngine;
 
 namespace com.bribevex.Common

@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using com.bribevex.Common;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class CountDownTimeManagerTests
+    {
+        // frames of 0.1 s, each ticking the manager as CommonManager.Tick does
+        private static void Run(float seconds)
+        {
+            for (int i = 0; i < (int)(seconds * 10); i++)
+            {
+                UnityEngine.Time.Advance(0.1f);
+                Singleton<CountDownTimeManager>.Instance.Tick(0.1f);
+            }
+        }
+
+        [Fact]
+        public void CountsDownOncePerSecondThenStops()
+        {
+            var counted = new List<int>();
+            Assert.True(Singleton<CountDownTimeManager>.Instance.AddEveryDelegateToTimeCalc("test-3s", 3f, x => counted.Add(x)));
+            Assert.Equal(new[] { 3 }, counted);
+
+            Run(4f);
+            int calls = counted.Count;
+            Run(3f);
+
+            Assert.Equal(calls, counted.Count);
+            Assert.Equal(0, counted[calls - 1]);
+            Assert.Contains(2, counted);
+            Assert.Contains(1, counted);
+            for (int i = 1; i < calls; i++)
+            {
+                Assert.True(counted[i] <= counted[i - 1]);
+            }
+        }
+
+        [Fact]
+        public void RemovedCountDownCallsNoMore()
+        {
+            var counted = new List<int>();
+            string key = Singleton<CountDownTimeManager>.Instance.AddEveryDelegateToTimeCalc(10f, x => counted.Add(x));
+            Run(2.5f);
+            int calls = counted.Count;
+
+            Assert.True(Singleton<CountDownTimeManager>.Instance.RemoveFromTimeCalc(key));
+            Run(3f);
+
+            Assert.Equal(calls, counted.Count);
+            Assert.Equal(-1f, Singleton<CountDownTimeManager>.Instance.GetCalcTime(key));
+            Assert.False(Singleton<CountDownTimeManager>.Instance.RemoveFromTimeCalc(key));
+        }
+    }
+}
