@@ -11,7 +11,7 @@ namespace Game.Tests
         {
             for (int i = 0; i < (int)(seconds * 10); i++)
             {
-                UnityEngine.Time.Advance(0.1f);
+                UnityEngine.EngineHost.Step(1, 0.1f);
                 Singleton<CountDownTimeManager>.Instance.Tick(0.1f);
             }
         }

@@ -1,8 +1,18 @@
 // Stand-in for UnityEngine.Mathf (Unity's engine is not available here).
+using System;
+
 namespace UnityEngine
 {
     public static class Mathf
     {
         public static readonly float Epsilon = float.Epsilon;
+
+        public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
+        public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
+        public static float Min(float a, float b) { return a < b ? a : b; }
+        public static int Min(int a, int b) { return a < b ? a : b; }
+        public static float Max(float a, float b) { return a > b ? a : b; }
+        public static int Max(int a, int b) { return a > b ? a : b; }
+        public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
     }
 }

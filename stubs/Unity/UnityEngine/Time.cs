@@ -4,13 +4,21 @@ namespace UnityEngine
 {
     public static class Time
     {
-        // seconds since the start
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float fixedDeltaTime = 0.02f;
+        public static float timeScale = 1f;
+        public static int frameCount { get; private set; }
+
+        // seconds since the start, whatever the time scale
         public static float realtimeSinceStartup { get; private set; }
 
-        // the frame loop's entry: one frame of deltaTime seconds has passed
-        public static void Advance(float deltaTime)
+        internal static void BeginFrame(float unscaledDeltaTime)
         {
-            realtimeSinceStartup += deltaTime;
+            realtimeSinceStartup += unscaledDeltaTime;
+            deltaTime = unscaledDeltaTime * timeScale;
+            time += deltaTime;
+            frameCount++;
         }
     }
 }

@@ -1,0 +1,207 @@
+// Stand-in for what the Unity player does around the game (Unity's engine is not available here):
+// the host's one entry. It sets the folders, steps frames of a fixed delta time, sends a click or a
+// press-drag-release to an object given by its path, and prints the screen.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace UnityEngine
+{
+    public static class EngineHost
+    {
+        public static void Init(string persistentDataPath)
+        {
+            Application.persistentDataPath = Path.GetFullPath(persistentDataPath);
+            Directory.CreateDirectory(Application.persistentDataPath);
+        }
+
+        public static bool QuitRequested
+        {
+            get { return Application.s_Quitting; }
+        }
+
+        public static void Step(int frames, float deltaTime)
+        {
+            for (int i = 0; i < frames; i++)
+            {
+                PlayerLoop.Frame(deltaTime);
+            }
+        }
+
+        public static void Focus(bool focus)
+        {
+            PlayerLoop.Broadcast("OnApplicationFocus", focus);
+        }
+
+        public static void Pause(bool pause)
+        {
+            PlayerLoop.Broadcast("OnApplicationPause", pause);
+        }
+
+        public static void Quit()
+        {
+            PlayerLoop.Broadcast("OnApplicationQuit", null);
+        }
+
+        // an object by its path from a root, "UIRoot/Canvas/Panel/Button"
+        public static GameObject Find(string path)
+        {
+            foreach (GameObject root in PlayerLoop.Roots.ToArray())
+            {
+                if (root.name == path)
+                {
+                    return root;
+                }
+                if (path.StartsWith(root.name + "/"))
+                {
+                    Transform found = root.transform.Find(path.Substring(root.name.Length + 1));
+                    if (null != found)
+                    {
+                        return found.gameObject;
+                    }
+                }
+            }
+            return null;
+        }
+
+        private static Vector2 ScreenPoint(GameObject go)
+        {
+            Canvas canvas = go.GetComponentInParent<Canvas>();
+            Camera camera = null == canvas ? Camera.main : canvas.renderMode == RenderMode.ScreenSpaceOverlay ? null : canvas.worldCamera;
+            return null == camera ? (Vector2)go.transform.position : (Vector2)camera.WorldToScreenPoint(go.transform.position);
+        }
+
+        private static Camera EventCamera(GameObject go)
+        {
+            Canvas canvas = go.GetComponentInParent<Canvas>();
+            return null == canvas ? Camera.main : canvas.worldCamera;
+        }
+
+        // the object, or its nearest parent, that takes the event
+        private static T Handler<T>(GameObject go) where T : class
+        {
+            for (Transform t = go.transform; null != (object)t; t = t.parent)
+            {
+                foreach (Component component in t.gameObject.m_Components)
+                {
+                    if (component is T handler && (!(component is Behaviour b) || b.enabled))
+                    {
+                        return handler;
+                    }
+                }
+            }
+            return null;
+        }
+
+        private static GameObject Target(string path)
+        {
+            GameObject go = Find(path);
+            if (null == go || !go.activeInHierarchy)
+            {
+                Debug.LogWarning("no active object at " + path);
+                return null;
+            }
+            return go;
+        }
+
+        public static bool Click(string path)
+        {
+            GameObject go = Target(path);
+            if (null == go)
+            {
+                return false;
+            }
+            PointerEventData data = new PointerEventData { position = ScreenPoint(go), pressEventCamera = EventCamera(go) };
+            data.pressPosition = data.position;
+            data.pointerPress = go;
+            Handler<IPointerDownHandler>(go)?.OnPointerDown(data);
+            Handler<IPointerUpHandler>(go)?.OnPointerUp(data);
+            IPointerClickHandler click = Handler<IPointerClickHandler>(go);
+            click?.OnPointerClick(data);
+            return true;
+        }
+
+        // press on from, drag in a few steps to the screen point of to, release there
+        public static bool Drag(string fromPath, string toPath)
+        {
+            GameObject from = Target(fromPath);
+            GameObject to = Target(toPath);
+            if (null == from || null == to)
+            {
+                return false;
+            }
+            Vector2 start = ScreenPoint(from), end = ScreenPoint(to);
+            PointerEventData data = new PointerEventData { position = start, pressPosition = start, pressEventCamera = EventCamera(from), pointerPress = from };
+            Handler<IPointerDownHandler>(from)?.OnPointerDown(data);
+            IDragHandler drag = Handler<IDragHandler>(from);
+            data.dragging = true;
+            const int steps = 5;
+            for (int i = 1; i <= steps; i++)
+            {
+                Vector2 next = start + (end - start) * ((float)i / steps);
+                data.delta = next - data.position;
+                data.position = next;
+                drag?.OnDrag(data);
+            }
+            data.dragging = false;
+            Handler<IPointerUpHandler>(from)?.OnPointerUp(data);
+            return true;
+        }
+
+        // every active object under the canvases, with its text and sprite; "*" marks what takes a click
+        public static string PrintScreen()
+        {
+            StringBuilder screen = new StringBuilder();
+            foreach (GameObject root in PlayerLoop.Roots.ToArray())
+            {
+                FindCanvases(root.transform, screen);
+            }
+            return screen.ToString();
+        }
+
+        private static void FindCanvases(Transform t, StringBuilder screen)
+        {
+            if (!t.gameObject.activeInHierarchy)
+            {
+                return;
+            }
+            if (null != t.gameObject.GetComponent<Canvas>())
+            {
+                Print(t, 0, screen);
+                return;
+            }
+            foreach (Transform child in t.m_Children.ToArray())
+            {
+                FindCanvases(child, screen);
+            }
+        }
+
+        private static void Print(Transform t, int depth, StringBuilder screen)
+        {
+            if (!t.gameObject.activeInHierarchy)
+            {
+                return;
+            }
+            screen.Append(' ', depth * 2).Append(t.name);
+            foreach (Component component in t.gameObject.m_Components)
+            {
+                if (component is Graphic graphic && graphic.enabled && null != graphic.ScreenLabel)
+                {
+                    screen.Append(' ').Append(graphic.ScreenLabel);
+                }
+            }
+            if (null != t.gameObject.GetComponent<IPointerClickHandler>() || null != t.gameObject.GetComponent<IPointerDownHandler>())
+            {
+                screen.Append(" *");
+            }
+            screen.AppendLine();
+            foreach (Transform child in t.m_Children.ToArray())
+            {
+                Print(child, depth + 1, screen);
+            }
+        }
+    }
+}

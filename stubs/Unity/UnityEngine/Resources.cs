@@ -1,0 +1,209 @@
+// Stand-in for UnityEngine.Resources (Unity's engine is not available here). Load(path) reads
+// Resources/<path>.<ext> beside the binaries: .bytes/.txt/.json is a TextAsset; .prefab is a UI
+// layout in plain text, one line per GameObject below the root:
+//     [-]path/below/root: ComponentType, ComponentType      ("-": starts inactive, "." is the root)
+// Art with no file is a blank placeholder named after its path.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        private static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
+        private static readonly Dictionary<string, Type> s_ComponentTypes = new Dictionary<string, Type>();
+
+        public static string Root
+        {
+            get { return Path.Combine(AppContext.BaseDirectory, "Resources"); }
+        }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            return Load(path, typeof(T)) as T;
+        }
+
+        public static Object Load(string path)
+        {
+            return Load(path, typeof(Object));
+        }
+
+        public static Object Load(string path, Type type)
+        {
+            string key = type.Name + ":" + path;
+            Object asset;
+            if (s_Loaded.TryGetValue(key, out asset) && asset)
+            {
+                return asset;
+            }
+            asset = LoadFile(path, type);
+            if (null == asset && (type == typeof(Sprite) || type == typeof(Texture2D) || type == typeof(Texture) || type == typeof(Material)
+                || type == typeof(Font) || type == typeof(AudioClip) || type == typeof(RenderTexture)))
+            {
+                asset = (Object)Activator.CreateInstance(type);
+                asset.name = Path.GetFileName(path);
+            }
+            if (null != asset)
+            {
+                s_Loaded[key] = asset;
+            }
+            return asset;
+        }
+
+        private static Object LoadFile(string path, Type type)
+        {
+            string directory = Path.Combine(Root, Path.GetDirectoryName(path) ?? string.Empty);
+            string fileName = Path.GetFileName(path);
+            if (!Directory.Exists(directory))
+            {
+                return null;
+            }
+            foreach (string file in Directory.GetFiles(directory, fileName + ".*"))
+            {
+                if (Path.GetFileNameWithoutExtension(file) != fileName)
+                {
+                    continue;
+                }
+                string extension = Path.GetExtension(file).ToLowerInvariant();
+                if ((extension == ".bytes" || extension == ".txt" || extension == ".json") && type.IsAssignableFrom(typeof(TextAsset)))
+                {
+                    return new TextAsset(File.ReadAllBytes(file)) { name = fileName };
+                }
+                if (extension == ".prefab" && type.IsAssignableFrom(typeof(GameObject)))
+                {
+                    return LoadLayout(fileName, File.ReadAllLines(file, Encoding.UTF8));
+                }
+            }
+            return null;
+        }
+
+        private static GameObject LoadLayout(string name, string[] lines)
+        {
+            GameObject root = new GameObject(name, true, true);
+            foreach (string raw in lines)
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#"))
+                {
+                    continue;
+                }
+                bool inactive = line.StartsWith("-");
+                int colon = line.IndexOf(':');
+                string path = (colon < 0 ? line : line.Substring(0, colon)).TrimStart('-').Trim();
+                GameObject go = path == "." ? root : Touch(root, path);
+                if (inactive)
+                {
+                    go.m_ActiveSelf = false;
+                }
+                if (colon < 0)
+                {
+                    continue;
+                }
+                foreach (string typeName in line.Substring(colon + 1).Split(','))
+                {
+                    if (typeName.Trim().Length > 0)
+                    {
+                        PlayerLoop.Attach(go, ComponentType(typeName.Trim()));
+                    }
+                }
+            }
+            return root;
+        }
+
+        // the object at path below root, made with its parents if missing
+        private static GameObject Touch(GameObject root, string path)
+        {
+            Transform current = root.transform;
+            foreach (string part in path.Split('/'))
+            {
+                Transform next = current.Find(part);
+                if (null == next)
+                {
+                    GameObject child = new GameObject(part, true, true);
+                    child.transform.m_Parent = current;
+                    current.m_Children.Add(child.transform);
+                    next = child.transform;
+                }
+                current = next;
+            }
+            return current.gameObject;
+        }
+
+        private static Type ComponentType(string simpleName)
+        {
+            Type type;
+            if (s_ComponentTypes.TryGetValue(simpleName, out type))
+            {
+                return type;
+            }
+            foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type[] types;
+                try
+                {
+                    types = assembly.GetTypes();
+                }
+                catch (System.Reflection.ReflectionTypeLoadException e)
+                {
+                    types = e.Types;
+                }
+                foreach (Type t in types)
+                {
+                    if (null != t && t.Name == simpleName && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)
+                    {
+                        s_ComponentTypes[simpleName] = t;
+                        return t;
+                    }
+                }
+            }
+            throw new ArgumentException("no component type named " + simpleName);
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        private readonly byte[] m_Bytes;
+
+        public TextAsset(byte[] bytes)
+        {
+            m_Bytes = bytes;
+        }
+
+        public byte[] bytes
+        {
+            get { return m_Bytes; }
+        }
+
+        public string text
+        {
+            get { return Encoding.UTF8.GetString(m_Bytes); }
+        }
+    }
+
+    // art: blank placeholders, named after their path
+    public class Texture : Object
+    {
+    }
+
+    public class Texture2D : Texture
+    {
+    }
+
+    public class RenderTexture : Texture
+    {
+    }
+
+    public class Sprite : Object
+    {
+    }
+
+    public class Font : Object
+    {
+    }
+
+    public class AudioClip : Object
+    {
+    }
+}
