@@ -17,6 +17,7 @@ namespace UnityEngine
         public static string temporaryCachePath { get { return Path.Combine(persistentDataPath, "cache"); } }
 
         public static string identifier { get; internal set; } = "com.bribevex.tower";
+        public static string version { get; internal set; } = "1.0.0";
         public static int targetFrameRate = -1;
 
         public static bool isPlaying

@@ -23,7 +23,7 @@ namespace UnityEngine
                     foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
                         if (field.IsInitOnly || field.IsNotSerialized || !(field.IsPublic || field.IsDefined(typeof(SerializeField), true))
-                            || typeof(IDictionary).IsAssignableFrom(field.FieldType) || typeof(Delegate).IsAssignableFrom(field.FieldType))
+                            || (typeof(IDictionary).IsAssignableFrom(field.FieldType) && !field.FieldType.IsSerializable) || typeof(Delegate).IsAssignableFrom(field.FieldType))
                         {
                             continue;
                         }
@@ -31,6 +31,20 @@ namespace UnityEngine
                     }
                 }
                 return members;
+            }
+
+            // a [Serializable] class deriving from a dictionary is written by its fields, as Unity does
+            protected override JsonContract CreateContract(Type objectType)
+            {
+                JsonContract contract = typeof(IDictionary).IsAssignableFrom(objectType) && objectType.IsSerializable && !objectType.Namespace.StartsWith("System")
+                    ? CreateObjectContract(objectType)
+                    : base.CreateContract(objectType);
+                if (typeof(ISerializationCallbackReceiver).IsAssignableFrom(objectType))
+                {
+                    contract.OnSerializingCallbacks.Add((o, context) => ((ISerializationCallbackReceiver)o).OnBeforeSerialize());
+                    contract.OnDeserializedCallbacks.Add((o, context) => ((ISerializationCallbackReceiver)o).OnAfterDeserialize());
+                }
+                return contract;
             }
 
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)

@@ -15,5 +15,23 @@ namespace com.bribevex.Common
             }
             return default(T);
         }
+
+        /// <summary>
+        /// 最后一个元素，空则返回默认值
+        /// </summary>
+        public static T Last<T>(IList<T> list)
+        {
+            return list.Count > 0 ? list[list.Count - 1] : default(T);
+        }
+
+        /// <summary>
+        /// 复制到result（为null时新建）
+        /// </summary>
+        public static List<T> ToList<T>(IEnumerable<T> collection, List<T> result)
+        {
+            result = result ?? new List<T>();
+            result.AddRange(collection);
+            return result;
+        }
     }
 }

@@ -19,6 +19,14 @@ namespace com.bribevex.Common
             }
         }
 
+        public static void LogWarning(params object[] contents)
+        {
+            lock (s_LogLock)
+            {
+                Debug.LogWarning("W/[ClientLog]:" + DateTime.Now.ToString("dd HH:mm:ss fff", CultureInfo.InvariantCulture) + ":" + StringUtils.LinkText(contents));
+            }
+        }
+
         public static void LogError(params object[] contents)
         {
             lock (s_LogLock)

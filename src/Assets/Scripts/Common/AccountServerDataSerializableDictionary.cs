@@ -1,0 +1,9 @@
+using System;
+
+namespace com.bribevex.Common
+{
+    [Serializable]
+    public class AccountServerDataSerializableDictionary : SerializableDictionary<int, SystemSetting.AccountServerData>
+    {
+    }
+}
