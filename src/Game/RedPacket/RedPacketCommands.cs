@@ -1,15 +1,12 @@
 using com.bribevex.Activity;
-using com.bribevex.Channel;
 using com.bribevex.ChannelSDK;
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.UIDefine;
-using com.nbsp.materials;
 using UnityEngine;
-using Name = com.bribevex.Context.UI.UIDefine.Name;
 
 namespace com.bribevex.Context.Game.RedPacket
 {
+    using Name = com.bribevex.Context.UI.UIDefine.Name;
     #region 红包开始命令
 
     public class RedPacketStartCommand : CommandBase

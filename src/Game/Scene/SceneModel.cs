@@ -1,10 +1,9 @@
 using System.Collections.Generic;
 using com.bribevex.Common;
-using com.bribevex.Context.UI.UIDefine;
-using Name = com.bribevex.Context.UI.UIDefine.Name;
 
 namespace com.bribevex.Context.Game.Scene
 {
+    using Name = com.bribevex.Context.UI.UIDefine.Name;
     public class SceneModel : Singleton<SceneModel>, IModelSingleton
     {
         /// <summary>

@@ -1,7 +1,6 @@
 using strange.extensions.mediation.impl;
 using com.bribevex.SDK.UI;
 using com.bribevex.Common;
-using com.bribevex.Context.Report;
 using System;
 using System.Collections.Generic;
 using UDebug = UnityEngine.Debug;

@@ -1,7 +1,7 @@
 using com.bribevex.Activity;
 using com.bribevex.Context.Game.RedPacket;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using com.bribevex.SDK.Http;
 using com.bribevex.SDK.RedPacket;
 using System;

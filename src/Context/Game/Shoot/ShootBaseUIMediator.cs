@@ -3,7 +3,6 @@ using com.bribevex.Context.UI;
 using com.bribevex.SDK;
 using com.bribevex.SDK.Audio;
 using com.bribevex.SDK.UI;
-using com.bribevex.SDK.Util;
 
 using strange.extensions.mediation.api;
 using strange.extensions.mediation.impl;

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using com.bribevex.Common;
 using com.bribevex.SDK.UI;
 using UnityEngine;
-using Debug = com.bribevex.Common.Debug;
 
 namespace com.bribevex.Context.UI
 {

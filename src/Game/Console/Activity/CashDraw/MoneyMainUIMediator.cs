@@ -2,31 +2,16 @@ using System.Collections.Generic;
 using DataPacker;
 using DG.Tweening;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.Game.Statistics;
 using com.bribevex.Context.Game.RedPacket;
-using com.bribevex.Context.Game.Level;
 using com.bribevex.SDK;
 using strange.extensions.signal.impl;
 using strange.extensions.mediation.impl;
-using StateMachine;
-using Framework;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
 using com.bribevex.Common;
-using com.bribevex.Context.Game.Network;
 using com.bribevex.SDK.UI;
-using com.bribevex.Record;
 using com.bribevex.Context.Game;
-using com.bribevex.Context.Game.Rankis;
-using com.bribevex.Context.Game.TreasureBox;
-using com.bribevex.Context.Game.Utils.SDK;
-using ModularTween;
-using com.bribevex.Context.Game.StatemachineSupport;
-using com.bribevex.Context.Game.Utils;
-using com.bribevex.Chat.Data;
-using Event = com.bribevex.Context.Game.Utils.SDK.Event;
-using Utils = com.bribevex.Common.Utils;
 
 namespace com.bribevex.Context.Game.Activity
 {

@@ -5,21 +5,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using com.bribevex.Activity;
 using com.bribevex.Context.Game;
-using com.bribevex.Context.Game.Network;
 using com.bribevex.SDK;
-using com.bribevex.Context.Game.Utils.SDK;
-using com.bribevex.Context.Game.Item;
 using com.bribevex.Context.UI;
 using com.bribevex.Context.Game.RedPacket;
-using ModularTween;
-using Tweening = ModularTween.Tweening;
 using DataPacker;
-using BuryingPoint;
-using com.bribevex.Context.Game.Statistics;
-using com.bribevex.Context.Game.TreasureBox;
 using Color = UnityEngine.Color;
 using Transform = UnityEngine.Transform;
-using com.bribevex.Context.Game.Guide;
 namespace com.bribevex.Context.Game.Activity
 {
     public class MoneyMainUIView : ActivityBaseUIView

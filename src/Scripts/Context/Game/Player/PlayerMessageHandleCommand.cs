@@ -1,11 +1,5 @@
-using Context.Game.Pirate;
 using UnityEngine;
 using com.bribevex.Common;
-using com.bribevex.Common.FuBen;
-using com.bribevex.Common.ShangHuang;
-using com.bribevex.Context.Game.MiGong;
-using com.bribevex.SDK.Sings;
-using com.bribevex.SDK.Sings.Message;
 
 namespace com.bribevex.Context.Game.Player
 {

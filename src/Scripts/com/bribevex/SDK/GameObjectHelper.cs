@@ -1,3 +1,4 @@
+using com.bribevex.Common;
 using UnityEngine;
 
 namespace com.bribevex.SDK
@@ -30,6 +31,11 @@ namespace com.bribevex.SDK
         {
             T component = go.GetComponent<T>();
             return null != component ? component : go.AddComponent<T>();
+        }
+
+        public static T TouchAutoInjectUI<T>(this GameObject go) where T : AutoInjectUI
+        {
+            return AutoInjectUI.TouchAutoInjectUI<T>(go);
         }
 
         public static GameObject Instantiate(GameObject original, Transform parent, string name = null)

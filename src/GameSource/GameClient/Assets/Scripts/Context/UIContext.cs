@@ -5,10 +5,8 @@ using com.bribevex;
 using com.bribevex.Common;
 using com.bribevex.Context;
 using com.bribevex.Context.UI;
-using com.bribevex.Network;
 using com.bribevex.SDK;
 using UnityEngine.SceneManagement;
-using Binder = strange.extensions.injector.Binder;
 
 
 namespace com.bribevex.Context.UI

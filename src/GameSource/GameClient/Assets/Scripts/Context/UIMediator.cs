@@ -1,11 +1,9 @@
 using UnityEngine;
 using System;
 using com.bribevex;
-using com.bribevex.Analysis;
 using com.bribevex.Common;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
-using com.bribevex.Table;
 using TMPro;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;

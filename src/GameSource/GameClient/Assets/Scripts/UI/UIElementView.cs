@@ -1,13 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Cysharp.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using com.bribevex.SDK;
 using com.bribevex.Common;
 using com.bribevex.SDK.UI;
-using dtmm2.Game;
 using TMPro;
 
 namespace com.bribevex.Context.UI

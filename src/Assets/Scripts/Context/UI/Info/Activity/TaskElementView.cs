@@ -2,7 +2,6 @@ using System.Security.Cryptography;
 using com.bribevex.Common;
 using com.bribevex.Context;
 using com.bribevex.Context.UI;
-using com.bribevex.GlobalDefine;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
 using DG.Tweening;

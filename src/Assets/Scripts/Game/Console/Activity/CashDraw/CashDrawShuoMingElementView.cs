@@ -3,21 +3,12 @@ using com.bribevex.Common;
 using UnityEngine;
 using UnityEngine.UI;
 using com.bribevex.Activity;
-using com.bribevex.Context.Game.Network;
 using com.bribevex.SDK;
-using com.bribevex.Context.Game.Utils.SDK;
 using com.bribevex.Context.UI;
 using com.bribevex.Context.Game.RedPacket;
 using DG.Tweening;
-using ModularTween;
-using Tweening = ModularTween.Tweening;
-using Utils = com.bribevex.Common.Utils;
 using DataPacker;
-using BuryingPoint;
-using com.bribevex.Context.Game.Statistics;
 using Color = UnityEngine.Color;
-using com.bribevex.Context.Game.Utils;
-using com.bribevex.Context.Game.Guide;
 
 namespace com.bribevex.Context.Game.Activity
 {

@@ -1,13 +1,8 @@
 using System.Collections.Generic;
-using upBy2Packer;
 using DG.Tweening;
 using com.bribevex.Activity;
-using ModularTween;
-using com.bribevex.Context.Game.Network;
 using com.bribevex.Context.UI;
 using com.bribevex.Context.Game.RedPacket;
-using com.bribevex.Context.Game.Level;
-using com.bribevex.Context.Game.RichMan;
 using com.bribevex.SDK;
 using strange.extensions.signal.impl;
 using strange.extensions.mediation.impl;

@@ -7,13 +7,10 @@ using DG.Tweening;
 using JetBrains.Annotations;
 using com.bribevex.Activity;
 using com.bribevex.Common;
-using com.bribevex.Context.Game.Utils.SDK;
 using com.bribevex.Context.UI;
 using com.bribevex.Context.Game;
 using com.bribevex.Context.Game.RedPacket;
-using com.bribevex.Context.Game.Statistics;
 using DataPacker;
-using com.bribevex.Context.Game.Guide;
 using Common = com.bribevex.Common;
 using Object = System.Object;
 

@@ -7,7 +7,6 @@ using com.bribevex.Context.UI;
 using com.bribevex.Context.Game.Tower;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
-using com.bribevex.SDK.Utility;
 namespace com.bribevex.Context.Game.Activity
 {
     public class OneDrawElementView : UIElementView

@@ -4,7 +4,6 @@ using com.bribevex.Context.UI;
 using com.bribevex.Context.Game;
 using Debug = UnityEngine.Debug;
 using com.bribevex.SDK.Http;
-using com.bribevex.SDK.Utility;
 
 namespace com.bribevex.Common
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Text;
 using com.bribevex.Activity;
 using com.bribevex.SDK.Http;
-using com.bribevex.SDK.Utility;
 namespace com.bribevex.Common
 {
     public class CGCommonToolBase : CGBase

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using SuperScrollView;
 using System;
 using DG.Tweening.Core;
 using TMPro;
@@ -10,13 +9,11 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using com.bribevex.SDK;
-using com.bribevex.SDK.Analytics;
 using com.bribevex.SDK.Audio;
 using com.bribevex.SDK.UI;
 using Spine.Unity;
 using com.bribevex.Context.UI;
-using com.bribevex.Scene.Game;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using com.bribevex.Activity;
 using com.bribevex.Context.Game.Activity;
 using com.bribevex.Context.Game.RedPacket;

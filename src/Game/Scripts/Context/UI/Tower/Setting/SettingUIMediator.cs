@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
-using com.bribevex.Controller;
-using com.bribevex.Service.Http;
 using com.bribevex.SDK.UI;
 
 namespace com.bribevex.Context.Game.Tower

@@ -1,8 +1,6 @@
 using com.bribevex.Common;
 using com.bribevex.SDK;
 using com.bribevex.Context.UI;
-using com.bribevex.Service;
-using com.bribevex.SDK.Data;
 using com.bribevex.SDK.UI;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,8 +1,5 @@
 using UnityEngine;
-using Toptal.Serialization;
-using UniRx;
 using UnityEngine.UI;
-using com.bribevex.Table;
 using TMPro;
 using DG.Tweening;
 using com.bribevex.Common;

@@ -4,14 +4,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using com.bribevex.Common.DataPacker;
-using com.bribevex.Common.Draw;
 using com.bribevex.SDK;
 using com.bribevex.ChannelSDK;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK.UI;
 using com.bribevex.shell;
 using UnityEngine;
-using com.bribevex.Common.Structs;
 using System.Reflection;
 
 namespace com.bribevex.Common

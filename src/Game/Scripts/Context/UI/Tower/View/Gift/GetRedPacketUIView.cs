@@ -1,8 +1,6 @@
 using com.bribevex.Common;
 using com.bribevex.Context.Game.RedPacket;
 using com.bribevex.Context.UI;
-using com.bribevex.Controller;
-using com.bribevex.DataMgr;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
 using UnityEngine;

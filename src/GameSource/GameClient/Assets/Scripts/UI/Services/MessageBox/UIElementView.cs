@@ -1,16 +1,10 @@
 using com.bribevex.Common;
-using Cysharp.Threading.Tasks;
-using Sirenix.Utilities;
-using Toptal.Serialization;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
-using dtmm2.Game;
 using Object = UnityEngine.Object;
-using com.bribevex.Table;
-using RSG;
 
 namespace com.bribevex.Context.UI
 {
