@@ -5,7 +5,6 @@ using UnityEngine.EventSystems;
 using com.bribevex.Common;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
-using com.bribevex.SDK.Asynchronous;
 using com.bribevex.Context.UI;
 
 namespace com.bribevex.Context.Game.Tower

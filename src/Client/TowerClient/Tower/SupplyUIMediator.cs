@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using com.bribevex.SDK.UI;
 using com.bribevex.Context.UI;
 using com.bribevex.Context.Game.Tower;
-using com.bribevex.SDK.Asynchronous;
 using com.bribevex.SDK;
 using UnityEngine.Events;
 using strange.extensions.mediation.impl;

@@ -6,7 +6,6 @@ using strange.extensions.injector.api;
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK.UI;
-using com.bribevex.SDK.Asynchronous;
 using com.bribevex.Activity;
 using com.bribevex.ChannelSDK;
 using com.bribevex.nativecode;

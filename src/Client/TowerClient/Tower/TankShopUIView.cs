@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;
-using com.bribevex.SDK.Asynchronous;
 using com.bribevex.SDK.UI;
 
 namespace com.bribevex.Context.Game.Tower
