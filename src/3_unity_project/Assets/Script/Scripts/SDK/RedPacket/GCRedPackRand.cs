@@ -1,0 +1,7 @@
+namespace com.bribevex.SDK.RedPacket
+{
+    public class GCRedPackRand : GCBase
+    {
+        public bool redPackExist;
+    }
+}

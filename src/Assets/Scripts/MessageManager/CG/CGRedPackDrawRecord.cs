@@ -1,0 +1,24 @@
+namespace com.bribevex {
+	namespace Common
+	{
+		public class CGRedPackDrawRecord : RedPacketCGBse
+		{
+			public string id;
+			public string gamePackage;
+			public long timestamp;
+			public string sign;
+
+			public CGRedPackDrawRecord()
+			{
+				path = MessageType.RedPackDrawRecordMessage;
+
+				id = MessageManager.Instance.PlayerId;
+				gamePackage = UnityEngine.Application.identifier;
+				timestamp = MessageManager.GetTimeStamp();
+
+				string modStr = gamePackage + id + timestamp + Md5Key;
+				sign = MessageManager.GetMd5Sign(modStr);
+			}
+		}
+	}
+}
