@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
@@ -40,7 +41,7 @@ namespace com.bribevex.SDK.Http
                 using (CancellationTokenSource cts = new CancellationTokenSource(timeoutMs))
                 using (ByteArrayContent content = new ByteArrayContent(body))
                 {
-                    content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json") { CharSet = "utf-8" };
+                    content.Headers.ContentType = new MediaTypeHeaderValue("application/json") { CharSet = "utf-8" };
                     using (HttpResponseMessage response = await _client.PostAsync(url, content, cts.Token).ConfigureAwait(false))
                     {
                         response.EnsureSuccessStatusCode();
