@@ -1,3 +1,5 @@
+using UnityEngine.UI;
+
 namespace com.bribevex.Common
 {
     /// <summary>
@@ -18,6 +20,11 @@ namespace com.bribevex.Common
                 return string.Empty;
             }
             return template.GetContent(LanguageType);
+        }
+
+        public static void SetText(Text text, string content)
+        {
+            text.text = content;
         }
     }
 }

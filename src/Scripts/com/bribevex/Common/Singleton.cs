@@ -7,6 +7,17 @@ namespace com.bribevex.Common
     {
         private static T s_Instance;
 
+        /// <summary>
+        /// 第一个创建的实例即为单例（如CommonManager中new出的管理器）
+        /// </summary>
+        protected Singleton()
+        {
+            if (null == s_Instance)
+            {
+                s_Instance = this as T;
+            }
+        }
+
         public static T Instance
         {
             get
