@@ -275,7 +275,7 @@ namespace com.bribevex.Context.Game
             SDK.InputDevice.Instance.OnEscapeSignal.AddListener(OnClickEscape);
             yield return null;
 
-            SDK.GameObjectHelper.TouchComponent<Common.ClientDebug>(gameObject);
+            SDK.GameObjectHelper.TouchComponent<ClientDebug>(gameObject);
             //创建上下文
             s_Instance.Context = new GameContext(this);
             yield return null;

@@ -1,4 +1,6 @@
 using UnityEngine;
+using com.bribevex;
+using com.bribevex.Common;
 
 public class ClientDebug : MonoBehaviour
 {

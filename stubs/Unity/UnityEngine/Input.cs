@@ -2,6 +2,11 @@
 // events to objects directly, so there are no touches and no mouse buttons to poll.
 namespace UnityEngine
 {
+    public enum KeyCode
+    {
+        Escape = 27,
+    }
+
     public static class Input
     {
         public static bool multiTouchEnabled = true;
@@ -12,6 +17,11 @@ namespace UnityEngine
         }
 
         public static bool GetMouseButtonUp(int button)
+        {
+            return false;
+        }
+
+        public static bool GetKeyDown(KeyCode key)
         {
             return false;
         }

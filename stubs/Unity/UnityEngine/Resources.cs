@@ -15,7 +15,7 @@ namespace UnityEngine
         private static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
         private static readonly Dictionary<string, Type> s_ComponentTypes = new Dictionary<string, Type>();
 
-        public static string Root
+        internal static string Root
         {
             get { return Path.Combine(AppContext.BaseDirectory, "Resources"); }
         }

@@ -19,6 +19,12 @@ namespace UnityEngine
         public static int height { get; internal set; } = 1920;
         public static int sleepTimeout = SleepTimeout.SystemSetting;
 
+        // no notch: the whole screen is safe
+        public static Rect safeArea
+        {
+            get { return new Rect(0f, 0f, width, height); }
+        }
+
         public static Resolution currentResolution
         {
             get { return new Resolution { width = width, height = height }; }

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using com.bribevex.Common;
 using IFix.Core;
 
 public class Debuger
