@@ -2,7 +2,7 @@ using UnityEngine;
 using com.bribevex.ChannelSDK;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Login;
-using com.bribevex.ManagerMediator;
+using static com.bribevex.ManagerMediator;
 
 public class AllIOSSDKCallBack : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using com.bribevex.ChannelSDK;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Login;
-using com.bribevex.ManagerMediator;
+using static com.bribevex.ManagerMediator;
 using UnityEngine;
 
 public class AllSDKCallBack : MonoBehaviour

@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 using com.bribevex.Activity;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Activity;
-using com.bribevex.ManagerMediator;
+using static com.bribevex.ManagerMediator;
 using com.bribevex.SDK;
 using com.bribevex.Context.UI;
 using UnityEngine.UI;

@@ -8,6 +8,7 @@ namespace com.bribevex.Context.UI
     using System;
     using System.Collections;
     using System.Collections.Generic;
+    using System.Linq;
     using UnityEngine;
     using UnityEngine.EventSystems;
     using UnityEngine.Events;
@@ -157,13 +158,6 @@ namespace com.bribevex.Context.UI
         {
             switch (uiName)
             {
-                case UIDefine.Name.SkillEvolveView:
-                case UIDefine.Name.SkillSquadUI:
-                case UIDefine.Name.SkillUpProView:
-                case UIDefine.Name.SkillUnBurstView:
-                case UIDefine.Name.SkillUpView:
-                case UIDefine.Name.SkillAdvanceView:
-                case UIDefine.Name.SkillResetView:
                     return false;
                 default:
                     return true;
@@ -301,7 +295,7 @@ namespace com.bribevex.Context.UI
 
             Singleton<UIModel>.Instance.CachedUIViewDict.Add(UIName, cachedUiView);
 
-            if (UIData.CacheType == UIDefine.CacheType.Forever
+            if (UIData.CacheType == UIConfig.CacheType.Cache0
                 && !Singleton<UIModel>.Instance.NextCheckDestroyedCachedUIViews.Contains(UIName))
                 Singleton<UIModel>.Instance.NextCheckDestroyedCachedUIViews.Add(UIName);
         }
@@ -317,8 +311,8 @@ namespace com.bribevex.Context.UI
             var sortingLayerType = customSortingLayer;
 
             if (UIDefine.OpenType.PopUp != UIData.Type
-                || sortingLayerType < SortingLayerType.Bottom
-                || sortingLayerType >= SortingLayerType.Count
+                || sortingLayerType < SortingLayerType.Default
+                || sortingLayerType >= SortingLayerType.DefaultPlus10
                 || Singleton<UIModel>.Instance.ActiveUIViews.Count <= 1)
                 return;
 
@@ -333,7 +327,7 @@ namespace com.bribevex.Context.UI
 
                 if (TypeUtils.IsEnumDefined(uiSortingLayer) &&
                     TypeUtils.IsEnumDefined(uiSortingLayer + 1) &&
-                    uiSortingLayer >= SortingLayerType.Bottom && uiSortingLayer < SortingLayerType.Count)
+                    uiSortingLayer >= SortingLayerType.Default && uiSortingLayer < SortingLayerType.DefaultPlus10)
                 {
                     sortingLayerType = uiSortingLayer + 1;
                     break;
@@ -694,7 +688,7 @@ namespace com.bribevex.Context.UI
             {
                 return _params[index] is T;
             }
-            public T GetParam<T>(int index, T defaultValue)
+            public T GetParam<T>(int index, T defaultValue = default(T))
             {
                 if (index >= 0 && index < _params.Count)
                 {

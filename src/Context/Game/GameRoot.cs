@@ -5,7 +5,6 @@ using com.bribevex.Context.UI;
 using IFix;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 
 namespace com.bribevex.Context.Game
 {

@@ -50,10 +50,18 @@ namespace strange.extensions.command.impl
     public class CommandBinding
     {
         internal readonly List<Type> m_Commands = new List<Type>();
+        internal bool m_Once;
 
         public CommandBinding To<T>() where T : Command
         {
             m_Commands.Add(typeof(T));
+            return this;
+        }
+
+        // the commands run on the next dispatch only
+        public CommandBinding Once()
+        {
+            m_Once = true;
             return this;
         }
     }
@@ -99,6 +107,11 @@ namespace strange.extensions.command.impl
             if (!m_Bindings.TryGetValue(signal, out binding))
             {
                 return;
+            }
+            if (binding.m_Once)
+            {
+                m_Bindings.Remove(signal);
+                signal.RemoveListener(ReactTo);
             }
             Dictionary<Type, object> values = new Dictionary<Type, object>();
             List<Type> types = signal.GetTypes();

@@ -97,6 +97,7 @@ namespace UnityEngine
     public class Material : Object
     {
         private readonly System.Collections.Generic.Dictionary<string, Color> m_Colors = new System.Collections.Generic.Dictionary<string, Color>();
+        private readonly System.Collections.Generic.Dictionary<string, float> m_Floats = new System.Collections.Generic.Dictionary<string, float>();
         private readonly System.Collections.Generic.Dictionary<string, Vector4> m_Vectors = new System.Collections.Generic.Dictionary<string, Vector4>();
 
         public Color GetColor(string name)
@@ -108,6 +109,11 @@ namespace UnityEngine
         public void SetColor(string name, Color color)
         {
             m_Colors[name] = color;
+        }
+
+        public void SetFloat(string name, float value)
+        {
+            m_Floats[name] = value;
         }
 
         public void SetVector(string name, Vector4 vector)

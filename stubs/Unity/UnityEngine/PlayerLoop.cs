@@ -97,7 +97,7 @@ namespace UnityEngine
 
         private static bool RequiresRectTransform(Type type)
         {
-            return type.Namespace != null && type.Namespace.StartsWith("UnityEngine.UI") || typeof(Canvas).IsAssignableFrom(type);
+            return typeof(UnityEngine.EventSystems.UIBehaviour).IsAssignableFrom(type) || typeof(Canvas).IsAssignableFrom(type);
         }
 
         private static void ToRectTransform(GameObject go)

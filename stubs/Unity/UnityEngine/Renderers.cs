@@ -49,6 +49,12 @@ namespace UnityEngine
         }
 
         // nothing is drawn, so no particle is alive
+        public int particleCount
+        {
+            get { return 0; }
+        }
+
+        // nothing is drawn, so no particle is alive
         public int GetParticles(Particle[] particles)
         {
             return 0;

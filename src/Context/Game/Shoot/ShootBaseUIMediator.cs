@@ -16,7 +16,7 @@ namespace com.bribevex.Context.Game.Shoot
     /// <summary>
     ///     UI界面中介类
     /// </summary>
-    public abstract class ShootBaseUIMediator : Context.UI.UIMediator
+    public abstract class ShootBaseUIMediator : UIMediator
     {
         /// <summary>
         ///     数据中心

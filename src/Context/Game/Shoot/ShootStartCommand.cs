@@ -5,7 +5,6 @@ using com.bribevex.SDK.UI;
 using IFix;
 using strange.extensions.command.api;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using strange.extensions.context.api;
 using strange.extensions.command.impl;

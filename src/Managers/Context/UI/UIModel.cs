@@ -266,9 +266,9 @@ namespace com.bribevex.Context.UI
 			if (this.SceneLoadingUILoadState != null && null != this.SceneLoadingUILoadState.UIView) {
 				this.SceneLoadingUILoadState.UIView.OnTickSignal.Dispatch (deltaTimeInSecond);
 			}
-			foreach (var ui in this.ActiveUIViews) {
+			foreach (var ui in this.ActiveUIViews.ToArray()) {
 				if (ui == null || null == ui.UIView) {
-					return;
+					continue;
 				}
 				ui.UIView.OnTickSignal.Dispatch (deltaTimeInSecond);
 			}
@@ -303,7 +303,7 @@ namespace com.bribevex.Context.UI
 				LogManager.LogError ("找不到UI对应的Canvas");
 				yield break;
 			}
-			GameObject instanceAsset = GameObjectHelper.Instantiate (canvas.gameObject, prefabPair.Value.transform, null);
+			GameObject instanceAsset = GameObjectHelper.Instantiate (canvas.gameObject, canvas.transform.parent, null);
 			if (null == instanceAsset) {
 				LogManager.LogError (uiName, "无法得到Canvas");
 				yield break;

@@ -1,7 +1,6 @@
 using com.bribevex.Common;
 using com.bribevex.SDK.UI;
 using DG.Tweening;
-using DG.Tweening.Plugins.Options;
 using UnityEngine;
 using UnityEngine.UI;
 

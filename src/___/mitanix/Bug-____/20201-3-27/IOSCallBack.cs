@@ -6,7 +6,7 @@ using System.Net;
 using System.Text;
 using System.IO;
 using com.bribevex.Common;
-using com.bribevex.ManagerMediator;
+using static com.bribevex.ManagerMediator;
 using com.bribevex.Context.UI;
 using Newtonsoft.Json;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Tower;
-using com.bribevex.ManagerMediator;
+using static com.bribevex.ManagerMediator;
 using com.bribevex.SDK;
 using UnityEngine.UI;
 

@@ -4,7 +4,7 @@ using com.bribevex.Activity;
 using com.bribevex.Context.UI;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Activity;
-using com.bribevex.ManagerMediator;
+using static com.bribevex.ManagerMediator;
 using com.bribevex.SDK;
 
 public class Turntable : ActivityIconBase

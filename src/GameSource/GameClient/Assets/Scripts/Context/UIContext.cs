@@ -6,7 +6,6 @@ using com.bribevex.Common;
 using com.bribevex.Context;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;
-using UnityEngine.SceneManagement;
 
 
 namespace com.bribevex.Context.UI

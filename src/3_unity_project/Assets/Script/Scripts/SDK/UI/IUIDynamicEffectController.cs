@@ -27,6 +27,8 @@ namespace com.bribevex.SDK.UI
         /// <returns></returns>
         IUIDynamicEffectController PlayWithEnd(Action<GameObject> playEndAction, params object[] modeParams);
 
+        IUIDynamicEffectController Play(Action<GameObject> playStartAction, params object[] modeParams);
+
         /// <summary>
         /// 播放特定的动画.
         /// </summary>

@@ -67,7 +67,7 @@ namespace com.bribevex.Common
                         LogManager.LogError(tableName, ": invalid row count [", tableSerializer.RowCount, "]");
                         continue;
                     }
-                    var tableDictionary = new OrderedDictionary<int, IData>();
+                    var tableDictionary = new Wintellect.PowerCollections.OrderedDictionary<int, IData>();
                     for (int i = 0, iend = tableSerializer.RowCount; i < iend; i++)
                     {
                         if (tableContent == null || i < 0 || !tableSerializer.CheckRow(i))

@@ -1,0 +1,8 @@
+using strange.extensions.signal.impl;
+
+namespace com.bribevex.Context.UI
+{
+    public class TickSignal : Signal<float>
+    {
+    }
+}

@@ -1,0 +1,29 @@
+using com.bribevex.Context.UI;
+
+namespace com.bribevex.Context.Game.Login
+{
+    /// <summary>
+    /// 登录界面（连接服务器时显示）
+    /// </summary>
+    public class LoginUIView : UIBaseUIView
+    {
+    }
+
+    public class LoginUIMediator : UIBaseUIMediator
+    {
+        [Inject]
+        public UIBaseUIView View { get; set; }
+
+        public override void OnRegister()
+        {
+            View.OnClickSignal.AddListener(OnClick);
+            base.OnRegister();
+        }
+
+        public override void OnRemove()
+        {
+            base.OnRemove();
+            View.OnClickSignal.RemoveListener(OnClick);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace com.bribevex.SDK
+{
+    /// <summary>
+    /// 3D角色接口（IActor）里的类型，本游戏没有3D角色
+    /// </summary>
+    public class ModelAlphaRender
+    {
+        public enum AlphaType
+        {
+            Opaque,
+            Transparent,
+        }
+    }
+}

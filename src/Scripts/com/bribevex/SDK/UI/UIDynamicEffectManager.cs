@@ -1,0 +1,64 @@
+using com.bribevex.Common;
+using com.bribevex.Context.UI;
+using UnityEngine;
+
+namespace com.bribevex.SDK.UI
+{
+    /// <summary>
+    /// 动效：按UIDynamicEffectConfig中的名字打开，默认放在最上层的画布上
+    /// </summary>
+    public class UIDynamicEffectManager
+    {
+        public IUIDynamicEffectController Open(UIDynamicEffectName name)
+        {
+            return Open(name.ToString(), -1f, null);
+        }
+
+        public IUIDynamicEffectController Open(UIDynamicEffectName name, float lifeTime)
+        {
+            return Open(name.ToString(), lifeTime, null);
+        }
+
+        public IUIDynamicEffectController Open(UIDynamicEffectName name, Transform parent, params object[] modeParams)
+        {
+            return Open(name.ToString(), -1f, parent);
+        }
+
+        public IUIDynamicEffectController Open(UIDynamicEffectName name, float lifeTime, Transform parent)
+        {
+            return Open(name.ToString(), lifeTime, parent);
+        }
+
+        public IUIDynamicEffectController Open(string name, Transform parent)
+        {
+            return Open(name, -1f, parent);
+        }
+
+        /// <summary>
+        /// lifeTime小于0时用配置的生命周期
+        /// </summary>
+        public IUIDynamicEffectController Open(string name, float lifeTime, Transform parent)
+        {
+            UIDynamicEffectControllerData data = ManagerMediator.ConfigManager.UIDynamicEffectConfig.Find(name);
+            if (null == data)
+            {
+                LogManager.LogError("UIDynamicEffectConfig has no ", name);
+                data = new UIDynamicEffectControllerData { Name = name, PrefabPath = string.Empty };
+            }
+            if (null == parent)
+            {
+                Canvas canvas = Singleton<UIModel>.Instance.GetCanvas(SortingLayerType.UITop);
+                parent = null == canvas ? null : canvas.transform;
+            }
+            return new UIDynamicEffectController(data, lifeTime < 0f ? data.LifeTime : lifeTime, parent);
+        }
+
+        public void Destroy(IUIDynamicEffectController controller)
+        {
+            if (null != controller)
+            {
+                controller.Destroy();
+            }
+        }
+    }
+}
