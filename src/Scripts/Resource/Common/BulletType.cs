@@ -6,5 +6,7 @@ namespace com.bribevex.Common
         Double,
         Laser,
         Ball,
+        Bullet = Single,// 单发子弹（炮塔攻击缩放用）
+        Fire = Double,// 双发炮火
 	}
 }

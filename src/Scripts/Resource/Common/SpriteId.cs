@@ -507,5 +507,11 @@ namespace com.bribevex.Common
 		Image_ZhuanPan_DiPan,
 		Image_ZhuanPan_DiPan2,
 		Image_ZhuanPan_Guang,
+		Common_Native_SettingOn_IconMusicOn,
+		Common_Native_SettingOn_IconMusicOff,
+		Common_Native_SettingOn_IconSoundEffectOn,
+		Common_Native_SettingOn_IconSoundEffectOff,
+		Common_Native_SettingOn_ButtonGreen,
+		Common_Native_SettingOn_ButtonYellow,
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace com.bribevex.Common
@@ -32,6 +33,17 @@ namespace com.bribevex.Common
             result = result ?? new List<T>();
             result.AddRange(collection);
             return result;
+        }
+
+        /// <summary>
+        /// 数组逐个执行
+        /// </summary>
+        public static void ForEach<T>(this T[] array, Action<T> action)
+        {
+            foreach (T item in array)
+            {
+                action(item);
+            }
         }
     }
 }

@@ -82,5 +82,40 @@ namespace com.bribevex.Common
             }
             return builder.ToString();
         }
+
+        /// <summary>
+        /// 大数显示：1万以下取整，以上用万、亿（可叠加为万亿、亿亿），保留两位小数
+        /// </summary>
+        public static string ToLargeNum(this double value)
+        {
+            if (Math.Abs(value) < 10000)
+            {
+                return Math.Floor(value).ToString(CultureInfo.InvariantCulture);
+            }
+            string unit = string.Empty;
+            for (; Math.Abs(value) >= 100000000; value /= 100000000)
+            {
+                unit += ManagerMediator.TextDict.GetString(TextDictType.Yi);
+            }
+            if (Math.Abs(value) >= 10000)
+            {
+                value /= 10000;
+                unit = ManagerMediator.TextDict.GetString(TextDictType.Wan) + unit;
+            }
+            return (Math.Floor(value * 100) / 100).ToString("0.##", CultureInfo.InvariantCulture) + unit;
+        }
+
+        /// <summary>
+        /// 文字显示宽度（黑体：全角字宽为字号，半角为一半），结果交给callBack
+        /// </summary>
+        public static void GetStrWight(string text, string fontPath, int fontSize, Action<int> callBack)
+        {
+            int width = 0;
+            foreach (char c in text ?? string.Empty)
+            {
+                width += c < 0x80 ? (fontSize + 1) / 2 : fontSize;
+            }
+            callBack?.Invoke(width);
+        }
     }
 }

@@ -106,7 +106,7 @@ namespace com.bribevex.Context.Game.Tower
             /// <summary>
             /// 显示活动提示
             /// </summary>
-            public strange.extensions.signal.impl.Signal<Activity.ActivityTipInfo> ShowActivityTipSignal = new strange.extensions.signal.impl.Signal<Activity.ActivityTipInfo>();
+            public strange.extensions.signal.impl.Signal<global::com.bribevex.Activity.ActivityTipInfo> ShowActivityTipSignal = new strange.extensions.signal.impl.Signal<global::com.bribevex.Activity.ActivityTipInfo>();
         }
 
         public class ServiceManager

@@ -4,6 +4,7 @@ using com.bribevex.Activity;
 using com.bribevex.Context.UI;
 using com.bribevex.Context.Game.RedPacket;
 using com.bribevex.SDK;
+using com.bribevex.SDK.UI;
 using strange.extensions.signal.impl;
 using strange.extensions.mediation.impl;
 using UnityEngine;

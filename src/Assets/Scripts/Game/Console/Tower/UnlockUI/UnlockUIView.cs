@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
 using DG.Tweening;
-using JetBrains.Annotations;
 using com.bribevex.Activity;
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
