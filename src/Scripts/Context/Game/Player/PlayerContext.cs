@@ -3,10 +3,6 @@ using UnityEngine;
 
 namespace com.bribevex.Context.Game.Player
 {
-    public class PlayerSignalManager : Singleton<PlayerSignalManager>
-    {
-    }
-
     public class PlayerStartSignal : strange.extensions.signal.impl.Signal
     {
     }
