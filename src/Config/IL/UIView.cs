@@ -158,7 +158,6 @@ namespace com.bribevex.Context.UI
         {
             switch (uiName)
             {
-                    return false;
                 default:
                     return true;
             }

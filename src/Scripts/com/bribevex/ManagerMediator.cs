@@ -2,6 +2,7 @@ using com.bribevex.Common;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;
 using com.bribevex.SDK.Audio;
+using com.bribevex.SDK.UI;
 
 namespace com.bribevex
 {

@@ -231,7 +231,7 @@ namespace com.bribevex.Context.Game.RedPacket
             OpenedTotalMoneyNum.rectTransform.anchoredPosition = new Vector3(0, -200, 0);
         }
 
-        private Tween ObjShowAnim(Transform obj, bool state, float scaler = 1f)
+        private DG.Tweening.Tween ObjShowAnim(Transform obj, bool state, float scaler = 1f)
         {
             if (state)
             {

@@ -1,0 +1,57 @@
+using System;
+using UnityEngine;
+
+namespace Player
+{
+    /// <summary>
+    /// The host: plays Unity's part. It builds the game scene, then runs frames and reads commands
+    /// from standard input, one a line: frames N, click PATH, drag PATH PATH, screen, quit.
+    /// Usage: player [persistentDataPath]
+    /// </summary>
+    public static class Program
+    {
+        private const float FrameTime = 1f / 30f;
+
+        public static int Main(string[] args)
+        {
+            EngineHost.Init(args.Length > 0 ? args[0] : "persistent");
+            GameScene.Build();
+            EngineHost.Step(1, FrameTime);
+            string line;
+            while (!EngineHost.QuitRequested && null != (line = Console.ReadLine()))
+            {
+                string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0 || words[0].StartsWith("#"))
+                {
+                    continue;
+                }
+                Console.WriteLine("> " + line.Trim());
+                switch (words[0])
+                {
+                    case "frames":
+                        EngineHost.Step(words.Length > 1 ? int.Parse(words[1]) : 1, FrameTime);
+                        break;
+                    case "click":
+                        EngineHost.Click(words[1]);
+                        EngineHost.Step(1, FrameTime);
+                        break;
+                    case "drag":
+                        EngineHost.Drag(words[1], words[2]);
+                        EngineHost.Step(1, FrameTime);
+                        break;
+                    case "screen":
+                        Console.Write(EngineHost.PrintScreen());
+                        break;
+                    case "quit":
+                        EngineHost.Quit();
+                        return 0;
+                    default:
+                        Console.WriteLine("unknown command " + words[0]);
+                        break;
+                }
+            }
+            EngineHost.Quit();
+            return 0;
+        }
+    }
+}
