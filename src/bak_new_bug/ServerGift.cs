@@ -102,7 +102,7 @@ public class ServerGift : ActivityIconBase
     List<TableTemplateDailyTask> GetServerGiftTask()
     {
         var targetTasks = new List<TableTemplateDailyTask>();
-        DataManager.TableTemplatesForeach<TableTemplateDailyTask>((data) => {
+        com.bribevex.ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateDailyTask>((data) => {
             if (data.ItemDayIndex <= Singleton<ActivityModel>.Instance.localActivityData.serverGiftState.playerEnteredDay)
             {
                 targetTasks.Add(data);

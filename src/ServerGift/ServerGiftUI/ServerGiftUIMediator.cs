@@ -28,7 +28,7 @@ namespace com.bribevex.Activity
                 {View.WithdrawBtn, ()=>
                 {
                     ManagerMediator.AudioManager.PlayAudio(AudioId.Button);
-                    int currentProgress = View.CurrentProgress;
+                    int currentProgress = (int)View.CurrentProgress;
 
                     UISignalManager.ShowPromptSignal.Dispatch(ManagerMediator.TextDict.GetString(TextDictType.Insufficient));
                     

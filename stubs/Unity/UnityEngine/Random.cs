@@ -5,6 +5,11 @@ namespace UnityEngine
     {
         private static System.Random s_Random = new System.Random();
 
+        public static void InitState(int seed)
+        {
+            s_Random = new System.Random(seed);
+        }
+
         // min inclusive, max exclusive, as Unity's int overload
         public static int Range(int min, int max)
         {

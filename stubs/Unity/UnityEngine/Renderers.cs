@@ -92,6 +92,10 @@ namespace UnityEngine
         public void Play(string stateName)
         {
         }
+
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+        }
     }
 
     public class Collider : Component

@@ -175,6 +175,11 @@ namespace UnityEngine
             set { m_LocalPosition = null == (object)m_Parent ? value : m_Parent.InverseTransformPoint(value); }
         }
 
+        public void Rotate(float xAngle, float yAngle, float zAngle)
+        {
+            m_LocalEuler += new Vector3(xAngle, yAngle, zAngle);
+        }
+
         public Vector3 TransformPoint(Vector3 point)
         {
             return position + rotation * Vector3.Scale(lossyScale, point);

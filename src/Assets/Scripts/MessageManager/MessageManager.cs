@@ -73,7 +73,7 @@ namespace com.bribevex {
 				{
 					Singleton<UIModel>.Instance.IsShowWaitServerResponse = false;
 					Singleton<UIModel>.Instance.UIBlockRaycastShow = false;
-					if (!IsInitSuccess && !Singleton<UIModel>.Instance.IsUIActive(UIDefine.Name.TowerMain))
+					if (!Singleton<RedPacketModel>.Instance.IsInitSuccess && !Singleton<UIModel>.Instance.IsUIActive(UIDefine.Name.TowerMain))
 					{
 						_reconnectTimes++;
 						if (_reconnectTimes >= 2)

@@ -92,10 +92,12 @@ namespace com.bribevex.Context.Game
 
             yield return null;
 
+            ContextView.AddComponent<Common.MessageManager>();
+            RedPacket.RedPacketModel.Instance.MessageInit();
             yield return new WaitUntil(() =>
                 RedPacket.RedPacketModel.Instance.IsInitSuccess);
 
-            Common.ChipHandleMessage.SendPhoneInitMsg();
+            Common.ChipHandleMessage.SendPhoneInitMsg(global::com.bribevex.Activity.ActivityModel.Instance.gameDetailData.GameLevel);
         }
     }
 }

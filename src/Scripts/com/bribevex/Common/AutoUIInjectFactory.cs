@@ -35,8 +35,8 @@ namespace com.bribevex.Common
                         Array array = Array.CreateInstance(elementType, Math.Max(0, inject.Count));
                         for (int i = 0; i < array.Length; i++)
                         {
-                            string path = inject.Paths[0].Replace("?", (inject.Start + i).ToString());
-                            array.SetValue(Resolve(root.Find(path), elementType, onClick, path, target), i);
+                            string itemPath = inject.Paths[0].Replace("?", (inject.Start + i).ToString());
+                            array.SetValue(Resolve(root.Find(itemPath), elementType, onClick, itemPath, target), i);
                         }
                         field.SetValue(target, array);
                         continue;

@@ -26,6 +26,21 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
+        /// 调整长度：截断，或用create补足
+        /// </summary>
+        public static void Resize<T>(this List<T> list, int count, Func<T> create)
+        {
+            if (list.Count > count)
+            {
+                list.RemoveRange(count, list.Count - count);
+            }
+            while (list.Count < count)
+            {
+                list.Add(create());
+            }
+        }
+
+        /// <summary>
         /// 复制到result（为null时新建）
         /// </summary>
         public static List<T> ToList<T>(IEnumerable<T> collection, List<T> result)

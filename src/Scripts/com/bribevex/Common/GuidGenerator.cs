@@ -1,3 +1,5 @@
+using System;
+
 namespace com.bribevex.Common
 {
     /// <summary>
@@ -6,6 +8,14 @@ namespace com.bribevex.Common
     public class GuidGenerator
     {
         private long _lastIndex;
+
+        /// <summary>
+        /// 序号从启动时刻的毫秒数开始，重启后不与之前的id重复
+        /// </summary>
+        public void Init()
+        {
+            _lastIndex = Math.Max(_lastIndex, DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond % (1L << 39));
+        }
 
         public long GenerateGUID(ObjectType objectType)
         {

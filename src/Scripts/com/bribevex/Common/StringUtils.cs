@@ -6,7 +6,7 @@ namespace com.bribevex.Common
 {
     public static class StringUtils
     {
-        public static int ToInt(string value)
+        public static int ToInt(this string value)
         {
             return int.Parse(value, CultureInfo.InvariantCulture);
         }
@@ -71,6 +71,25 @@ namespace com.bribevex.Common
                 return defaultValue;
             }
             return (T)result;
+        }
+
+        public static readonly UnityEngine.Color ColorOrg = new UnityEngine.Color(1f, 0.5f, 0f);
+        public static readonly UnityEngine.Color ColorGray = new UnityEngine.Color(0.5f, 0.5f, 0.5f);
+
+        /// <summary>
+        /// 富文本着色，color如"#000000"
+        /// </summary>
+        public static string FormatColor(this string value, string color)
+        {
+            return "<color=" + color + ">" + value + "</color>";
+        }
+
+        /// <summary>
+        /// 配置文本中的转义换行变为换行
+        /// </summary>
+        public static string TransformString(string value)
+        {
+            return value.Replace("\\n", "\n");
         }
 
         public static string LinkText(params object[] contents)

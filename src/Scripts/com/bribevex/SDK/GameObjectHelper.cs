@@ -16,11 +16,11 @@ namespace com.bribevex.SDK
             }
         }
 
-        public static void SetParentSilent(this Transform transform, Transform parent)
+        public static void SetParentSilent(this Transform transform, Transform parent, bool worldPositionStays = false)
         {
             if (transform.parent != parent)
             {
-                transform.SetParent(parent, false);
+                transform.SetParent(parent, worldPositionStays);
             }
         }
 
@@ -38,7 +38,12 @@ namespace com.bribevex.SDK
             return AutoInjectUI.TouchAutoInjectUI<T>(go);
         }
 
-        public static GameObject Instantiate(GameObject original, Transform parent, string name = null)
+        public static GameObject Instantiate(this GameObject original, Transform parent)
+        {
+            return Object.Instantiate(original, parent);
+        }
+
+        public static GameObject Instantiate(GameObject original, Transform parent, string name)
         {
             GameObject go = Object.Instantiate(original, parent);
             if (!string.IsNullOrEmpty(name))

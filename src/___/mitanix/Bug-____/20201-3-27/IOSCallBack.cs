@@ -32,7 +32,7 @@ public class IOSCallBack
     {
         string param = "";
 
-        long time = SystemTimeManager.ServerTime;
+        long time = com.bribevex.ManagerMediator.SystemTimeManager.ServerTime;
         Dictionary<string, string> map = new Dictionary<string, string>();
         map.Add("platform","quicksdk");
         map.Add("token", token);
@@ -106,7 +106,7 @@ public class IOSCallBack
     public void onExit()
     {
         MessageBoxDictType id = MessageBoxDictType.ExitTishi;
-        var tableMesBoxData = DataManager.GetTableData<TableTemplateMessageBox>((int)id);
+        var tableMesBoxData = com.bribevex.ManagerMediator.DataManager.GetTableData<TableTemplateMessageBox>((int)id);
         Singleton<UISignalManager>.Instance.OpenMessageBoxSignal.Dispatch(new OpenMessageBoxCommand.CommandParam(
             id,
             () =>

@@ -50,7 +50,7 @@ public class RewardElement : MonoBehaviour
 
     SpriteId GetSpriteId(int id)
     {
-        var itemData = DataManager.GetTableData<TableTemplateItem>(id);
+        var itemData = com.bribevex.ManagerMediator.DataManager.GetTableData<TableTemplateItem>(id);
         return itemData.BigSpriteId;
     }
 }

@@ -5,6 +5,31 @@ namespace com.bribevex.SDK
 
     public static class RectTransformHelper
     {
+        public enum HorizontalAnchorType
+        {
+            Left,
+            Center,
+            Right,
+        }
+
+        public enum VerticalAnchorType
+        {
+            Bottom,
+            Middle,
+            Top,
+        }
+
+        /// <summary>
+        /// 锚点和轴心设到指定的边或中心
+        /// </summary>
+        public static void SetAnchor(this RectTransform rectTransform, HorizontalAnchorType horizontal, VerticalAnchorType vertical)
+        {
+            Vector2 anchor = new Vector2((int)horizontal * 0.5f, (int)vertical * 0.5f);
+            rectTransform.anchorMin = anchor;
+            rectTransform.anchorMax = anchor;
+            rectTransform.pivot = anchor;
+        }
+
         /// <summary>
         /// 节点下所有图片置灰或恢复
         /// </summary>

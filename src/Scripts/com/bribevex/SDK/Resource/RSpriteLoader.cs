@@ -15,7 +15,7 @@ namespace com.bribevex.SDK
             SetSprite(image, spriteId, false, null);
         }
 
-        public static void SetSprite(Image image, SpriteId spriteId, bool isNativeSize, Action<bool> onComplete = null)
+        public static void SetSprite(this Image image, SpriteId spriteId, bool isNativeSize, Action<bool> onComplete = null)
         {
             TableTemplateSprite template = ManagerMediator.DataManager.GetTableData<TableTemplateSprite>((int)spriteId);
             if (null == template)

@@ -1,7 +1,8 @@
 using System.Collections;
+using com.bribevex.Common;
 using UnityEngine;
 
-namespace com.bribevex.Common
+namespace com.bribevex
 {
     /// <summary>
     /// 游戏入口：入口类型与根节点，协程挂在根节点上运行
