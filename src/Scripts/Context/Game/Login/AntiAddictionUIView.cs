@@ -10,7 +10,7 @@ namespace com.bribevex.Context.Game.Login
     /// <summary>
     /// 防沉迷提示：确认后去实名认证
     /// </summary>
-    public class AntiAddictionUIView : UIBaseUIView
+    public class AntiAddictionUIView : UIView
     {
         [AutoUIInject("Panel/Content")] public Text Content;
         [AutoUIInject("Panel/Confirm")] public EventTriggerListener Confirm;
@@ -22,7 +22,7 @@ namespace com.bribevex.Context.Game.Login
         }
     }
 
-    public class AntiAddictionUIMediator : UIBaseUIMediator
+    public class AntiAddictionUIMediator : UIMediator
     {
         [Inject]
         public AntiAddictionUIView View { get; set; }

@@ -5,14 +5,14 @@ namespace com.bribevex.Context.Game.Login
     /// <summary>
     /// 登录界面（连接服务器时显示）
     /// </summary>
-    public class LoginUIView : UIBaseUIView
+    public class LoginUIView : UIView
     {
     }
 
-    public class LoginUIMediator : UIBaseUIMediator
+    public class LoginUIMediator : UIMediator
     {
         [Inject]
-        public UIBaseUIView View { get; set; }
+        public UIView View { get; set; }
 
         public override void OnRegister()
         {

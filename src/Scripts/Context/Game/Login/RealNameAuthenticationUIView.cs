@@ -11,7 +11,7 @@ namespace com.bribevex.Context.Game.Login
     /// <summary>
     /// 实名认证：姓名和18位身份证号保存到系统设置
     /// </summary>
-    public class RealNameAuthenticationUIView : UIBaseUIView
+    public class RealNameAuthenticationUIView : UIView
     {
         [AutoUIInject("Panel/Name")] public InputField Name;
         [AutoUIInject("Panel/IdCard")] public InputField IdCard;
@@ -30,7 +30,7 @@ namespace com.bribevex.Context.Game.Login
         }
     }
 
-    public class RealNameAuthenticationUIMediator : UIBaseUIMediator
+    public class RealNameAuthenticationUIMediator : UIMediator
     {
         [Inject]
         public RealNameAuthenticationUIView View { get; set; }
