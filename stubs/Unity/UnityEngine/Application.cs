@@ -37,6 +37,12 @@ namespace UnityEngine
             s_Quitting = true;
         }
 
+        // no browser or store here: the request goes to the log
+        public static void OpenURL(string url)
+        {
+            Debug.Log("OpenURL " + url);
+        }
+
         [ThreadStatic] private static bool s_InLog;
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
