@@ -5,5 +5,6 @@ namespace com.bribevex.Activity
         VideoRedPacket,
         LevelRedPacket,
         Other,
+        NormalRedPacket = VideoRedPacket, //视频红包的旧名
     }
 }

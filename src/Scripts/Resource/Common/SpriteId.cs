@@ -2,6 +2,7 @@ namespace com.bribevex.Common
 {
 	public enum SpriteId
 	{
+		None = -1,
 		Activity_Button_Close,
 		Activity_Button_Gold,
 		Activity_Button_HongBao,
@@ -513,5 +514,6 @@ namespace com.bribevex.Common
 		Common_Native_SettingOn_IconSoundEffectOff,
 		Common_Native_SettingOn_ButtonGreen,
 		Common_Native_SettingOn_ButtonYellow,
+		Activity_Image_SegmentationBack,
 	}
 }

@@ -107,17 +107,20 @@ namespace com.bribevex.Common
             return _loadedTables.TryGetValue(type, out table) ? table.Count : 0;
         }
 
-        public void TableTemplatesForeach<T>(Action<T> action) where T : class, IData
+        /// <summary>
+        /// 逐行处理表T，完成后调用finishAction
+        /// </summary>
+        public void TableTemplatesForeach<T>(Action<T> action, Action finishAction = null) where T : class, IData
         {
             IDictionary<int, IData> table = GetTable<T>();
-            if (null == table)
+            if (null != table)
             {
-                return;
+                foreach (KeyValuePair<int, IData> kv in table)
+                {
+                    action(kv.Value as T);
+                }
             }
-            foreach (KeyValuePair<int, IData> kv in table)
-            {
-                action(kv.Value as T);
-            }
+            finishAction?.Invoke();
         }
     }
 }

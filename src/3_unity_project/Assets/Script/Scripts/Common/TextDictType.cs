@@ -191,5 +191,8 @@ namespace com.bribevex.Common
         VideoNotYet = 10147, 	//  视频加载中请稍后重试
         TiXianTip = 10148, 	//  提现红包可领取数量不足，回地图抽取
         TurnTableClaimTip = 11000,
+        OpenWhetherReward = 11001,  	//开启抽奖
+        MyRedPacketSignToDaySmall = 11002,  	//今日已签
+        MyRedPacketDailySignIn = 11003,  	//每日签到
     }
 }

@@ -17,7 +17,7 @@ namespace com.bribevex.SDK
             return Load(path, isSync, parent, null, false);
         }
 
-        public static RInstancePrefabLoader Load(string path, bool isSync, Transform parent, Action<bool, object> onComplete, bool worldPositionStays)
+        public static RInstancePrefabLoader Load(string path, bool isSync, Transform parent, Action<bool, object> onComplete, bool worldPositionStays = false)
         {
             RInstancePrefabLoader loader = new RInstancePrefabLoader();
             GameObject prefab = Resources.Load<GameObject>(ResourcePath(path));
