@@ -39,7 +39,7 @@ public class IOSCallBack
         map.Add("pid", code);
         map.Add("f", com.bribevex.Common.ConfigManager.AppInfoConfig.GetAppFValue());
         map.Add("timestamp", time + "");
-        map.Add("gameid", com.bribevex.ManagerMediator.ConfigManager.ChannelConfig.EvmeRioThirdRegGameId.ToString());
+        map.Add("gameid", com.bribevex.ManagerMediator.ConfigManager.ChannelConfig.FeiDouThirdRegGameId.ToString());
         map.Add("uid", uid);
         map.Add("channel_code", "");
         param = paramBuilder(map);
