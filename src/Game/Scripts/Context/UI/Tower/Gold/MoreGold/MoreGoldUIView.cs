@@ -51,7 +51,7 @@ namespace com.bribevex.Context.Game.Tower
                 SignalManager.ViewSignalManager.ChangeCoinSignal.Dispatch(goldNum);
                 Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(UIName);
                 Model.CleanNative();
-                Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new UI.OpenUICommand.CommandParam
+                Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam
                 {
                     UIName = UIDefine.Name.ClaimItem, ShowParams = new object[] { ItemType.GOLD, goldNum, ClaimState.HasClaimed }
                 });
