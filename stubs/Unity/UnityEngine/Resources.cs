@@ -2,10 +2,14 @@
 // Resources/<path>.<ext> beside the binaries: .bytes/.txt/.json is a TextAsset; .prefab is a UI
 // layout in plain text, one line per GameObject below the root:
 //     [-]path/below/root: ComponentType, ComponentType      ("-": starts inactive, "." is the root)
+// A prefab's serialized references are its objects' names: a game component's serialized field of
+// an object type is set to the object below it named like the field (an array: that object's
+// children in order), as the prefab would hold them.
 // Art with no file is a blank placeholder named after its path.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Text;
 
 namespace UnityEngine
@@ -109,7 +113,74 @@ namespace UnityEngine
                     }
                 }
             }
+            foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
+            {
+                foreach (Component component in t.gameObject.m_Components)
+                {
+                    if (component.GetType().Assembly != typeof(Resources).Assembly)
+                    {
+                        BindByName(component);
+                    }
+                }
+            }
             return root;
+        }
+
+        private static void BindByName(Component component)
+        {
+            for (Type type = component.GetType(); null != type && type != typeof(MonoBehaviour); type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (field.IsInitOnly || field.IsNotSerialized || !(field.IsPublic || field.IsDefined(typeof(SerializeField), true)) || null != field.GetValue(component))
+                    {
+                        continue;
+                    }
+                    Transform node = Named(component.transform, field.Name);
+                    if (null == node)
+                    {
+                        continue;
+                    }
+                    Type elementType = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+                    if (!field.FieldType.IsArray)
+                    {
+                        object value = Reference(node, elementType);
+                        if (null != value)
+                        {
+                            field.SetValue(component, value);
+                        }
+                        continue;
+                    }
+                    Array array = Array.CreateInstance(elementType, node.childCount);
+                    for (int i = 0; i < array.Length; i++)
+                    {
+                        array.SetValue(Reference(node.GetChild(i), elementType), i);
+                    }
+                    field.SetValue(component, array);
+                }
+            }
+        }
+
+        private static object Reference(Transform node, Type type)
+        {
+            if (type == typeof(GameObject))
+            {
+                return node.gameObject;
+            }
+            return typeof(Component).IsAssignableFrom(type) ? (object)node.GetComponent(type) : null;
+        }
+
+        private static Transform Named(Transform parent, string name)
+        {
+            foreach (Transform child in parent.m_Children)
+            {
+                Transform found = child.name == name ? child : Named(child, name);
+                if (null != found)
+                {
+                    return found;
+                }
+            }
+            return null;
         }
 
         // the object at path below root, made with its parents if missing

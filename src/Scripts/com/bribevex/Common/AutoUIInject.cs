@@ -4,7 +4,7 @@ namespace com.bribevex.Common
 {
     /// <summary>
     /// 自动注入界面节点：
-    /// () 以字段名为子节点名查找；(path) 相对路径；(true) 自身；
+    /// () 以字段名为子节点名查找，没有时为自身；(path) 相对路径；(true) 自身；
     /// (path, start, count) 数组，path中的?依次替换为start..start+count-1；(paths) 取第一个存在的路径
     /// </summary>
     [AttributeUsage(AttributeTargets.Field)]

@@ -50,7 +50,7 @@ namespace com.bribevex.Common
                     else if (null == inject.Paths)
                     {
                         path = field.Name;
-                        node = root.Find(path) ?? FindDeep(root, path);
+                        node = root.Find(path) ?? FindDeep(root, path) ?? root;
                     }
                     else
                     {

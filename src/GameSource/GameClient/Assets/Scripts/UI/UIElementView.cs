@@ -42,7 +42,7 @@ namespace com.bribevex.Context.UI
 
 		public override void OnRegister()
 		{
-			UIWrapContent = Transform.gameObject.GetComponentInChildren<UIScrollViewContent>();
+			UIWrapContent = Transform.gameObject.GetComponentInChildren<UIScrollViewContent>(true);
 		}
 
 		protected void InitUIWrapContent(Action setUpdateContentSize = null, bool isNeedDestroyWhenDespawn = false) 
@@ -129,7 +129,7 @@ namespace com.bribevex.Context.UI
 
 		public override void OnRegister()
 		{
-			UIMapWrapContent = Transform.gameObject.GetComponentInChildren<UIMapScrollViewContent>();
+			UIMapWrapContent = Transform.gameObject.GetComponentInChildren<UIMapScrollViewContent>(true);
 		}
 		
 		protected void InitUIWrapContent(Action setUpdateContentSize = null)

@@ -73,7 +73,7 @@ namespace com.bribevex.Context.Game.RedPacket
         [AutoUIInject(new string[] { "Panel/SubInfoPanel/SubInfoPanel/Close" })]
         public EventTriggerListener SubInfoClose;
 
-        [AutoUIInject(new string[] { "Panel/RecordInfoPanel/" })]
+        [AutoUIInject(new string[] { "Panel/RecordInfoPanel" })]
         public GameObject RecordInfoPanelMask;
         [AutoUIInject(new string[] { "Panel/RecordInfoPanel/RecordInfoPanel" })]
         public GameObject RecordInfoPanel;

@@ -8,7 +8,8 @@ using Object = UnityEngine.Object;
 namespace com.bribevex.SDK.UI
 {
     /// <summary>
-    /// 一个动效实例：实例化预设，到生命周期结束时执行结束处理并销毁
+    /// 一个动效实例：实例化预设，开始处理后播放自身动效（TweenGroup），播完执行结束处理；
+    /// 有生命周期的到时销毁
     /// </summary>
     public class UIDynamicEffectController : IUIDynamicEffectController
     {
@@ -71,17 +72,23 @@ namespace com.bribevex.SDK.UI
                 initAction?.Invoke(_instance);
             }
             GameObject instance = _instance;
-            instance.TouchComponent<LifeTimeHelper>().ResetLife(_lifeTime > 0f ? _lifeTime : float.MaxValue, () =>
-            {
-                playEndAction?.Invoke(instance);
-                Destroy();
-            });
+            instance.TouchComponent<LifeTimeHelper>().ResetLife(_lifeTime > 0f ? _lifeTime : float.MaxValue, Destroy);
             instance.SetActiveSilent(true);
             playStartAction?.Invoke(instance);
             TweenGroup view = View;
             if (null != view)
             {
                 view.Play(false);
+            }
+            if (null != playEndAction)
+            {
+                ManagerMediator.TaskQueueManager.DelayAction(() =>
+                {
+                    if (instance == _instance)
+                    {
+                        playEndAction(instance);
+                    }
+                }, null == view ? 0f : view.TimeInSeconds);
             }
             return this;
         }
