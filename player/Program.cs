@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.Threading;
 using UnityEngine;
 
 namespace Player
@@ -29,7 +31,7 @@ namespace Player
                 switch (words[0])
                 {
                     case "frames":
-                        EngineHost.Step(words.Length > 1 ? int.Parse(words[1]) : 1, FrameTime);
+                        Frames(words.Length > 1 ? int.Parse(words[1]) : 1);
                         break;
                     case "click":
                         EngineHost.Click(words[1]);
@@ -52,6 +54,21 @@ namespace Player
             }
             EngineHost.Quit();
             return 0;
+        }
+
+        // frames at the game's rate (30 a second), so replies from the server arrive in between as they would
+        private static void Frames(int count)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            for (int i = 1; i <= count && !EngineHost.QuitRequested; i++)
+            {
+                EngineHost.Step(1, FrameTime);
+                int wait = (int)(i * FrameTime * 1000 - watch.ElapsedMilliseconds);
+                if (wait > 0)
+                {
+                    Thread.Sleep(wait);
+                }
+            }
         }
     }
 }

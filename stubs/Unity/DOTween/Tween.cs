@@ -66,43 +66,53 @@ namespace DG.Tweening
             }
             return duration > 0f ? DOTween.Evaluate(m_Ease, t / duration) * duration : t;
         }
+    }
 
-        public bool IsActive()
+    // Tween controls are extension methods, as in DOTween: on a null tween they do nothing
+    public static class TweenExtensions
+    {
+        public static bool IsActive(this Tween t)
         {
-            return m_Active;
+            return null != t && t.m_Active;
         }
 
-        public void Pause()
+        public static void Pause(this Tween t)
         {
-            m_Playing = false;
-        }
-
-        public void Play()
-        {
-            m_Playing = true;
-        }
-
-        public void Restart()
-        {
-            if (m_Active)
+            if (null != t)
             {
-                m_Playing = true;
-                Goto(0f);
+                t.m_Playing = false;
             }
         }
 
-        public void Kill(bool complete = false)
+        public static void Play(this Tween t)
         {
-            if (!m_Active)
+            if (null != t)
+            {
+                t.m_Playing = true;
+            }
+        }
+
+        public static void Restart(this Tween t)
+        {
+            if (null != t && t.m_Active)
+            {
+                t.m_Playing = true;
+                t.Goto(0f);
+            }
+        }
+
+        public static void Kill(this Tween t, bool complete = false)
+        {
+            if (null == t || !t.m_Active)
             {
                 return;
             }
-            if (complete && m_Loops >= 0)
+            if (complete && t.m_Loops >= 0)
             {
-                Goto(FullDuration);
+                t.Goto(t.FullDuration);
             }
-            m_Active = false;
-            DOTween.Remove(this);
+            t.m_Active = false;
+            DOTween.Remove(t);
         }
     }
 
