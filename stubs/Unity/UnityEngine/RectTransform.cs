@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.RectTransform and UnityEngine.Rect (Unity's engine is not available
-// here): a rectangle of sizeDelta about its pivot; anchoredPosition is the local position.
+// here): a rectangle about its pivot, sizeDelta plus the span of its anchors over the parent's
+// rect (a canvas covers the screen); anchoredPosition is the local position.
 namespace UnityEngine
 {
     public sealed class RectTransform : Transform
@@ -63,7 +64,21 @@ namespace UnityEngine
 
         public Rect rect
         {
-            get { return new Rect(-m_Pivot.x * m_SizeDelta.x, -m_Pivot.y * m_SizeDelta.y, m_SizeDelta.x, m_SizeDelta.y); }
+            get
+            {
+                Vector2 size = m_SizeDelta;
+                RectTransform parentRect = m_Parent as RectTransform;
+                if (null != gameObject.GetComponent<Canvas>())
+                {
+                    size = new Vector2(Screen.width, Screen.height);
+                }
+                else if (null != parentRect)
+                {
+                    Rect area = parentRect.rect;
+                    size += new Vector2(area.width * (m_AnchorMax.x - m_AnchorMin.x), area.height * (m_AnchorMax.y - m_AnchorMin.y));
+                }
+                return new Rect(-m_Pivot.x * size.x, -m_Pivot.y * size.y, size.x, size.y);
+            }
         }
     }
 

@@ -4,7 +4,7 @@
 //     [-]path/below/root: ComponentType, ComponentType      ("-": starts inactive, "." is the root)
 // A prefab's serialized references are its objects' names: a game component's serialized field of
 // an object type is set to the object below it named like the field (an array: that object's
-// children in order), as the prefab would hold them.
+// children in order), as the prefab would hold them. Its objects stretch over their parent.
 // Art with no file is a blank placeholder named after its path.
 using System;
 using System.Collections.Generic;
@@ -85,7 +85,7 @@ namespace UnityEngine
 
         private static GameObject LoadLayout(string name, string[] lines)
         {
-            GameObject root = new GameObject(name, true, true);
+            GameObject root = Stretch(new GameObject(name, true, true));
             foreach (string raw in lines)
             {
                 string line = raw.Trim();
@@ -192,7 +192,7 @@ namespace UnityEngine
                 Transform next = current.Find(part);
                 if (null == next)
                 {
-                    GameObject child = new GameObject(part, true, true);
+                    GameObject child = Stretch(new GameObject(part, true, true));
                     child.transform.m_Parent = current;
                     current.m_Children.Add(child.transform);
                     next = child.transform;
@@ -200,6 +200,15 @@ namespace UnityEngine
                 current = next;
             }
             return current.gameObject;
+        }
+
+        private static GameObject Stretch(GameObject go)
+        {
+            RectTransform rect = (RectTransform)go.transform;
+            rect.m_AnchorMin = Vector2.zero;
+            rect.m_AnchorMax = Vector2.one;
+            rect.m_SizeDelta = Vector2.zero;
+            return go;
         }
 
         private static Type ComponentType(string simpleName)
