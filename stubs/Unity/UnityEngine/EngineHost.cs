@@ -46,25 +46,44 @@ namespace UnityEngine
             PlayerLoop.Broadcast("OnApplicationQuit", null);
         }
 
-        // an object by its path from a root, "UIRoot/Canvas/Panel/Button"
+        // an object by its path from a root, "UIRoot/Canvas/Panel/Button"; of objects with the same
+        // path, the active one
         public static GameObject Find(string path)
         {
+            GameObject first = null;
             foreach (GameObject root in PlayerLoop.Roots.ToArray())
             {
-                if (root.name == path)
+                GameObject found = Find(root.transform, path.Split('/'), 0);
+                if (null != found && found.activeInHierarchy)
                 {
-                    return root;
+                    return found;
                 }
-                if (path.StartsWith(root.name + "/"))
-                {
-                    Transform found = root.transform.Find(path.Substring(root.name.Length + 1));
-                    if (null != found)
-                    {
-                        return found.gameObject;
-                    }
-                }
+                first = first ?? found;
             }
-            return null;
+            return first;
+        }
+
+        private static GameObject Find(Transform t, string[] names, int index)
+        {
+            if (t.name != names[index])
+            {
+                return null;
+            }
+            if (index == names.Length - 1)
+            {
+                return t.gameObject;
+            }
+            GameObject first = null;
+            foreach (Transform child in t.m_Children.ToArray())
+            {
+                GameObject found = Find(child, names, index + 1);
+                if (null != found && found.activeInHierarchy)
+                {
+                    return found;
+                }
+                first = first ?? found;
+            }
+            return first;
         }
 
         private static Vector2 ScreenPoint(GameObject go)
