@@ -4,16 +4,13 @@ using Xunit;
 
 namespace Game.Tests
 {
+    [Collection("game")]
     public class CountDownTimeManagerTests
     {
-        // frames of 0.1 s, each ticking the manager as CommonManager.Tick does
+        // frames of 0.1 s of the running game, whose CommonManager ticks the manager
         private static void Run(float seconds)
         {
-            for (int i = 0; i < (int)(seconds * 10); i++)
-            {
-                UnityEngine.EngineHost.Step(1, 0.1f);
-                Singleton<CountDownTimeManager>.Instance.Tick(0.1f);
-            }
+            UnityEngine.EngineHost.Step((int)(seconds * 10), 0.1f);
         }
 
         [Fact]

@@ -5,6 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
+    [Collection("game")]
     public class LZMAFileTests
     {
         [Fact]

@@ -5,6 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
+    [Collection("game")]
     public class SystemTimeManagerTests
     {
         private static long Utc(int year, int month, int day, int hour, int minute = 0, int second = 0)

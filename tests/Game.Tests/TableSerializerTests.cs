@@ -5,6 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
+    [Collection("game")]
     public class TableSerializerTests
     {
         // rows of cells -> the grid of string indices and the shared string cache that TableSerializer reads

@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using com.bribevex.Common;
+using com.bribevex.Context.UI;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// One game for the tests, started as ./play starts it: the server stand-in on a free port,
+    /// appinfo.json pointing at it in a fresh persistent folder, then the host's scene.
+    /// </summary>
+    public sealed class GameFixture : IDisposable
+    {
+        public GameFixture()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string port = ((IPEndPoint)probe.LocalEndpoint).Port.ToString();
+            probe.Stop();
+            new Thread(() => GameServer.Program.Main(new[] { "--port", port })) { IsBackground = true }.Start();
+
+            string persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(persistent, "archive"));
+            File.WriteAllText(Path.Combine(persistent, "archive", "appinfo.json"),
+                File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "appinfo.json")).Replace("PORT", port));
+            EngineHost.Init(persistent);
+            Player.GameScene.Build();
+            Until(() => Singleton<UIModel>.Instance.IsUIActive(UIDefine.Name.TowerMain));
+        }
+
+        // frames at the game's rate, with time for the server's replies, until done or 20 s
+        public void Until(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                EngineHost.Step(1, 1f / 30f);
+                Thread.Sleep(2);
+            }
+        }
+
+        public void Frames(int count)
+        {
+            int done = 0;
+            Until(() => ++done > count);
+        }
+
+        // a click, a few frames after the screen shows, on the active object at path below whichever
+        // canvas shows it
+        public void Click(string path)
+        {
+            Frames(3);
+            Transform root = EngineHost.Find("UIRoot").transform;
+            string canvas = Enumerable.Range(0, root.childCount).Select(i => root.GetChild(i).name).Distinct()
+                .FirstOrDefault(name => EngineHost.Find("UIRoot/" + name + "/" + path)?.activeInHierarchy == true);
+            Assert.True(null != canvas, "nothing to click at " + path);
+            EngineHost.Click("UIRoot/" + canvas + "/" + path);
+            Frames(2);
+        }
+
+        public void Dispose()
+        {
+            EngineHost.Quit();
+        }
+    }
+
+    [CollectionDefinition("game")]
+    public class GameCollection : ICollectionFixture<GameFixture>
+    {
+    }
+}

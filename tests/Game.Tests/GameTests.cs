@@ -1,0 +1,142 @@
+using System.Linq;
+using com.bribevex;
+using com.bribevex.Activity;
+using com.bribevex.Common;
+using com.bribevex.Context.Game.Login;
+using com.bribevex.Context.Game.RedPacket;
+using com.bribevex.Context.Game.Tower;
+using com.bribevex.Context.UI;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The jobs of the game as a player meets them, through clicks on the screens of one running game.
+    /// </summary>
+    [Collection("game")]
+    public class GameTests
+    {
+        private readonly GameFixture game;
+
+        public GameTests(GameFixture game)
+        {
+            this.game = game;
+        }
+
+        private static bool IsOpen(UIDefine.Name name)
+        {
+            return Singleton<UIModel>.Instance.IsUIActive(name);
+        }
+
+        private static int[] TankLevels()
+        {
+            return Singleton<TowerModel>.Instance.playerInfo.Towers.Cast<TowerData>().Where(t => null != t && t.IsTower).Select(t => t.level).ToArray();
+        }
+
+        [Fact]
+        public void StartLogsInThroughTheServerAndOpensTheBoard()
+        {
+            Assert.True(Singleton<LoginModel>.Instance.IsLogin);
+            Assert.False(string.IsNullOrEmpty(MessageManager.Instance.PlayerId));
+            Assert.True(Singleton<RedPacketModel>.Instance.IsInitSuccess);
+            Assert.True(IsOpen(UIDefine.Name.TowerMain));
+            Assert.Equal(10, ManagerMediator.ConfigManager.GameConstantsConfig.FREE_TANK_NUM);
+            Assert.NotNull(ManagerMediator.DataManager.GetTableData<TableTemplatePassLevel>(1));
+        }
+
+        [Fact]
+        public void GuideBuildsTwoTanksThenDraggingOneOntoTheOtherMergesThem()
+        {
+            game.Until(() => IsOpen(UIDefine.Name.Guide));
+            game.Click("Guide/Click");
+            game.Until(() => TankLevels().Length == 1 && IsOpen(UIDefine.Name.Guide));
+            game.Click("Guide/Click");
+            game.Until(() => TankLevels().Length == 2);
+            Assert.Equal(new[] { 1, 1 }, TankLevels());
+
+            game.Until(() => IsOpen(UIDefine.Name.Guide));
+            EngineHost.Drag("UIRoot/Default(Clone)/TowerMain/Defense/Twrs/Tank1_1", "UIRoot/Default(Clone)/TowerMain/Defense/Twrs/Tank0_1");
+            game.Frames(2);
+
+            Assert.Equal(new[] { 2 }, TankLevels());
+            Assert.Equal(2, Singleton<TowerModel>.Instance.playerInfo.topData.level);
+            Assert.True(IsOpen(UIDefine.Name.Unlock));
+            game.Click("Unlock/Bg/CloseBtn");
+            Assert.False(IsOpen(UIDefine.Name.Unlock));
+        }
+
+        [Fact]
+        public void MusicSwitchIsSavedAndReadBack()
+        {
+            bool before = ManagerMediator.GameRecord.System.IsMusicOn;
+            game.Click("TowerMain/Top/SettingBtn");
+            game.Click("Setting/Bg/Content/Music/Btn");
+            game.Click("Setting/Bg/CloseBtn");
+
+            Assert.False(IsOpen(UIDefine.Name.Setting));
+            Assert.Equal(!before, new GameRecord().System.IsMusicOn);
+        }
+
+        [Fact]
+        public void DailySignCountsOnceADay()
+        {
+            PhoneChipSignData sign = Singleton<ActivityModel>.Instance.localActivityData.redPacketSignData;
+            int before = sign.signCount;
+            game.Click("TowerMain/Top/MoneyNum");
+            game.Click("MoneyMain/Panel/ShuoMing/Button");
+            game.Click("MoneyMain/Panel/ShuoMing/Button");
+
+            Assert.Equal(before + 1, sign.signCount);
+            Assert.True(ManagerMediator.SystemTimeManager.IsToday(sign.lastSignTime));
+            game.Click("MoneyMain/Panel/Back");
+            Assert.False(IsOpen(UIDefine.Name.MoneyMain));
+        }
+
+        [Fact]
+        public void PhoneChipSignAndDrawAreAnsweredByTheServer()
+        {
+            PhoneChipServerData server = Singleton<ActivityModel>.Instance.serverActivityData.phoneChipServerData;
+            PhoneChipLocalData local = Singleton<ActivityModel>.Instance.localActivityData.phoneChipLocalData;
+            game.Click("TowerMain/ActivityButtons/PhoneChip/openBtn");
+            int chips = server.phoneChip;
+            game.Click("ChipMain/Panel/Activity/Viewport/Content/DailySign/QianDao");
+            game.Until(() => server.phoneSignDay == 1);
+            Assert.True(server.phoneChip > chips);
+            game.Click("ClaimItem/ContentPanel/TitlePanel/CloseBtn");
+
+            int draws = local.haveChouJiangTimes;
+            game.Click("ChipMain/Panel/Activity/Viewport/Content/Lottery/StartTurn");
+            game.Until(() => IsOpen(UIDefine.Name.ClaimItem));
+            Assert.Equal(draws - 1, local.haveChouJiangTimes);
+            game.Click("ClaimItem/ContentPanel/TitlePanel/CloseBtn");
+            game.Click("ChipMain/Panel/Close");
+        }
+
+        [Fact]
+        public void FirstTurntableDrawGainsARedPacketFromTheServer()
+        {
+            RedPacketModel redPacket = Singleton<RedPacketModel>.Instance;
+            float money = redPacket.PlayerMoney;
+            game.Click("TowerMain/ActivityButtons/Turntable/openBtn");
+            game.Click("TurnTable/ContentPanel/BottomPanel/DrawBtn");
+            game.Until(() => IsOpen(UIDefine.Name.RedPacketMain));
+
+            Assert.True(redPacket.PlayerMoney > money);
+            Assert.Equal(redPacket.PlayerMoney, PlayerPrefs.GetFloat(MessageManager.Instance.PlayerId + "PlayerMoney", 0));
+        }
+
+        [Fact]
+        public void MessageBoxAnswerRunsItsActionAndClosesIt()
+        {
+            bool confirmed = false;
+            Singleton<UISignalManager>.Instance.OpenMessageBoxSignal.Dispatch(new OpenMessageBoxCommand.CommandParam(
+                MessageBoxDictType.ExitTishi, () => confirmed = true, null, "title", "content", null, "yes", "no", 0, false));
+            game.Until(() => IsOpen(UIDefine.Name.MessageBox));
+            game.Click("MessageBox/Panel/RightButton");
+
+            Assert.True(confirmed);
+            Assert.False(IsOpen(UIDefine.Name.MessageBox));
+        }
+    }
+}
