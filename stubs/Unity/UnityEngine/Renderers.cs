@@ -1,5 +1,8 @@
 // Stand-ins for Unity's particles, animations, renderers and colliders (Unity's engine is not
-// available here). They only draw, so they keep their settings and draw nothing.
+// available here). They only draw, so they keep their settings and draw nothing, but for the
+// clips of Animation and Animator, whose events call the game's methods.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public enum ParticleSystemSimulationSpace
@@ -72,29 +75,100 @@ namespace UnityEngine
 
     public sealed class Animation : Behaviour
     {
+        [SerializeField] internal Clips m_Clips = new Clips();
+
         public bool Play()
         {
-            return true;
+            return m_Clips.Play(this, null, 0f);
         }
 
         public bool Play(string animation)
         {
-            return true;
+            return m_Clips.Play(this, animation, 0f);
         }
 
         public void Stop()
         {
+            m_Clips.Stop();
         }
     }
 
     public sealed class Animator : Behaviour
     {
+        [SerializeField] internal Clips m_Clips = new Clips();
+
         public void Play(string stateName)
         {
+            m_Clips.Play(this, stateName, 0f);
         }
 
         public void Play(string stateName, int layer, float normalizedTime)
         {
+            m_Clips.Play(this, stateName, normalizedTime);
+        }
+    }
+
+    // the clips a layout describes for an Animation or Animator: each a length and the methods its
+    // events call on the object's behaviours at their times; a playing clip runs on frame time
+    // while its component is enabled and active
+    [System.Serializable]
+    internal sealed class Clips
+    {
+        internal sealed class Clip
+        {
+            public string Name;
+            public float Length;
+            public List<KeyValuePair<float, string>> Events = new List<KeyValuePair<float, string>>();
+        }
+
+        [SerializeField] internal List<Clip> m_List = new List<Clip>();
+        private Behaviour m_Owner;
+        private Clip m_Playing;
+        private float m_Time;
+
+        internal bool Play(Behaviour owner, string name, float normalizedTime)
+        {
+            Stop();
+            m_Owner = owner;
+            m_Playing = m_List.Find(c => null == name || c.Name == name);
+            if (null == m_Playing)
+            {
+                return false;
+            }
+            m_Time = normalizedTime * m_Playing.Length;
+            PlayerLoop.Updating += Advance;
+            return true;
+        }
+
+        internal void Stop()
+        {
+            m_Playing = null;
+            PlayerLoop.Updating -= Advance;
+        }
+
+        private void Advance(float deltaTime)
+        {
+            if (!m_Owner || !m_Owner.enabled || !m_Owner.gameObject.activeInHierarchy)
+            {
+                return;
+            }
+            Clip clip = m_Playing;
+            float from = m_Time;
+            m_Time += deltaTime;
+            foreach (KeyValuePair<float, string> e in clip.Events)
+            {
+                if (e.Key > from && e.Key <= m_Time && m_Playing == clip)
+                {
+                    foreach (MonoBehaviour behaviour in m_Owner.gameObject.GetComponents<MonoBehaviour>())
+                    {
+                        PlayerLoop.Send(behaviour, e.Value);
+                    }
+                }
+            }
+            if (m_Time >= clip.Length && m_Playing == clip)
+            {
+                Stop();
+            }
         }
     }
 

@@ -2,6 +2,7 @@
 // Resources/<path>.<ext> beside the binaries: .bytes/.txt/.json is a TextAsset; .prefab is a UI
 // layout in plain text, one line per GameObject below the root:
 //     [-]path/below/root: ComponentType, ComponentType      ("-": starts inactive, "." is the root)
+//     @path/below/root: clipName length time:Method ...    (a clip of its Animation or Animator)
 // A prefab's serialized references are its objects' names: a game component's serialized field of
 // an object type is set to the object below it named like the field (an array: that object's
 // children in order), as the prefab would hold them. Its objects stretch over their parent.
@@ -95,8 +96,13 @@ namespace UnityEngine
                 }
                 bool inactive = line.StartsWith("-");
                 int colon = line.IndexOf(':');
-                string path = (colon < 0 ? line : line.Substring(0, colon)).TrimStart('-').Trim();
+                string path = (colon < 0 ? line : line.Substring(0, colon)).TrimStart('-', '@').Trim();
                 GameObject go = path == "." ? root : Touch(root, path);
+                if (line.StartsWith("@"))
+                {
+                    AddClip(go, line.Substring(colon + 1).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+                    continue;
+                }
                 if (inactive)
                 {
                     go.m_ActiveSelf = false;
@@ -200,6 +206,19 @@ namespace UnityEngine
                 current = next;
             }
             return current.gameObject;
+        }
+
+        // "@path: name length time:Method ...", a clip of the object's Animation or Animator
+        private static void AddClip(GameObject go, string[] words)
+        {
+            Clips.Clip clip = new Clips.Clip { Name = words[0], Length = float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) };
+            for (int i = 2; i < words.Length; i++)
+            {
+                string[] e = words[i].Split(':');
+                clip.Events.Add(new KeyValuePair<float, string>(float.Parse(e[0], System.Globalization.CultureInfo.InvariantCulture), e[1]));
+            }
+            Animation animation = go.GetComponent<Animation>();
+            (null != animation ? animation.m_Clips : go.GetComponent<Animator>().m_Clips).m_List.Add(clip);
         }
 
         private static GameObject Stretch(GameObject go)
