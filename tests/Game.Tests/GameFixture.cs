@@ -19,8 +19,12 @@ namespace Game.Tests
     /// </summary>
     public sealed class GameFixture : IDisposable
     {
+        // what the game logged, from its start
+        public readonly System.Collections.Generic.List<string> Log = new System.Collections.Generic.List<string>();
+
         public GameFixture()
         {
+            Application.logMessageReceived += (message, stackTrace, type) => Log.Add(message);
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             string port = ((IPEndPoint)probe.LocalEndpoint).Port.ToString();

@@ -2,6 +2,7 @@ using System.Linq;
 using com.bribevex;
 using com.bribevex.Activity;
 using com.bribevex.Common;
+using com.bribevex.Context;
 using com.bribevex.Context.Game.Login;
 using com.bribevex.Context.Game.RedPacket;
 using com.bribevex.Context.Game.Tower;
@@ -37,6 +38,11 @@ namespace Game.Tests
         [Fact]
         public void StartLogsInThroughTheServerAndOpensTheBoard()
         {
+            Assert.Equal(7, ContextUtils.AllModelSingletons.Count);
+            foreach (string once in new[] { "UIStart canvases", "Login done", "OpenUI TowerMain" })
+            {
+                Assert.Single(game.Log, line => line.Contains(once));
+            }
             Assert.True(Singleton<LoginModel>.Instance.IsLogin);
             Assert.False(string.IsNullOrEmpty(MessageManager.Instance.PlayerId));
             Assert.True(Singleton<RedPacketModel>.Instance.IsInitSuccess);
@@ -126,16 +132,18 @@ namespace Game.Tests
             Assert.Equal(redPacket.PlayerMoney, PlayerPrefs.GetFloat(MessageManager.Instance.PlayerId + "PlayerMoney", 0));
         }
 
-        [Fact]
-        public void MessageBoxAnswerRunsItsActionAndClosesIt()
+        [Theory]
+        [InlineData("RightButton", "yes")]
+        [InlineData("LeftButton", "no")]
+        public void MessageBoxAnswerRunsItsActionAndClosesIt(string button, string answer)
         {
-            bool confirmed = false;
+            string answered = null;
             Singleton<UISignalManager>.Instance.OpenMessageBoxSignal.Dispatch(new OpenMessageBoxCommand.CommandParam(
-                MessageBoxDictType.ExitTishi, () => confirmed = true, null, "title", "content", null, "yes", "no", 0, false));
+                MessageBoxDictType.ExitTishi, () => answered = "yes", () => answered = "no", "title", "content", null, "yes", "no", 0, false));
             game.Until(() => IsOpen(UIDefine.Name.MessageBox));
-            game.Click("MessageBox/Panel/RightButton");
+            game.Click("MessageBox/Panel/" + button);
 
-            Assert.True(confirmed);
+            Assert.Equal(answer, answered);
             Assert.False(IsOpen(UIDefine.Name.MessageBox));
         }
     }
