@@ -8,8 +8,8 @@ namespace Player
 {
     /// <summary>
     /// The objects the game scene file would hold, built in code: the UI root with a template
-    /// canvas per sorting layer, the UI cameras and overlays, the main camera, the event system and
-    /// last the GameRoot, whose Awake starts the game.
+    /// canvas per sorting layer, the UI cameras and overlays, the main camera, the event system, the
+    /// objects native code sends its callbacks to and last the GameRoot, whose Awake starts the game.
     /// </summary>
     public static class GameScene
     {
@@ -31,10 +31,16 @@ namespace Player
             }
             foreach (string overlay in new[] { "UIMask", "WaitServerResponse", "UIBlockRaycast", "GuangBoColumn" })
             {
-                Child(uiRoot, overlay).SetActive(false);
+                GameObject overlayObject = Child(uiRoot, overlay);
+                Canvas canvas = overlayObject.AddComponent<Canvas>();
+                canvas.sortingLayerName = SortingLayerType.Highest.ToString();
+                canvas.worldCamera = ui2DCamera;
+                overlayObject.SetActive(false);
             }
             Child(Child(uiRoot, "GuangBoColumn"), "Text").AddComponent<UnityEngine.UI.Text>();
             new GameObject("EventSystem").AddComponent<EventSystem>();
+            new GameObject("AllSDKCallBack").AddComponent<AllSDKCallBack>();
+            new GameObject("AllIOSSDKCallBack").AddComponent<AllIOSSDKCallBack>();
             return new GameObject("GameRoot").AddComponent<GameRoot>().gameObject;
         }
 

@@ -7,7 +7,8 @@ namespace Player
 {
     /// <summary>
     /// The host: plays Unity's part. It builds the game scene, then runs frames and reads commands
-    /// from standard input, one a line: frames N, click PATH, drag PATH PATH, screen, quit.
+    /// from standard input, one a line: frames N, click PATH, drag PATH PATH, type PATH TEXT, key escape,
+    /// pause, resume, send OBJECT METHOD TEXT, touch2, screen, quit.
     /// Usage: player [persistentDataPath]
     /// </summary>
     public static class Program
@@ -23,6 +24,9 @@ namespace Player
             while (!EngineHost.QuitRequested && null != (line = Console.ReadLine()))
             {
                 string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                // the rest of the line after the command, and after its next word
+                string rest = words.Length > 1 ? line.Trim().Substring(words[0].Length).Trim() : string.Empty;
+                string last = words.Length > 2 ? rest.Substring(words[1].Length).Trim() : string.Empty;
                 if (words.Length == 0 || words[0].StartsWith("#"))
                 {
                     continue;
@@ -34,7 +38,28 @@ namespace Player
                         Frames(words.Length > 1 ? int.Parse(words[1]) : 1);
                         break;
                     case "click":
-                        EngineHost.Click(words[1]);
+                        EngineHost.Click(rest);
+                        EngineHost.Step(1, FrameTime);
+                        break;
+                    case "type":
+                        EngineHost.Type(words[1], last);
+                        EngineHost.Step(1, FrameTime);
+                        break;
+                    case "key":
+                        EngineHost.Key((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
+                        EngineHost.Step(1, FrameTime);
+                        break;
+                    case "pause":
+                    case "resume":
+                        EngineHost.Pause(words[0] == "pause");
+                        EngineHost.Step(1, FrameTime);
+                        break;
+                    case "send":
+                        EngineHost.SendMessage(words[1], words[2], last.Substring(words[2].Length).Trim());
+                        EngineHost.Step(1, FrameTime);
+                        break;
+                    case "touch2":
+                        EngineHost.TwoFingerTap();
                         EngineHost.Step(1, FrameTime);
                         break;
                     case "drag":

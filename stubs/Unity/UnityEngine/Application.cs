@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Application (Unity's engine is not available here): the folders are
-// set by the host (EngineHost.Init); the program runs on a desktop, not a mobile platform.
+// set by the host (EngineHost.Init); the host is a phone to the game, a mobile platform.
 using System;
 using System.IO;
 
@@ -27,7 +27,7 @@ namespace UnityEngine
 
         public static bool isMobilePlatform
         {
-            get { return false; }
+            get { return true; }
         }
 
         internal static bool s_Quitting;

@@ -31,14 +31,55 @@ namespace UnityEngine
             }
         }
 
-        public static void Focus(bool focus)
-        {
-            PlayerLoop.Broadcast("OnApplicationFocus", focus);
-        }
-
+        // the app sent to the background (pause) or brought back, as a phone sends it: pause, then focus
         public static void Pause(bool pause)
         {
             PlayerLoop.Broadcast("OnApplicationPause", pause);
+            PlayerLoop.Broadcast("OnApplicationFocus", !pause);
+        }
+
+        // a key pressed, down for the next frame
+        public static void Key(KeyCode key)
+        {
+            Input.s_KeyDown = key;
+        }
+
+        // a tap with two fingers, for the next frame
+        public static void TwoFingerTap()
+        {
+            Input.s_TouchCount = 2;
+            Input.s_MouseUp = true;
+        }
+
+        // what native code does with UnitySendMessage: the method of that name on the object's behaviours
+        public static bool SendMessage(string objectName, string method, string text)
+        {
+            GameObject go = GameObject.Find(objectName);
+            if (null == go)
+            {
+                Debug.LogWarning("no active object " + objectName);
+                return false;
+            }
+            foreach (Component component in go.m_Components.ToArray())
+            {
+                System.Reflection.MethodInfo info = component.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static
+                    | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(string) }, null);
+                info?.Invoke(info.IsStatic ? null : component, new object[] { text });
+            }
+            return true;
+        }
+
+        // the text typed into the object's input field
+        public static bool Type(string path, string text)
+        {
+            InputField field = Target(path)?.GetComponent<InputField>();
+            if (null == field)
+            {
+                Debug.LogWarning("no input field at " + path);
+                return false;
+            }
+            field.text = text;
+            return true;
         }
 
         public static void Quit()
@@ -46,14 +87,15 @@ namespace UnityEngine
             PlayerLoop.Broadcast("OnApplicationQuit", null);
         }
 
-        // an object by its path from a root, "UIRoot/Canvas/Panel/Button"; of objects with the same
-        // path, the active one
+        // an object by its path from a root, "UIRoot/Canvas/Panel/Button"; "Name#N" is the N-th (from 1)
+        // of the siblings with that name; of objects with the same path, the active one
         public static GameObject Find(string path)
         {
+            string[] names = path.Split('/');
             GameObject first = null;
             foreach (GameObject root in PlayerLoop.Roots.ToArray())
             {
-                GameObject found = Find(root.transform, path.Split('/'), 0);
+                GameObject found = root.name == names[0] ? Find(root.transform, names, 0) : null;
                 if (null != found && found.activeInHierarchy)
                 {
                     return found;
@@ -65,17 +107,23 @@ namespace UnityEngine
 
         private static GameObject Find(Transform t, string[] names, int index)
         {
-            if (t.name != names[index])
-            {
-                return null;
-            }
             if (index == names.Length - 1)
             {
                 return t.gameObject;
             }
+            string name = names[index + 1];
+            int hash = name.LastIndexOf('#'), twin = 0, count = 0;
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out twin))
+            {
+                name = name.Substring(0, hash);
+            }
             GameObject first = null;
             foreach (Transform child in t.m_Children.ToArray())
             {
+                if (child.name != name || (twin > 0 && ++count != twin))
+                {
+                    continue;
+                }
                 GameObject found = Find(child, names, index + 1);
                 if (null != found && found.activeInHierarchy)
                 {
@@ -210,6 +258,10 @@ namespace UnityEngine
                 if (component is Graphic graphic && graphic.enabled && null != graphic.ScreenLabel)
                 {
                     screen.Append(' ').Append(graphic.ScreenLabel);
+                }
+                if (component is InputField field)
+                {
+                    screen.Append(" [").Append(field.text).Append(']');
                 }
             }
             if (null != t.gameObject.GetComponent<IPointerClickHandler>() || null != t.gameObject.GetComponent<IPointerDownHandler>())

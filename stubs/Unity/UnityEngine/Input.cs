@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Input (Unity's engine is not available here): the host sends pointer
-// events to objects directly, so there are no touches and no mouse buttons to poll.
+// events to objects directly; a key press or a two-finger tap it sends holds for the next frame.
 namespace UnityEngine
 {
     public enum KeyCode
@@ -11,19 +11,30 @@ namespace UnityEngine
     {
         public static bool multiTouchEnabled = true;
 
+        internal static KeyCode? s_KeyDown;
+        internal static int s_TouchCount;
+        internal static bool s_MouseUp;
+
         public static int touchCount
         {
-            get { return 0; }
+            get { return s_TouchCount; }
         }
 
         public static bool GetMouseButtonUp(int button)
         {
-            return false;
+            return button == 0 && s_MouseUp;
         }
 
         public static bool GetKeyDown(KeyCode key)
         {
-            return false;
+            return s_KeyDown == key;
+        }
+
+        internal static void EndFrame()
+        {
+            s_KeyDown = null;
+            s_TouchCount = 0;
+            s_MouseUp = false;
         }
     }
 }

@@ -409,6 +409,9 @@ namespace UnityEngine
                 if (!behaviour.m_Started && Live(behaviour))
                 {
                     behaviour.m_Started = true;
+                    // as an object starts on a phone: not paused, then focused
+                    Send(behaviour, "OnApplicationPause", false);
+                    Send(behaviour, "OnApplicationFocus", true);
                     Send(behaviour, "Start");
                 }
             }
@@ -420,6 +423,7 @@ namespace UnityEngine
             }
             Each("LateUpdate");
             RunCoroutines(true);
+            Input.EndFrame();
             foreach (KeyValuePair<float, Object> pair in s_DestroyQueue.ToArray())
             {
                 if (pair.Key <= Time.time)

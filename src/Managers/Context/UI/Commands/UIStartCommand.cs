@@ -12,9 +12,13 @@ namespace com.bribevex.Context.UI
         {
             Transform root = Model.UICanvasGo.transform;
             Model.RootTransform = root;
-            foreach (Canvas canvas in root.GetComponentsInChildren<Canvas>(true))
+            foreach (SortingLayerType layer in System.Enum.GetValues(typeof(SortingLayerType)))
             {
-                Model.Canvases[canvas.sortingLayerName] = canvas;
+                Canvas canvas = Find<Canvas>(root, layer.ToString());
+                if (null != canvas)
+                {
+                    Model.Canvases[canvas.sortingLayerName] = canvas;
+                }
             }
             Model.UI2DCamera = Find<Camera>(root, "UI2DCamera");
             Model.UI3DCamera = Find<Camera>(root, "UI3DCamera");
