@@ -56,5 +56,6 @@ public class AllSDKCallBack : MonoBehaviour
 
     private static void DoAddGold(int gold)
     {
+        Singleton<com.bribevex.Context.Game.Tower.TowerSignalManager>.Instance.ViewSignalManager.ChangeCoinSignal.Dispatch(gold);
     }
 }

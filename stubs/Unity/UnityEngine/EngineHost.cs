@@ -218,13 +218,22 @@ namespace UnityEngine
             return true;
         }
 
-        // every active object under the canvases, with its text and sprite; "*" marks what takes a click
+        // every active object under the canvases, with its text and sprite ("*" marks what takes a
+        // click), then the audio sources playing
         public static string PrintScreen()
         {
             StringBuilder screen = new StringBuilder();
             foreach (GameObject root in PlayerLoop.Roots.ToArray())
             {
                 FindCanvases(root.transform, screen);
+            }
+            AudioSource.s_All.RemoveAll(source => !source);
+            foreach (AudioSource source in AudioSource.s_All)
+            {
+                if (source.isPlaying && source.isActiveAndEnabled)
+                {
+                    screen.Append("audio ").Append(null == source.clip ? string.Empty : source.clip.name).AppendLine(source.loop ? " loop" : string.Empty);
+                }
             }
             return screen.ToString();
         }

@@ -304,5 +304,7 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
+        // a blank clip lasts a second
+        public float length = 1f;
     }
 }

@@ -178,7 +178,7 @@ namespace com.bribevex.Activity
                 serverData.phoneChip, _config.PHONE_FRAGMENT_EXCHANGE_MAX_NUM);
             //进度条
             RectTransformHelper.SetProgress(Progress, serverData.phoneChip, _config.PHONE_FRAGMENT_EXCHANGE_MAX_NUM,
-                _redProgressWidth);
+                _phoneProgressWidth);
         }
 
         void SetDaily(int index, int signDay)

@@ -115,6 +115,8 @@ namespace com.bribevex {
 				if (!NetworkManager.HasBufferedMessage()) return;
 				
 				Message msg = NetworkManager.GetBufferedMessage();
+				Singleton<UIModel>.Instance.IsShowWaitServerResponse = false;
+				Singleton<UIModel>.Instance.UIBlockRaycastShow = false;
 				string result = Encoding.Default.GetString(msg.Payload);
 				if (IsOpenLog)
 				{

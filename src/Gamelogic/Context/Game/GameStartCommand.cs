@@ -98,6 +98,7 @@ namespace com.bribevex.Context.Game
                 RedPacket.RedPacketModel.Instance.IsInitSuccess);
 
             Common.ChipHandleMessage.SendPhoneInitMsg(global::com.bribevex.Activity.ActivityModel.Instance.gameDetailData.GameLevel);
+            Common.MessageManager.Instance.SendNewerAwardInitMsg(null);
         }
     }
 }

@@ -389,7 +389,7 @@ namespace com.bribevex.Context.Game.RedPacket
             ObjShowAnim(RecordInfoPanel.transform, true);
             RecordInfoID.text = ManagerMediator.TextDict.GetString(TextDictType.RedPacketRecordId, Model.LastCashRecord.cashID);
             RecordInfoDate.text = ManagerMediator.TextDict.GetString(TextDictType.RedPacketRecordDate, Model.LastCashRecord.cashDate);
-            RecordInfoCash.text = ManagerMediator.TextDict.GetString(TextDictType.RedPacketRecordMoney, Model.CanGetCashLimit);
+            RecordInfoCash.text = ManagerMediator.TextDict.GetString(TextDictType.RedPacketRecordMoney, Model.LastCashRecord.cashNum / 100f);
             RecordInfoShenHe.SetActive(!Model.LastCashRecord.isShenHe);
         }
 
@@ -404,6 +404,7 @@ namespace com.bribevex.Context.Game.RedPacket
                 return;
             }
             IsClickOpen = true;
+            Model.LastClickRedOpenTime = ManagerMediator.SystemTimeManager.ServerTime;
             if (Model.RedPacketListener != null)
             {
                 Model.RedPacketListener.onOpen();

@@ -1,10 +1,11 @@
 using System.Collections.Generic;
 using com.bribevex.Common;
+using UnityEngine;
 
 namespace com.bribevex.SDK.Audio
 {
     /// <summary>
-    /// 音频管理：按audio表区分长音（背景音乐）和短音效，记录播放、暂停与静音状态
+    /// 音频管理：按audio表区分长音（背景音乐）和短音效，各用一个AudioSource播放，记录静音状态
     /// </summary>
     public class AudioManager
     {
@@ -23,9 +24,9 @@ namespace com.bribevex.SDK.Audio
             }
         }
 
-        private readonly HashSet<AudioId> _playing = new HashSet<AudioId>();
-        private readonly HashSet<AudioId> _paused = new HashSet<AudioId>();
+        private readonly Dictionary<AudioId, AudioSource> _sources = new Dictionary<AudioId, AudioSource>();
         private readonly HashSet<AudioSetType> _muted = new HashSet<AudioSetType>();
+        private GameObject _root;
 
         private static AudioSetType GetSetType(AudioId id)
         {
@@ -34,40 +35,61 @@ namespace com.bribevex.SDK.Audio
         }
 
         /// <summary>
-        /// 播放；静音的类型不播放。循环的长音一直保持播放状态
+        /// 播放；静音的类型、关掉的音乐或音效不播放
         /// </summary>
         public void PlayAudio(AudioId id)
         {
-            _paused.Remove(id);
-            if (_muted.Contains(GetSetType(id)))
+            AudioSetType type = GetSetType(id);
+            bool isOn = AudioSetType.Long == type ? ManagerMediator.GameRecord.System.IsMusicOn : ManagerMediator.GameRecord.System.IsSoundEffectOn;
+            TableTemplateAudio template = ManagerMediator.DataManager.GetTableData<TableTemplateAudio>((int)id);
+            if (_muted.Contains(type) || !isOn || null == template)
             {
                 return;
             }
-            TableTemplateAudio template = ManagerMediator.DataManager.GetTableData<TableTemplateAudio>((int)id);
-            if (null != template && template.IsLoop)
+            AudioSource source;
+            if (!_sources.TryGetValue(id, out source) || !source)
             {
-                _playing.Add(id);
+                if (!_root)
+                {
+                    _root = new GameObject("AudioManager");
+                    Object.DontDestroyOnLoad(_root);
+                }
+                source = _root.AddComponent<AudioSource>();
+                source.clip = Resources.Load<AudioClip>(template.ResourcePath);
+                source.loop = template.IsLoop;
+                source.volume = template.DefaultVolume;
+                _sources[id] = source;
             }
+            source.Play();
         }
 
         public void PauseAudio(AudioId id)
         {
-            if (_playing.Remove(id))
+            AudioSource source;
+            if (_sources.TryGetValue(id, out source) && source)
             {
-                _paused.Add(id);
+                source.Pause();
             }
         }
 
         public void StopAudio(AudioId id)
         {
-            _playing.Remove(id);
-            _paused.Remove(id);
+            AudioSource source;
+            if (_sources.TryGetValue(id, out source) && source)
+            {
+                source.Stop();
+            }
         }
 
         public void StopAudio(AudioSetType type)
         {
-            _playing.RemoveWhere(id => GetSetType(id) == type);
-            _paused.RemoveWhere(id => GetSetType(id) == type);
+            foreach (KeyValuePair<AudioId, AudioSource> pair in _sources)
+            {
+                if (GetSetType(pair.Key) == type && pair.Value)
+                {
+                    pair.Value.Stop();
+                }
+            }
         }
 
         public void SetMute(AudioSetType type, bool isMute)

@@ -114,7 +114,7 @@ namespace com.bribevex.SDK.UI
 
         public IUIDynamicEffectController SetParentToCanvas()
         {
-            Canvas canvas = Singleton<UIModel>.Instance.GetCanvas(SortingLayerType.UITop);
+            Canvas canvas = ManagerMediator.UIDynamicEffectManager.TopCanvas;
             return null == canvas ? this : SetParentToUIView(canvas);
         }
 

@@ -9,6 +9,25 @@ namespace com.bribevex.SDK.UI
     /// </summary>
     public class UIDynamicEffectManager
     {
+        private Canvas _topCanvas;
+
+        /// <summary>
+        /// 动效的最上层画布：如界面一样，用UITop模板画布的一份显示中的拷贝
+        /// </summary>
+        public Canvas TopCanvas
+        {
+            get
+            {
+                Canvas template = Singleton<UIModel>.Instance.GetCanvas(SortingLayerType.UITop);
+                if (null == _topCanvas && null != template)
+                {
+                    _topCanvas = template.gameObject.Instantiate(template.transform.parent).GetComponent<Canvas>();
+                    _topCanvas.gameObject.SetActiveSilent(true);
+                }
+                return _topCanvas;
+            }
+        }
+
         public IUIDynamicEffectController Open(UIDynamicEffectName name)
         {
             return Open(name.ToString(), -1f, null);
@@ -47,8 +66,7 @@ namespace com.bribevex.SDK.UI
             }
             if (null == parent)
             {
-                Canvas canvas = Singleton<UIModel>.Instance.GetCanvas(SortingLayerType.UITop);
-                parent = null == canvas ? null : canvas.transform;
+                parent = null == TopCanvas ? null : TopCanvas.transform;
             }
             return new UIDynamicEffectController(data, lifeTime < 0f ? data.LifeTime : lifeTime, parent);
         }

@@ -356,6 +356,7 @@ namespace com.bribevex.Context.Game.RedPacket
             {
                 Singleton<ActivitySignalManager>.Instance.ViewSignalManager.LevelRedpacketSignal.Dispatch();
             }
+            Singleton<ActivityModel>.Instance.OpenRedPacketType = OpenRedPacketType.Other;
 
             Singleton<RedPacketModel>.Instance.CloseRedPacketNums = 0;
         }
