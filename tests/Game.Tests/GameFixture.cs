@@ -29,7 +29,7 @@ namespace Game.Tests
             probe.Start();
             string port = ((IPEndPoint)probe.LocalEndpoint).Port.ToString();
             probe.Stop();
-            new Thread(() => GameServer.Program.Main(new[] { "--port", port })) { IsBackground = true }.Start();
+            new Thread(() => GameServer.Program.Main(new[] { "--port", port, "--packet-seconds", "1" })) { IsBackground = true }.Start();
 
             string persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(persistent, "archive"));
@@ -38,6 +38,7 @@ namespace Game.Tests
             EngineHost.Init(persistent);
             Player.GameScene.Build();
             Until(() => Singleton<UIModel>.Instance.IsUIActive(UIDefine.Name.TowerMain));
+            Frames(3);
         }
 
         // frames at the game's rate, with time for the server's replies, until done or 20 s
@@ -58,16 +59,26 @@ namespace Game.Tests
             Until(() => ++done > count);
         }
 
-        // a click, a few frames after the screen shows, on the active object at path below whichever
-        // canvas shows it
-        public void Click(string path)
+        // the full path of the active object at path below whichever canvas shows it
+        public string Shown(string path)
         {
-            Frames(3);
             Transform root = EngineHost.Find("UIRoot").transform;
             string canvas = Enumerable.Range(0, root.childCount).Select(i => root.GetChild(i).name).Distinct()
                 .FirstOrDefault(name => EngineHost.Find("UIRoot/" + name + "/" + path)?.activeInHierarchy == true);
-            Assert.True(null != canvas, "nothing to click at " + path);
-            EngineHost.Click("UIRoot/" + canvas + "/" + path);
+            Assert.True(null != canvas, "nothing shown at " + path);
+            return "UIRoot/" + canvas + "/" + path;
+        }
+
+        public GameObject Find(string path)
+        {
+            return EngineHost.Find(Shown(path));
+        }
+
+        // a click, a few frames after the screen shows, on the active object at path
+        public void Click(string path)
+        {
+            Frames(3);
+            EngineHost.Click(Shown(path));
             Frames(2);
         }
 

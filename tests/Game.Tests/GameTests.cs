@@ -7,7 +7,9 @@ using com.bribevex.Context.Game.Login;
 using com.bribevex.Context.Game.RedPacket;
 using com.bribevex.Context.Game.Tower;
 using com.bribevex.Context.UI;
+using com.bribevex.SDK.RedPacket;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -109,6 +111,7 @@ namespace Game.Tests
             game.Click("ChipMain/Panel/Activity/Viewport/Content/DailySign/QianDao");
             game.Until(() => server.phoneSignDay == 1);
             Assert.True(server.phoneChip > chips);
+            Assert.Equal(318f * server.phoneChip / 100, game.Find("ChipMain/Panel/PhoneChip/Progress/ProgressBg/Mask").GetComponent<RectTransform>().sizeDelta.x, 3);
             game.Click("ClaimItem/ContentPanel/TitlePanel/CloseBtn");
 
             int draws = local.haveChouJiangTimes;
@@ -124,12 +127,126 @@ namespace Game.Tests
         {
             RedPacketModel redPacket = Singleton<RedPacketModel>.Instance;
             float money = redPacket.PlayerMoney;
+            game.Until(() => redPacket.IsHaveRedCash);
             game.Click("TowerMain/ActivityButtons/Turntable/openBtn");
             game.Click("TurnTable/ContentPanel/BottomPanel/DrawBtn");
             game.Until(() => IsOpen(UIDefine.Name.RedPacketMain));
 
             Assert.True(redPacket.PlayerMoney > money);
             Assert.Equal(redPacket.PlayerMoney, PlayerPrefs.GetFloat(MessageManager.Instance.PlayerId + "PlayerMoney", 0));
+        }
+
+        [Fact]
+        public void PromptShowsOnScreenForItsLifetime()
+        {
+            Singleton<UISignalManager>.Instance.ShowPromptSignal.Dispatch("prompt shown");
+            game.Frames(2);
+            Assert.Contains("Text \"prompt shown\"", EngineHost.PrintScreen());
+            game.Frames(60);
+            Assert.DoesNotContain("prompt shown", EngineHost.PrintScreen());
+        }
+
+        [Fact]
+        public void LoginAsksForTheNewerAwardAndItsReplyLowersTheWaitOverlay()
+        {
+            game.Until(() => null != Singleton<ActivityModel>.Instance.serverActivityData.gcNewerAward);
+            game.Frames(60);
+            Assert.False(Singleton<UIModel>.Instance.UIBlockRaycastShow);
+            Assert.False(Singleton<UIModel>.Instance.IsShowWaitServerResponse);
+        }
+
+        [Fact]
+        public void TurntableReopenedShowsItsRewardsAndDrawMarksOnce()
+        {
+            Assert.True(game.Find("TowerMain/ActivityButtons/Turntable/redDot").activeSelf);
+            game.Click("TowerMain/ActivityButtons/Turntable/openBtn");
+            game.Click("TurnTable/ContentPanel/TitlePanel/CloseBtn");
+            game.Until(() => !IsOpen(UIDefine.Name.TurnTable));
+            game.Click("TowerMain/ActivityButtons/Turntable/openBtn");
+
+            Assert.Equal(8, game.Find("TurnTable/ContentPanel/TurnTablePanel/CenterPoint").transform.childCount);
+            Assert.Equal(5, game.Find("TurnTable/ContentPanel/BottomPanel/DrawTimesRewardPanel/TimesUI/DrawGroup").transform.childCount);
+            game.Click("TurnTable/ContentPanel/TitlePanel/CloseBtn");
+        }
+
+        [Fact]
+        public void TuiaRewardCallbackAddsItsGoldToTheCoins()
+        {
+            double coins = Singleton<TowerModel>.Instance.playerInfo.Coin;
+            EngineHost.SendMessage("AllSDKCallBack", "OnSDKCallBack", "{\"result\":true,\"action\":\"tuiaReward\",\"gold\":500}");
+            Assert.Equal(coins + 500, Singleton<TowerModel>.Instance.playerInfo.Coin);
+        }
+
+        [Fact]
+        public void SoundEffectsSwitchedOffPlayNoShortSounds()
+        {
+            ManagerMediator.GameRecord.System.IsSoundEffectOn = true;
+            game.Click("TowerMain/Top/SettingBtn");
+            game.Click("Setting/Bg/Content/MusicEffect/Btn");
+            game.Frames(35);
+            game.Click("Setting/Bg/CloseBtn");
+            Assert.DoesNotContain("audio Close", EngineHost.PrintScreen());
+
+            game.Click("TowerMain/Top/SettingBtn");
+            game.Click("Setting/Bg/Content/MusicEffect/Btn");
+            game.Click("Setting/Bg/CloseBtn");
+            Assert.Contains("audio Close", EngineHost.PrintScreen());
+            Assert.True(new GameRecord().System.IsSoundEffectOn);
+        }
+
+        private void AddTankThroughGM(int level)
+        {
+            game.Click("TowerMain/Defense/btnGM");
+            EngineHost.Type(game.Shown("GM/Panel/ipAddTower"), level.ToString());
+            game.Click("GM/Panel/btnAdd");
+            game.Until(() => TankLevels().Contains(level));
+        }
+
+        [Fact]
+        public void UnlockShowsEachNewTopLevel()
+        {
+            foreach (int level in new[] { 4, 5 })
+            {
+                AddTankThroughGM(level);
+                game.Until(() => IsOpen(UIDefine.Name.Unlock));
+                Assert.StartsWith("Lv" + level + " ", game.Find("Unlock/Bg/Content/Name/NameText").GetComponent<Text>().text);
+                game.Click("Unlock/Bg/CloseBtn");
+            }
+        }
+
+        [Fact]
+        public void LevelRedPacketOpensOnceOnADoubleClickAndIsHandledOnce()
+        {
+            AddTankThroughGM(3);
+            if (IsOpen(UIDefine.Name.Unlock))
+            {
+                game.Click("Unlock/Bg/CloseBtn");
+            }
+            LevelRedPacketData levelData = Singleton<ActivityModel>.Instance.localActivityData.levelRedPacketData;
+            game.Until(() => Singleton<RedPacketModel>.Instance.IsHaveRedCash);
+            game.Click("TowerMain/ActivityButtons/LevelRedPacket/openBtn");
+            int gains = game.Log.Count(line => line.Contains("action=redPackGain"));
+            string openBtn = game.Shown("RedPacketMain/Panel/WaitOpenPanel/OpenBtn");
+            EngineHost.Click(openBtn);
+            EngineHost.Click(openBtn);
+            game.Frames(5);
+
+            Assert.Equal(gains + 1, game.Log.Count(line => line.Contains("action=redPackGain")));
+            Assert.Equal(3, levelData.claimedLevel);
+            Assert.Equal(OpenRedPacketType.Other, Singleton<ActivityModel>.Instance.OpenRedPacketType);
+            game.Click("RedPacketMain/Panel/OpenedPanel/CloseBtn");
+        }
+
+        [Fact]
+        public void CashOutRecordShowsItsOwnAmount()
+        {
+            RedPacketHandleMessage.HandleRedPackMessage(new GCRedPackDrawRecord { recordExist = true, amount = 2335, orderId = "100010001" });
+            game.Click("TowerMain/Top/MoneyNum");
+            game.Click("MoneyMain/Panel/CurMoney/TiXian");
+
+            Assert.Equal("提现金额：23.35元", game.Find("RedPacketMain/Panel/RecordInfoPanel/RecordInfoPanel/Cash").GetComponent<Text>().text);
+            game.Click("RedPacketMain/Panel/RecordInfoPanel/RecordInfoPanel/Close");
+            game.Click("MoneyMain/Panel/Back");
         }
 
         [Theory]
