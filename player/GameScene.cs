@@ -1,6 +1,7 @@
 using System;
 using com.bribevex.Common;
 using com.bribevex.Context.Game;
+using com.bribevex.shell;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -13,6 +14,13 @@ namespace Player
     /// </summary>
     public static class GameScene
     {
+        // the first scene, the shell's: its Shell downloads the app info, then loads the game scene
+        public static void BuildShell()
+        {
+            EngineHost.RegisterScene("Game", () => Build());
+            _ = UnitySingletonPersistent<Shell>.Instance;
+        }
+
         public static GameObject Build()
         {
             GameObject mainCamera = new GameObject("Main Camera") { tag = Tag.MainCamera.ToString() };

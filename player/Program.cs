@@ -18,7 +18,7 @@ namespace Player
         public static int Main(string[] args)
         {
             EngineHost.Init(args.Length > 0 ? args[0] : "persistent");
-            GameScene.Build();
+            GameScene.BuildShell();
             EngineHost.Step(1, FrameTime);
             string line;
             while (!EngineHost.QuitRequested && null != (line = Console.ReadLine()))

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading;
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
@@ -29,14 +30,21 @@ namespace Game.Tests
             probe.Start();
             string port = ((IPEndPoint)probe.LocalEndpoint).Port.ToString();
             probe.Stop();
-            new Thread(() => GameServer.Program.Main(new[] { "--port", port, "--packet-seconds", "1" })) { IsBackground = true }.Start();
-
             string persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(persistent, "archive"));
-            File.WriteAllText(Path.Combine(persistent, "archive", "appinfo.json"),
+            string cdn = Path.Combine(persistent, "cdn");
+            Directory.CreateDirectory(cdn);
+            File.WriteAllText(Path.Combine(cdn, "appinfo.json"),
                 File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "appinfo.json")).Replace("PORT", port));
+            new Thread(() => GameServer.Program.Main(new[] { "--port", port, "--packet-seconds", "1", "--files", cdn })) { IsBackground = true }.Start();
+
+            // the client config, as an update config, with the CDN base URL at the server stand-in
+            string client = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "Bytes", "AllConfigData.bytes"))
+                .SkipWhile(line => line != "#client").ElementAt(1);
+            client = Regex.Replace(client, "\"CDNServerBaseURL\":\"[^\"]*\"", "\"CDNServerBaseURL\":\"http://127.0.0.1:" + port + "/\"");
+            Directory.CreateDirectory(Path.Combine(persistent, "archive", Application.version));
+            File.WriteAllText(Path.Combine(persistent, "archive", Application.version, "updateconfig.bytes"), "#client\n" + client + "\n");
             EngineHost.Init(persistent);
-            Player.GameScene.Build();
+            Player.GameScene.BuildShell();
             Until(() => Singleton<UIModel>.Instance.IsUIActive(UIDefine.Name.TowerMain));
             Frames(3);
         }

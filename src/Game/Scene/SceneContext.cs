@@ -31,6 +31,7 @@ namespace com.bribevex.Context.Game.Scene
             CommandBinder.Bind(Singleton<SceneSignalManager>.Instance.CommandSignalManager.ChangeSceneSignal).To<ChangeSceneCommand>();
             CommandBinder.Bind(Singleton<SceneSignalManager>.Instance.CommandSignalManager.LoadSceneSignal).To<LoadSceneCommand>();
             CommandBinder.Bind(Singleton<SceneSignalManager>.Instance.CommandSignalManager.PreloadSceneSignal).To<PreloadSceneCommand>();
+            CommandBinder.Bind(Singleton<SceneSignalManager>.Instance.CommandSignalManager.OnLoadSceneFinishStep1Signal).To<LoadSceneFinishStep1Command>();
             CommandBinder.Bind(Singleton<SceneSignalManager>.Instance.CommandSignalManager.ShowOrHideSceneLoadingSignal)
                 .To<ShowOrHideSceneLoadingCommand>();
         }

@@ -18,6 +18,12 @@ namespace UnityEngine
             Directory.CreateDirectory(Application.persistentDataPath);
         }
 
+        // what loading the scene of that name builds
+        public static void RegisterScene(string sceneName, Action build)
+        {
+            SceneManagement.SceneManager.s_Scenes[sceneName] = build;
+        }
+
         public static bool QuitRequested
         {
             get { return Application.s_Quitting; }
@@ -271,6 +277,10 @@ namespace UnityEngine
                 if (component is InputField field)
                 {
                     screen.Append(" [").Append(field.text).Append(']');
+                }
+                if (component is Slider slider)
+                {
+                    screen.Append(" [").Append(slider.value.ToString("0.##")).Append(']');
                 }
             }
             if (null != t.gameObject.GetComponent<IPointerClickHandler>() || null != t.gameObject.GetComponent<IPointerDownHandler>())

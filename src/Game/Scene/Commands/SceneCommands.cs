@@ -1,4 +1,6 @@
+using System.Collections;
 using com.bribevex.Common;
+using com.bribevex.Context.Game.Login;
 using com.bribevex.Context.UI;
 
 namespace com.bribevex.Context.Game.Scene
@@ -13,21 +15,19 @@ namespace com.bribevex.Context.Game.Scene
     }
 
     /// <summary>
-    /// 场景上下文启动：游戏只有一个场景（大厅），进入即完成加载
+    /// 场景上下文启动：游戏只有一个场景（大厅），切换进入大厅
     /// </summary>
     public class SceneStartCommand : SceneBaseCommand
     {
         public override void Execute()
         {
-            Model.CurrentSceneId = SceneId.Hall;
             Model.IsFirstEnterScene = true;
-            Model.IsPreloadSceneComplete = true;
-            Model.IsPreloadOtherComplete = true;
+            SignalManager.CommandSignalManager.ChangeSceneSignal.Dispatch(new ChangeSceneCommand.CommandParam { SceneId = SceneId.Hall });
         }
     }
 
     /// <summary>
-    /// 切换场景：关闭界面，记录新场景后加载
+    /// 切换场景：关闭界面，显示加载界面，记录新场景后加载
     /// </summary>
     public class ChangeSceneCommand : SceneBaseCommand
     {
@@ -43,21 +43,34 @@ namespace com.bribevex.Context.Game.Scene
         {
             Model.IsChangeScene = true;
             Singleton<UISignalManager>.Instance.CloseAllUIBeforeChangeSceneSignal.Dispatch();
+            SignalManager.CommandSignalManager.ShowOrHideSceneLoadingSignal.Dispatch(true);
             Model.CurrentSceneId = Param.SceneId;
             SignalManager.CommandSignalManager.LoadSceneSignal.Dispatch();
         }
     }
 
     /// <summary>
-    /// 加载场景：场景在代码中搭建，没有要加载的资源
+    /// 加载场景：场景在代码中搭建，没有要加载的资源；大厅在预加载完成、登录完成、主界面打开后就绪
     /// </summary>
     public class LoadSceneCommand : SceneBaseCommand
     {
         public override void Execute()
         {
-            Model.LoadSceneTaskQueue = new TaskQueue { ProcessedPercent = 1f };
             Model.IsChangeScene = false;
+            Model.LoadSceneTaskQueue = new TaskQueue();
+            Model.LoadSceneTaskQueue.Add(() => Model.IsPreloadComplete);
+            Model.LoadSceneTaskQueue.Add(() => Singleton<LoginModel>.Instance.IsLogin);
+            Model.LoadSceneTaskQueue.Add(() => Singleton<UIModel>.Instance.IsUIActive(UIDefine.Name.TowerMain));
+            Retain();
+            ContextEntranceUtils.StaticStartCoroutine(LoadAsync());
+        }
+
+        private IEnumerator LoadAsync()
+        {
             SignalManager.CommandSignalManager.PreloadSceneSignal.Dispatch();
+            yield return Model.LoadSceneTaskQueue.ProcessAsync();
+            SignalManager.CommandSignalManager.OnLoadSceneFinishStep1Signal.Dispatch();
+            Release();
         }
     }
 
@@ -67,7 +80,18 @@ namespace com.bribevex.Context.Game.Scene
         {
             Model.IsPreloadSceneComplete = true;
             Model.IsPreloadOtherComplete = true;
-            SignalManager.CommandSignalManager.OnLoadSceneFinishStep1Signal.Dispatch();
+        }
+    }
+
+    /// <summary>
+    /// 场景加载完成：延时关闭加载界面
+    /// </summary>
+    public class LoadSceneFinishStep1Command : SceneBaseCommand
+    {
+        public override void Execute()
+        {
+            Model.IsFirstEnterScene = false;
+            ManagerMediator.TaskQueueManager.DelayAction(() => SignalManager.CommandSignalManager.ShowOrHideSceneLoadingSignal.Dispatch(false), Model.NextLoadingCloseDelayTime);
         }
     }
 

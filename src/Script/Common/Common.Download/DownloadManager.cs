@@ -63,7 +63,7 @@ namespace com.bribevex.shell
 		private string _afficheUrl => PathUtils.CombinePath(_configUrl, PathUtils.AfficheFileName) + _nowTime;
 		
 		
-		private string _appInfoUrl => PathUtils.CombinePath("https://res.gamehost.example/game3d", "appinfo.json") + _nowTime;
+		private string _appInfoUrl => PathUtils.CombinePath(_cdnServerBaseURL, "appinfo.json") + _nowTime;
 
 		private bool _isUpdatePatchSuccessfully;
 

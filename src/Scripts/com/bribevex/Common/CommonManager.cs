@@ -21,7 +21,7 @@ namespace com.bribevex.Common
         {
             try
             {
-                DataManager = new DataManager();
+                DataManager = Singleton<DataManager>.Instance;
                 GuidGenerator = new GuidGenerator();
                 SystemTimeManager = new SystemTimeManager();
                 CentreServerDailyRefreshTimeManager = new CentreServerDailyRefreshTimeManager();

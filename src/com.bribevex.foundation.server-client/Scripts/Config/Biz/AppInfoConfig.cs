@@ -37,7 +37,7 @@ namespace com.bribevex.Common
         public string ServerBaseURL;
 
 
-        private static IDictionary<string, AppInfo> _bundleIDInfoDict;
+        private IDictionary<string, AppInfo> _bundleIDInfoDict;
 
         /// <summary>
         /// 初始化

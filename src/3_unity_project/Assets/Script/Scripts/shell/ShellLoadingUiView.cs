@@ -23,6 +23,11 @@ namespace com.bribevex.shell
             gameObject.SetActive(true);
         }
 
+        public void Hide()
+        {
+            gameObject.SetActive(false);
+        }
+
         public void ShowTip(ShellTextDictType type)
         {
             Tip.text = UIManager.GetText(type);
