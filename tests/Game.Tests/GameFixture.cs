@@ -37,9 +37,9 @@ namespace Game.Tests
                 File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "appinfo.json")).Replace("PORT", port));
             new Thread(() => GameServer.Program.Main(new[] { "--port", port, "--packet-seconds", "1", "--files", cdn })) { IsBackground = true }.Start();
 
-            // the client config, as an update config, with the CDN base URL at the server stand-in
+            // the client config, as the game's update config: the CDN base URL at the server stand-in, the debug overlay on
             string client = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "Bytes", "AllConfigData.bytes"))
-                .SkipWhile(line => line != "#client").ElementAt(1);
+                .SkipWhile(line => line != "#client").ElementAt(1).Replace("\"IsEnableDebug\":false", "\"IsEnableDebug\":true");
             client = Regex.Replace(client, "\"CDNServerBaseURL\":\"[^\"]*\"", "\"CDNServerBaseURL\":\"http://127.0.0.1:" + port + "/\"");
             Directory.CreateDirectory(Path.Combine(persistent, "archive", Application.version));
             File.WriteAllText(Path.Combine(persistent, "archive", Application.version, "updateconfig.bytes"), "#client\n" + client + "\n");

@@ -143,7 +143,7 @@ namespace Game.Tests
             game.Frames(2);
             Assert.Contains("Text \"prompt shown\"", EngineHost.PrintScreen());
             game.Frames(60);
-            Assert.DoesNotContain("prompt shown", EngineHost.PrintScreen());
+            Assert.DoesNotContain("Text \"prompt shown\"", EngineHost.PrintScreen());
         }
 
         [Fact]
@@ -247,6 +247,20 @@ namespace Game.Tests
             Assert.Equal("提现金额：23.35元", game.Find("RedPacketMain/Panel/RecordInfoPanel/RecordInfoPanel/Cash").GetComponent<Text>().text);
             game.Click("RedPacketMain/Panel/RecordInfoPanel/RecordInfoPanel/Close");
             game.Click("MoneyMain/Panel/Back");
+        }
+
+        [Fact]
+        public void DebugOverlayShowsLogAndFpsAndElevenTwoFingerTapsToggleIt()
+        {
+            game.Frames(31);
+            Assert.Contains("gui FPS: 30.0", EngineHost.PrintScreen());
+            Assert.Contains("gui Log: ", EngineHost.PrintScreen());
+            for (int i = 1; i <= 22; i++)
+            {
+                EngineHost.TwoFingerTap();
+                game.Frames(1);
+                Assert.Equal(i < 11 || i == 22, EngineHost.PrintScreen().Contains("gui "));
+            }
         }
 
         [Theory]

@@ -7,6 +7,7 @@ using UnityEngine;
 public class ShowLog : MonoBehaviour
 {
     private const int MaxCount = 50;
+    private const int ShowCount = 8;
     public readonly Queue<string> Logs = new Queue<string>();
 
     void OnEnable()
@@ -17,6 +18,16 @@ public class ShowLog : MonoBehaviour
     void OnDisable()
     {
         Application.logMessageReceived -= OnLog;
+    }
+
+    void OnGUI()
+    {
+        string[] logs = Logs.ToArray();
+        int first = Mathf.Max(0, logs.Length - ShowCount);
+        for (int i = first; i < logs.Length; i++)
+        {
+            GUI.Label(new Rect(10, 40 + 20 * (i - first), Screen.width - 20, 20), logs[i]);
+        }
     }
 
     private void OnLog(string condition, string stackTrace, LogType type)

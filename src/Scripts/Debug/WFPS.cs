@@ -27,4 +27,9 @@ public class WFPS : MonoBehaviour
             _lastTime = Time.realtimeSinceStartup;
         }
     }
+
+    void OnGUI()
+    {
+        GUI.Label(new Rect(10, 10, 200, 20), "FPS: " + FPS.ToString("F1"));
+    }
 }

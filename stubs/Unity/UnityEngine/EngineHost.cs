@@ -225,7 +225,7 @@ namespace UnityEngine
         }
 
         // every active object under the canvases, with its text and sprite ("*" marks what takes a
-        // click), then the audio sources playing
+        // click), then the audio sources playing, then the labels OnGUI drew in the last frame
         public static string PrintScreen()
         {
             StringBuilder screen = new StringBuilder();
@@ -240,6 +240,10 @@ namespace UnityEngine
                 {
                     screen.Append("audio ").Append(null == source.clip ? string.Empty : source.clip.name).AppendLine(source.loop ? " loop" : string.Empty);
                 }
+            }
+            foreach (string label in GUI.s_Labels)
+            {
+                screen.Append("gui ").AppendLine(label);
             }
             return screen.ToString();
         }

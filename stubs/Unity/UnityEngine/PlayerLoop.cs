@@ -422,6 +422,8 @@ namespace UnityEngine
                 Updating(Time.deltaTime);
             }
             Each("LateUpdate");
+            GUI.s_Labels.Clear();
+            Each("OnGUI");
             RunCoroutines(true);
             Input.EndFrame();
             foreach (KeyValuePair<float, Object> pair in s_DestroyQueue.ToArray())
