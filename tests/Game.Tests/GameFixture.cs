@@ -22,6 +22,8 @@ namespace Game.Tests
     {
         // what the game logged, from its start
         public readonly System.Collections.Generic.List<string> Log = new System.Collections.Generic.List<string>();
+        // where the server stand-in keeps the uploaded log files
+        public readonly string Uploads = Path.Combine(Path.GetTempPath(), "game-tests-uploads-" + Guid.NewGuid().ToString("N"));
 
         public GameFixture()
         {
@@ -35,12 +37,13 @@ namespace Game.Tests
             Directory.CreateDirectory(cdn);
             File.WriteAllText(Path.Combine(cdn, "appinfo.json"),
                 File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "appinfo.json")).Replace("PORT", port));
-            new Thread(() => GameServer.Program.Main(new[] { "--port", port, "--packet-seconds", "1", "--files", cdn })) { IsBackground = true }.Start();
+            new Thread(() => GameServer.Program.Main(new[] { "--port", port, "--packet-seconds", "1", "--files", cdn, "--uploads", Uploads })) { IsBackground = true }.Start();
 
-            // the client config, as the game's update config: the CDN base URL at the server stand-in, the debug overlay on
+            // the client config, as the game's update config: the CDN and upload URLs at the server stand-in, the debug overlay on
             string client = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "Bytes", "AllConfigData.bytes"))
                 .SkipWhile(line => line != "#client").ElementAt(1).Replace("\"IsEnableDebug\":false", "\"IsEnableDebug\":true");
             client = Regex.Replace(client, "\"CDNServerBaseURL\":\"[^\"]*\"", "\"CDNServerBaseURL\":\"http://127.0.0.1:" + port + "/\"");
+            client = Regex.Replace(client, "\"UploadServerBaseURL\":\"[^\"]*\"", "\"UploadServerBaseURL\":\"http://127.0.0.1:" + port + "/upload\"");
             Directory.CreateDirectory(Path.Combine(persistent, "archive", Application.version));
             File.WriteAllText(Path.Combine(persistent, "archive", Application.version, "updateconfig.bytes"), "#client\n" + client + "\n");
             EngineHost.Init(persistent);

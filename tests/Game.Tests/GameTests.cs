@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using com.bribevex;
 using com.bribevex.Activity;
@@ -51,6 +52,17 @@ namespace Game.Tests
             Assert.True(IsOpen(UIDefine.Name.TowerMain));
             Assert.Equal(10, ManagerMediator.ConfigManager.GameConstantsConfig.FREE_TANK_NUM);
             Assert.NotNull(ManagerMediator.DataManager.GetTableData<TableTemplatePassLevel>(1));
+        }
+
+        [Fact]
+        public void StartUploadsItsLogsMergedAndCompressedThenEmptiesLogZip()
+        {
+            string logZip = Path.Combine(Application.persistentDataPath, "logzip");
+            game.Until(() => Directory.GetFiles(game.Uploads).Length > 0 && !Directory.Exists(logZip));
+            string upload = Assert.Single(Directory.GetFiles(game.Uploads, "*.log.lzma"));
+            Assert.Empty(Directory.GetDirectories(Application.temporaryCachePath));
+            LZMAFile.DeCompress(upload, upload + ".log", null);
+            Assert.Contains(" [Log] ", File.ReadAllText(upload + ".log"));
         }
 
         [Fact]

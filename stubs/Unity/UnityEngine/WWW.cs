@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.WWW (Unity's engine is not available here): a real HTTP GET through
-// HttpClient, finished off the main thread; a coroutine waits on it.
+// Stand-in for UnityEngine.WWW (Unity's engine is not available here): a real HTTP GET (or POST
+// of a WWWForm) through HttpClient, finished off the main thread; a coroutine waits on it.
 using System;
 using System.Net.Http;
 using System.Text;
@@ -30,13 +30,17 @@ namespace UnityEngine
             get { return !m_IsDone; }
         }
 
-        public WWW(string url)
+        public WWW(string url) : this(url, null)
+        {
+        }
+
+        public WWW(string url, WWWForm form)
         {
             Task.Run(async () =>
             {
                 try
                 {
-                    HttpResponseMessage response = await s_Client.GetAsync(url).ConfigureAwait(false);
+                    HttpResponseMessage response = await (null == form ? s_Client.GetAsync(url) : s_Client.PostAsync(url, form.Content)).ConfigureAwait(false);
                     bytes = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
                     if (!response.IsSuccessStatusCode)
                     {

@@ -1,20 +1,48 @@
 using UnityEngine;
 using System;
 using System.Collections;
+using System.IO;
 
 namespace com.bribevex {
 	namespace Common {
 		public class HttpManager
 		{
 			const int UploadLogMaxNum = 5;
+			bool _isUploading;
 			public void UploadLogFiles()
 			{
+				// one upload at a time: a second would send and delete the first's files
+				if (_isUploading)
+				{
+					return;
+				}
+				_isUploading = true;
 				ContextEntranceUtils.StaticStartCoroutine(WWWUpload());
 			}
 
 			IEnumerator WWWUpload()
 			{
 				yield return Singleton<LogManager>.Instance.CompressAllLogFiles();
+				string[] files = Singleton<LogManager>.Instance.GetLogZipFiles();
+				if (files != null && files.Length > 0)
+				{
+					WWWForm form = new WWWForm();
+					for (int i = 0; i < files.Length && i < UploadLogMaxNum; i++)
+					{
+						form.AddBinaryData("file" + i, File.ReadAllBytes(files[i]), Path.GetFileName(files[i]));
+					}
+					WWW www = new WWW(ManagerMediator.ConfigManager.ClientConfig.UploadServerBaseURL, form);
+					yield return www;
+					if (string.IsNullOrEmpty(www.error))
+					{
+						Singleton<LogManager>.Instance.DeleteLogZipFiles();
+					}
+					else
+					{
+						LogManager.LogError(www.error);
+					}
+				}
+				_isUploading = false;
 			}
 
 			public void DownloadFile(string remoteConfigUrl, Action<string> action)

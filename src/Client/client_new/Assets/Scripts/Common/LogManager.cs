@@ -726,7 +726,22 @@ namespace com.bribevex.Common
 
         private string MergeAllLogFileIntoOne(string filePath)
         {
-            return string.Empty;
+            if (!Directory.Exists(filePath))
+            {
+                return string.Empty;
+            }
+
+            // named after its guid folder: GetTempFile names to the second
+            string temFileName = filePath + ".log";
+            using (FileStream fs = new FileStream(temFileName, FileMode.Create))
+            {
+                foreach (string file in Directory.GetFiles(filePath, "*.log"))
+                {
+                    byte[] bytes = File.ReadAllBytes(file);
+                    fs.Write(bytes, 0, bytes.Length);
+                }
+            }
+            return temFileName;
         }
 
         private void DirectoryCreate(string dirName)
