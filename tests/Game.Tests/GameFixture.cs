@@ -22,6 +22,8 @@ namespace Game.Tests
     {
         // what the game logged, from its start
         public readonly System.Collections.Generic.List<string> Log = new System.Collections.Generic.List<string>();
+        // the files the server stand-in serves as the CDN
+        public readonly string Cdn;
         // where the server stand-in keeps the uploaded log files
         public readonly string Uploads = Path.Combine(Path.GetTempPath(), "game-tests-uploads-" + Guid.NewGuid().ToString("N"));
 
@@ -33,7 +35,7 @@ namespace Game.Tests
             string port = ((IPEndPoint)probe.LocalEndpoint).Port.ToString();
             probe.Stop();
             string persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-            string cdn = Path.Combine(persistent, "cdn");
+            string cdn = Cdn = Path.Combine(persistent, "cdn");
             Directory.CreateDirectory(cdn);
             File.WriteAllText(Path.Combine(cdn, "appinfo.json"),
                 File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "appinfo.json")).Replace("PORT", port));

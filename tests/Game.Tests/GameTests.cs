@@ -6,9 +6,11 @@ using com.bribevex.Common;
 using com.bribevex.Context;
 using com.bribevex.Context.Game.Login;
 using com.bribevex.Context.Game.RedPacket;
+using com.bribevex.Context.Game.Scene;
 using com.bribevex.Context.Game.Tower;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK.RedPacket;
+using com.bribevex.shell;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -273,6 +275,37 @@ namespace Game.Tests
                 game.Frames(1);
                 Assert.Equal(i < 11 || i == 22, EngineHost.PrintScreen().Contains("gui "));
             }
+        }
+
+        [Fact]
+        public void LauncherDownloadsTheAppInfoAndItsRetryBoxTriesAgain()
+        {
+            Assert.StartsWith("http://127.0.0.1:", ConfigManager.AppInfoConfig.ServerBaseURL);
+            ShellLoadingUiView loading = Singleton<com.bribevex.shell.UIManager>.Instance.ShellLoadingUiView;
+            Assert.False(loading.gameObject.activeSelf);
+
+            string appInfo = Path.Combine(game.Cdn, "appinfo.json");
+            string text = File.ReadAllText(appInfo);
+            File.Delete(appInfo);
+            ContextEntranceUtils.StaticStartCoroutine(UnitySingletonPersistent<Shell>.Instance.InitNext());
+            ShellMessageBoxUiView box = Singleton<com.bribevex.shell.UIManager>.Instance.ShellMessageBoxUiView;
+            game.Until(() => box.gameObject.activeSelf);
+            File.WriteAllText(appInfo, text.Replace("\"RedTime\":\"30\"", "\"RedTime\":\"45\""));
+            EngineHost.Click("UIRoot/ShellMessageBoxUiView/Panel/Confirm");
+            game.Until(() => !box.gameObject.activeSelf && !loading.gameObject.activeSelf);
+            Assert.Equal(45, ConfigManager.AppInfoConfig.GetAppRedTime());
+        }
+
+        [Fact]
+        public void HallIsEnteredBehindTheLoadingScreenWhichClosesOnceLoaded()
+        {
+            SceneModel scene = Singleton<SceneModel>.Instance;
+            game.Until(() => !IsOpen(UIDefine.Name.SceneLoading));
+            Assert.Equal(SceneId.Hall, scene.CurrentSceneId);
+            Assert.Equal(1f, scene.LoadSceneTaskQueue.ProcessedPercent);
+            int opened = game.Log.FindIndex(line => line.Contains("OpenUI SceneLoading"));
+            int main = game.Log.FindIndex(line => line.Contains("OpenUI TowerMain"));
+            Assert.True(opened >= 0 && opened < main && main < game.Log.FindIndex(line => line.Contains("CloseUI SceneLoading")));
         }
 
         [Theory]

@@ -21,8 +21,17 @@ namespace com.bribevex.Context.Game.Scene
     {
         public override void Execute()
         {
+            Retain();
+            ContextEntranceUtils.StaticStartCoroutine(EnterHallAsync());
+        }
+
+        // 等一帧：各模型初始化之后（SceneModel.Init清空当前场景）再进入大厅
+        private IEnumerator EnterHallAsync()
+        {
+            yield return null;
             Model.IsFirstEnterScene = true;
             SignalManager.CommandSignalManager.ChangeSceneSignal.Dispatch(new ChangeSceneCommand.CommandParam { SceneId = SceneId.Hall });
+            Release();
         }
     }
 

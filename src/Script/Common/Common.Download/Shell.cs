@@ -26,12 +26,11 @@ namespace com.bribevex.shell
             //客户端配置里有下载应用信息的CDN地址
             ManagerMediator.ConfigManager.ReInit();
             yield return DownloadManager.Instance.StartToDownloadAsync();
-            if (_isGameSceneLoaded)
+            if (!_isGameSceneLoaded)
             {
-                yield break;
+                _isGameSceneLoaded = true;
+                SceneManager.LoadScene(GameSceneName);
             }
-            _isGameSceneLoaded = true;
-            SceneManager.LoadScene(GameSceneName);
             yield return new WaitUntil(() => ContextEntranceUtils.CanShellDestory);
             Singleton<UIManager>.Instance.ShellLoadingUiView.Hide();
         }
