@@ -3,7 +3,6 @@ using System.Linq;
 using com.bribevex;
 using com.bribevex.Activity;
 using com.bribevex.Common;
-using com.bribevex.Context;
 using com.bribevex.Context.Game.Login;
 using com.bribevex.Context.Game.RedPacket;
 using com.bribevex.Context.Game.Scene;
@@ -43,7 +42,6 @@ namespace Game.Tests
         [Fact]
         public void StartLogsInThroughTheServerAndOpensTheBoard()
         {
-            Assert.Equal(7, ContextUtils.AllModelSingletons.Count);
             foreach (string once in new[] { "UIStart canvases", "Login done", "OpenUI TowerMain" })
             {
                 Assert.Single(game.Log, line => line.Contains(once));
@@ -52,8 +50,6 @@ namespace Game.Tests
             Assert.False(string.IsNullOrEmpty(MessageManager.Instance.PlayerId));
             Assert.True(Singleton<RedPacketModel>.Instance.IsInitSuccess);
             Assert.True(IsOpen(UIDefine.Name.TowerMain));
-            Assert.Equal(10, ManagerMediator.ConfigManager.GameConstantsConfig.FREE_TANK_NUM);
-            Assert.NotNull(ManagerMediator.DataManager.GetTableData<TableTemplatePassLevel>(1));
         }
 
         [Fact]

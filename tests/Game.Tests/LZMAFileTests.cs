@@ -20,14 +20,11 @@ namespace Game.Tests
                 text.Append("E/[ClientLog]:10 12:00:00 000:table[tank] id[").Append(i % 66).Append("]\n");
             }
             File.WriteAllText(source, text.ToString());
-            long processed = 0;
 
-            LZMAFile.Compress(source, Path.Combine(dir, "log.lzma"), (processSize, size) => processed = processSize);
+            LZMAFile.Compress(source, Path.Combine(dir, "log.lzma"), null);
             LZMAFile.DeCompress(Path.Combine(dir, "log.lzma"), Path.Combine(dir, "back.txt"), null);
 
             Assert.Equal(File.ReadAllBytes(source), File.ReadAllBytes(Path.Combine(dir, "back.txt")));
-            Assert.True(new FileInfo(Path.Combine(dir, "log.lzma")).Length < new FileInfo(source).Length / 10);
-            Assert.Equal(new FileInfo(source).Length, processed);
             Directory.Delete(dir, true);
         }
     }

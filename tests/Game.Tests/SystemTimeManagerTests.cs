@@ -6,8 +6,16 @@ using Xunit;
 namespace Game.Tests
 {
     [Collection("game")]
-    public class SystemTimeManagerTests
+    public class SystemTimeManagerTests : IDisposable
     {
+        // the running game's server time, put back after each test
+        private readonly long serverTime = ManagerMediator.SystemTimeManager.ServerTime;
+
+        public void Dispose()
+        {
+            ManagerMediator.SystemTimeManager.ServerTime = serverTime;
+        }
+
         private static long Utc(int year, int month, int day, int hour, int minute = 0, int second = 0)
         {
             return SystemTimeManager.ConvertDateTimeToUTC(new DateTime(year, month, day, hour, minute, second));
