@@ -30,28 +30,39 @@ namespace Game.Tests
         public GameFixture()
         {
             Application.logMessageReceived += (message, stackTrace, type) => Log.Add(message);
+            string persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+            string port = StartServer(Cdn = Path.Combine(persistent, "cdn"), "--packet-seconds", "1", "--uploads", Uploads);
+            Prepare(persistent, port);
+            EngineHost.Init(persistent);
+            Player.GameScene.BuildShell();
+            Until(() => Singleton<UIModel>.Instance.IsUIActive(UIDefine.Name.TowerMain));
+            Frames(3);
+        }
+
+        // the server stand-in on a free port, serving the app info from cdn as the CDN; its port
+        public static string StartServer(string cdn, params string[] options)
+        {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             string port = ((IPEndPoint)probe.LocalEndpoint).Port.ToString();
             probe.Stop();
-            string persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-            string cdn = Cdn = Path.Combine(persistent, "cdn");
             Directory.CreateDirectory(cdn);
             File.WriteAllText(Path.Combine(cdn, "appinfo.json"),
                 File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "appinfo.json")).Replace("PORT", port));
-            new Thread(() => GameServer.Program.Main(new[] { "--port", port, "--packet-seconds", "1", "--files", cdn, "--uploads", Uploads })) { IsBackground = true }.Start();
+            new Thread(() => GameServer.Program.Main(new[] { "--port", port, "--files", cdn }.Concat(options).ToArray())) { IsBackground = true }.Start();
+            return port;
+        }
 
-            // the client config, as the game's update config: the CDN and upload URLs at the server stand-in, the debug overlay on
+        // the client config, as the phone folder's update config: the CDN and upload URLs at the server
+        // stand-in on port, the debug overlay on
+        public static void Prepare(string persistent, string port)
+        {
             string client = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "Bytes", "AllConfigData.bytes"))
                 .SkipWhile(line => line != "#client").ElementAt(1).Replace("\"IsEnableDebug\":false", "\"IsEnableDebug\":true");
             client = Regex.Replace(client, "\"CDNServerBaseURL\":\"[^\"]*\"", "\"CDNServerBaseURL\":\"http://127.0.0.1:" + port + "/\"");
             client = Regex.Replace(client, "\"UploadServerBaseURL\":\"[^\"]*\"", "\"UploadServerBaseURL\":\"http://127.0.0.1:" + port + "/upload\"");
             Directory.CreateDirectory(Path.Combine(persistent, "archive", Application.version));
             File.WriteAllText(Path.Combine(persistent, "archive", Application.version, "updateconfig.bytes"), "#client\n" + client + "\n");
-            EngineHost.Init(persistent);
-            Player.GameScene.BuildShell();
-            Until(() => Singleton<UIModel>.Instance.IsUIActive(UIDefine.Name.TowerMain));
-            Frames(3);
         }
 
         // frames at the game's rate, with time for the server's replies, until done or 20 s

@@ -304,6 +304,31 @@ namespace Game.Tests
             Assert.True(opened >= 0 && opened < main && main < game.Log.FindIndex(line => line.Contains("CloseUI SceneLoading")));
         }
 
+        [Fact]
+        public void PauseOpensTheAntiAddictionBoxWhoseRealNameFormEndsIt()
+        {
+            ManagerMediator.GameRecord.System.IdCard = null;
+            EngineHost.Pause(true);
+            game.Until(() => IsOpen(UIDefine.Name.AntiAddiction));
+            Assert.True(Singleton<TowerModel>.Instance.isGamePause);
+            EngineHost.Pause(false);
+            game.Click("AntiAddiction/Panel/Confirm");
+            game.Until(() => IsOpen(UIDefine.Name.RealNameAuthentication));
+            EngineHost.Type(game.Shown("RealNameAuthentication/Panel/Name"), "张三");
+            foreach (string idCard in new[] { "12345", "11010519491231002X" })
+            {
+                EngineHost.Type(game.Shown("RealNameAuthentication/Panel/IdCard"), idCard);
+                game.Click("RealNameAuthentication/Panel/Confirm");
+                Assert.Equal(idCard.Length != 18, IsOpen(UIDefine.Name.RealNameAuthentication));
+            }
+            Assert.Equal("11010519491231002X", new GameRecord().System.IdCard);
+
+            EngineHost.Pause(true);
+            EngineHost.Pause(false);
+            game.Frames(5);
+            Assert.False(IsOpen(UIDefine.Name.AntiAddiction));
+        }
+
         [Theory]
         [InlineData("RightButton", "yes")]
         [InlineData("LeftButton", "no")]
