@@ -39,6 +39,7 @@ public class ServerGift : ActivityIconBase
         {
             GameObjectHelper.SetActiveSilent(redDot, false);
             isServerGiftOpen = false;
+            isInitFinish = true;
         }
         else
         {
@@ -68,6 +69,7 @@ public class ServerGift : ActivityIconBase
         if (IsServerGiftOpen() && !isServerGiftOpen)
         {
             isServerGiftOpen = true;
+            if (isInitFinish) Initialize();
             
             GameObjectHelper.SetActiveSilent(redDot, ServerGiftUIView.AttainableTaskCounter(GetServerGiftTask()) > 0);
             isRedDotShow = ServerGiftUIView.AttainableTaskCounter(GetServerGiftTask()) > 0;

@@ -92,6 +92,10 @@ namespace com.bribevex {
 							RedPacketHandleMessage.SendGetRedPackInfoMsg();
 						}
 					}
+					else if (NetworkManager.ErrorCode > 0)
+					{
+						HandleError(NetworkManager.ErrorCode);
+					}
 					else
 					{
 						Singleton<UISignalManager>.Instance.ShowPromptSignal.Dispatch("网络连接失败!");

@@ -50,7 +50,14 @@ namespace com.bribevex.Activity
             UIDefine.Name uiName = _tipInfo.type == ActivityType.ServerGift ? UIDefine.Name.ServerGift
                 : _tipInfo.type == ActivityType.NewerAward ? UIDefine.Name.NewerAwardMain : UIDefine.Name.ChipMain;
             Hide();
-            Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = uiName });
+            System.Action open = () => Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = uiName });
+            // 新手奖励先取服务器的最新进度再打开
+            if (UIDefine.Name.NewerAwardMain == uiName)
+            {
+                MessageManager.Instance.SendNewerAwardInitMsg(open);
+                return;
+            }
+            open();
         }
 
         private void Hide()

@@ -15,10 +15,12 @@ namespace com.bribevex.SDK.Http
     {
         // 请求失败(超时/网络错误/非2xx), 在主线程下次查询队列时调用
         public static Action errorHandlerAction;
+        // 上次失败的http状态码(服务器拒绝), 0为超时或网络错误
+        public static int ErrorCode;
 
         private static HttpClient _client;
         private static readonly ConcurrentQueue<Message> _messages = new ConcurrentQueue<Message>();
-        private static readonly ConcurrentQueue<string> _errors = new ConcurrentQueue<string>();
+        private static readonly ConcurrentQueue<(int code, string text)> _errors = new ConcurrentQueue<(int code, string text)>();
 
         public static void Init()
         {
@@ -51,16 +53,17 @@ namespace com.bribevex.SDK.Http
             }
             catch (Exception e)
             {
-                _errors.Enqueue(type + " " + e.Message);
+                _errors.Enqueue(((int)((e as HttpRequestException)?.StatusCode ?? 0), type + " " + e.Message));
             }
         }
 
         public static bool HasBufferedMessage()
         {
-            string error;
+            (int code, string text) error;
             while (_errors.TryDequeue(out error))
             {
-                Debug.LogWarning("http failed: " + error);
+                ErrorCode = error.code;
+                Debug.LogWarning("http failed: " + error.text);
                 errorHandlerAction?.Invoke();
             }
             return !_messages.IsEmpty;

@@ -90,13 +90,13 @@ namespace com.bribevex.Activity
 
         private void GetReward()
         {
-            localModel.OpenRedPacketType = OpenRedPacketType.VideoRedPacket;
             if (!Singleton<RedPacketModel>.Instance.IsHaveRedCash)
             {
                 Singleton<UISignalManager>.Instance.ShowPromptSignal.Dispatch(ManagerMediator.TextDict.GetString
                     (TextDictType.WaitRedPacket));
                 return;
             }
+            localModel.OpenRedPacketType = OpenRedPacketType.VideoRedPacket;
             Singleton<RedPacketModel>.Instance.GetADHandler(true);
         }
 
