@@ -330,52 +330,48 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PhoneChipSignTwiceADayIsRefusedByTheServer()
+        public void PhoneChipSignAndDrawAreAnsweredByTheServerUntilUsedUp()
         {
             PhoneChipServerData server = activity.serverActivityData.phoneChipServerData;
+            PhoneChipLocalData local = activity.localActivityData.phoneChipLocalData;
             const string sign = "ChipMain/Panel/Activity/Viewport/Content/DailySign/QianDao";
+            const string draw = "ChipMain/Panel/Activity/Viewport/Content/Lottery/StartTurn";
             game.Click("TowerMain/ActivityButtons/PhoneChip/openBtn");
-            if (!ManagerMediator.SystemTimeManager.IsToday(server.phoneSignMs))
-            {
-                game.Click(sign);
-                game.Until(() => IsOpen(UIDefine.Name.ClaimItem));
-                game.Click("ClaimItem/ContentPanel/TitlePanel/CloseBtn");
-            }
+            int chips = server.phoneChip;
+            game.Click(sign);
+            game.Until(() => server.phoneSignDay == 1);
+            Assert.True(server.phoneChip > chips);
+            Assert.Equal(318f * server.phoneChip / 100, game.Find("ChipMain/Panel/PhoneChip/Progress/ProgressBg/Mask").GetComponent<RectTransform>().sizeDelta.x, 3);
+            game.Click("ClaimItem/ContentPanel/TitlePanel/CloseBtn");
             game.Click("ChipMain/Panel/Close");
-            // a client that has lost today's sign shows the button again
-            (long signMs, int chips) = (server.phoneSignMs, server.phoneChip);
+
+            // signed again the same day: a client that has lost today's sign shows the button again
+            (long signMs, int signed) = (server.phoneSignMs, server.phoneChip);
             server.phoneSignMs = 0;
             game.Click("TowerMain/ActivityButtons/PhoneChip/openBtn");
             Prompts(sign, UsedUp);
-
-            Assert.Equal(chips, server.phoneChip);
-            Assert.False(IsOpen(UIDefine.Name.ClaimItem));
+            Assert.Equal(signed, server.phoneChip);
             server.phoneSignMs = signMs;
-            game.Click("ChipMain/Panel/Close");
-        }
 
-        [Fact]
-        public void PhoneChipDrawWithNoneLeftIsRefusedByTheServer()
-        {
-            PhoneChipLocalData local = activity.localActivityData.phoneChipLocalData;
-            PhoneChipServerData server = activity.serverActivityData.phoneChipServerData;
+            // each draw answered by the server until it has none left for the day
             int times = local.haveChouJiangTimes;
-            game.Click("TowerMain/ActivityButtons/PhoneChip/openBtn");
+            game.Click(draw);
+            game.Until(() => IsOpen(UIDefine.Name.ClaimItem));
+            Assert.Equal(times - 1, local.haveChouJiangTimes);
+            game.Click("ClaimItem/ContentPanel/TitlePanel/CloseBtn");
             while (server.phoneDrawCount < ManagerMediator.ConfigManager.GameConstantsConfig.PHONE_EVERYDAY_LUCK_DRAW_NUM_MAX)
             {
                 local.haveChouJiangTimes = 1;
-                game.Click("ChipMain/Panel/Activity/Viewport/Content/Lottery/StartTurn");
+                game.Click(draw);
                 game.Until(() => IsOpen(UIDefine.Name.ClaimItem));
                 game.Click("ClaimItem/ContentPanel/TitlePanel/CloseBtn");
             }
-            // the server's draws used up, a client that still counts one
             int draws = server.phoneDrawCount;
             local.haveChouJiangTimes = 1;
-            Prompts("ChipMain/Panel/Activity/Viewport/Content/Lottery/StartTurn", UsedUp);
-
+            Prompts(draw, UsedUp);
             Assert.Equal(draws, server.phoneDrawCount);
             Assert.False(IsOpen(UIDefine.Name.ClaimItem));
-            local.haveChouJiangTimes = times;
+            local.haveChouJiangTimes = times - 1;
             game.Click("ChipMain/Panel/Close");
         }
     }

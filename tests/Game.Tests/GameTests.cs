@@ -64,27 +64,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GuideBuildsTwoTanksThenDraggingOneOntoTheOtherMergesThem()
-        {
-            game.Until(() => IsOpen(UIDefine.Name.Guide));
-            game.Click("Guide/Click");
-            game.Until(() => TankLevels().Length == 1 && IsOpen(UIDefine.Name.Guide));
-            game.Click("Guide/Click");
-            game.Until(() => TankLevels().Length == 2);
-            Assert.Equal(new[] { 1, 1 }, TankLevels());
-
-            game.Until(() => IsOpen(UIDefine.Name.Guide));
-            EngineHost.Drag("UIRoot/Default(Clone)/TowerMain/Defense/Twrs/Tank1_1", "UIRoot/Default(Clone)/TowerMain/Defense/Twrs/Tank0_1");
-            game.Frames(2);
-
-            Assert.Equal(new[] { 2 }, TankLevels());
-            Assert.Equal(2, Singleton<TowerModel>.Instance.playerInfo.topData.level);
-            Assert.True(IsOpen(UIDefine.Name.Unlock));
-            game.Click("Unlock/Bg/CloseBtn");
-            Assert.False(IsOpen(UIDefine.Name.Unlock));
-        }
-
-        [Fact]
         public void MusicSwitchIsSavedAndReadBack()
         {
             bool before = ManagerMediator.GameRecord.System.IsMusicOn;
@@ -109,27 +88,6 @@ namespace Game.Tests
             Assert.True(ManagerMediator.SystemTimeManager.IsToday(sign.lastSignTime));
             game.Click("MoneyMain/Panel/Back");
             Assert.False(IsOpen(UIDefine.Name.MoneyMain));
-        }
-
-        [Fact]
-        public void PhoneChipSignAndDrawAreAnsweredByTheServer()
-        {
-            PhoneChipServerData server = Singleton<ActivityModel>.Instance.serverActivityData.phoneChipServerData;
-            PhoneChipLocalData local = Singleton<ActivityModel>.Instance.localActivityData.phoneChipLocalData;
-            game.Click("TowerMain/ActivityButtons/PhoneChip/openBtn");
-            int chips = server.phoneChip;
-            game.Click("ChipMain/Panel/Activity/Viewport/Content/DailySign/QianDao");
-            game.Until(() => server.phoneSignDay == 1);
-            Assert.True(server.phoneChip > chips);
-            Assert.Equal(318f * server.phoneChip / 100, game.Find("ChipMain/Panel/PhoneChip/Progress/ProgressBg/Mask").GetComponent<RectTransform>().sizeDelta.x, 3);
-            game.Click("ClaimItem/ContentPanel/TitlePanel/CloseBtn");
-
-            int draws = local.haveChouJiangTimes;
-            game.Click("ChipMain/Panel/Activity/Viewport/Content/Lottery/StartTurn");
-            game.Until(() => IsOpen(UIDefine.Name.ClaimItem));
-            Assert.Equal(draws - 1, local.haveChouJiangTimes);
-            game.Click("ClaimItem/ContentPanel/TitlePanel/CloseBtn");
-            game.Click("ChipMain/Panel/Close");
         }
 
         [Fact]

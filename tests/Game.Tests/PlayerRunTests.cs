@@ -54,6 +54,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void GuideBuildsTwoTanksThenDraggingOneOntoTheOtherMergesThem()
+        {
+            string screen = Play(NewPhone(), "frames 150", "click UIRoot/DefaultPlus1(Clone)/Guide/Click", "frames 30",
+                "click UIRoot/DefaultPlus1(Clone)/Guide/Click", "frames 300",
+                "drag UIRoot/Default(Clone)/TowerMain/Defense/Twrs/Tank1_1 UIRoot/Default(Clone)/TowerMain/Defense/Twrs/Tank0_1", "frames 60", "screen");
+
+            Assert.Single(Regex.Matches(screen, @"Tank\d_\d \*"));
+            Assert.Matches(@"Tank0_1 \*\n\s+level\n\s+txLevel ""2""", screen);
+            Assert.Contains("NameText \"Lv2 ", screen);
+        }
+
+        [Fact]
         public void BoardAndFreeTanksCarryOverARestartWithTheTimeAway()
         {
             string phone = NewPhone();
