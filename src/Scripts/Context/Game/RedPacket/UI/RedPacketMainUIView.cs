@@ -461,6 +461,7 @@ namespace com.bribevex.Context.Game.RedPacket
 
             Model.WaitOpenAction?.Invoke();
             Model.WaitOpenAction = null;
+            Model.OpenAction = null;
         }
 
         public void OpenCashView()
