@@ -247,11 +247,13 @@ namespace Game.Tests
         {
             VideoRedPacketData video = activity.localActivityData.videoRedPacketData;
             (int count, long claimed) = (video.dailyCount, video.lastClaimTime);
+            // out of cool-down with none used today (a battle red packet counts as a video one)
+            (video.dailyCount, video.lastClaimTime) = (0, 0);
             float money = redPacket.PlayerMoney;
             GainPacket("TowerMain/ActivityButtons/VideoRedPacket/openBtn");
 
             Assert.True(redPacket.PlayerMoney > money);
-            Assert.Equal(count + 1, new ActivityModel().localActivityData.videoRedPacketData.dailyCount);
+            Assert.Equal(1, new ActivityModel().localActivityData.videoRedPacketData.dailyCount);
             Assert.InRange(ManagerMediator.SystemTimeManager.ServerTime - video.lastClaimTime, 0, 5000);
             game.Click("RedPacketMain/Panel/OpenedPanel/CloseBtn");
             (video.dailyCount, video.lastClaimTime) = (count, claimed);

@@ -193,10 +193,11 @@ namespace Game.Tests
             LevelRedPacketData levelData = Singleton<ActivityModel>.Instance.localActivityData.levelRedPacketData;
             game.Until(() => Singleton<RedPacketModel>.Instance.IsHaveRedCash);
             game.Click("TowerMain/ActivityButtons/LevelRedPacket/openBtn");
-            int gains = game.Log.Count(line => line.Contains("action=redPackGain"));
+            int gains = game.Log.Count(line => line.Contains("action=redPackGain")), replies = game.Log.Count(line => line.Contains("->redPackGain"));
             string openBtn = game.Shown("RedPacketMain/Panel/WaitOpenPanel/OpenBtn");
             EngineHost.Click(openBtn);
             EngineHost.Click(openBtn);
+            game.Until(() => game.Log.Count(line => line.Contains("->redPackGain")) > replies);
             game.Frames(5);
 
             Assert.Equal(gains + 1, game.Log.Count(line => line.Contains("action=redPackGain")));
