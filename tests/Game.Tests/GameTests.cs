@@ -102,6 +102,8 @@ namespace Game.Tests
 
             Assert.True(redPacket.PlayerMoney > money);
             Assert.Equal(redPacket.PlayerMoney, PlayerPrefs.GetFloat(MessageManager.Instance.PlayerId + "PlayerMoney", 0));
+            game.Click("RedPacketMain/Panel/OpenedPanel/CloseBtn");
+            game.Click("TurnTable/ContentPanel/TitlePanel/CloseBtn");
         }
 
         [Fact]
