@@ -11,6 +11,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+using static Game.Tests.GameFixture;
+
 namespace Game.Tests
 {
     /// <summary>
@@ -50,11 +52,6 @@ namespace Game.Tests
             redPacket.LastClickRedOpenTime = lastOpen;
             redPacket.CanGetCashLimit = cashLimit;
             activity.localActivityData.phoneChipLocalData.moneyLevels[3] = tier;
-        }
-
-        private static bool IsOpen(UIDefine.Name name)
-        {
-            return Singleton<UIModel>.Instance.IsUIActive(name);
         }
 
         private static string Text(TextDictType type, params object[] args)
@@ -127,10 +124,7 @@ namespace Game.Tests
         private void JumpTo(string level)
         {
             game.Click("TowerMain/Defense/btnGM");
-            EngineHost.Type(game.Shown("GM/Panel/ipAddTower"), "");
-            EngineHost.Type(game.Shown("GM/Panel/ipAddCoin"), "");
-            EngineHost.Type(game.Shown("GM/Panel/ipJumpLevel"), level);
-            game.Click("GM/Panel/btnAdd");
+            game.TypeGm("", "", level);
             game.Frames(100);
         }
 

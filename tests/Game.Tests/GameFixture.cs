@@ -6,8 +6,11 @@ using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading;
 using com.bribevex.Common;
+using com.bribevex.Context.Game.Tower;
 using com.bribevex.Context.UI;
+using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -81,6 +84,33 @@ namespace Game.Tests
         {
             int done = 0;
             Until(() => ++done > count);
+        }
+
+        public static bool IsOpen(UIDefine.Name name)
+        {
+            return Singleton<UIModel>.Instance.IsUIActive(name);
+        }
+
+        // the levels of the tanks on the board
+        public static int[] TankLevels()
+        {
+            return Singleton<TowerModel>.Instance.playerInfo.Towers.Cast<TowerData>().Where(t => null != t && t.IsTower).Select(t => t.level).ToArray();
+        }
+
+        // the text (Text or TextMeshPro) of the active object at path
+        public string Text(string path)
+        {
+            GameObject go = Find(path);
+            return go.GetComponent<Text>()?.text ?? go.GetComponent<TextMeshProUGUI>().text;
+        }
+
+        // the open GM panel's fields typed (a tank of a level, coins, a jump to a level), then added
+        public void TypeGm(string tank, string coin, string level)
+        {
+            EngineHost.Type(Shown("GM/Panel/ipAddTower"), tank);
+            EngineHost.Type(Shown("GM/Panel/ipAddCoin"), coin);
+            EngineHost.Type(Shown("GM/Panel/ipJumpLevel"), level);
+            Click("GM/Panel/btnAdd");
         }
 
         // the full path of the active object at path below whichever canvas shows it

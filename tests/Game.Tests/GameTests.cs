@@ -14,6 +14,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+using static Game.Tests.GameFixture;
+
 namespace Game.Tests
 {
     /// <summary>
@@ -27,16 +29,6 @@ namespace Game.Tests
         public GameTests(GameFixture game)
         {
             this.game = game;
-        }
-
-        private static bool IsOpen(UIDefine.Name name)
-        {
-            return Singleton<UIModel>.Instance.IsUIActive(name);
-        }
-
-        private static int[] TankLevels()
-        {
-            return Singleton<TowerModel>.Instance.playerInfo.Towers.Cast<TowerData>().Where(t => null != t && t.IsTower).Select(t => t.level).ToArray();
         }
 
         [Fact]
@@ -167,8 +159,7 @@ namespace Game.Tests
         private void AddTankThroughGM(int level)
         {
             game.Click("TowerMain/Defense/btnGM");
-            EngineHost.Type(game.Shown("GM/Panel/ipAddTower"), level.ToString());
-            game.Click("GM/Panel/btnAdd");
+            game.TypeGm(level.ToString(), "", "");
             game.Until(() => TankLevels().Contains(level));
         }
 

@@ -9,6 +9,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+using static Game.Tests.GameFixture;
+
 namespace Game.Tests
 {
     /// <summary>
@@ -34,16 +36,6 @@ namespace Game.Tests
             return string.Join(",", Info.Towers.Cast<TowerData>().Select(t => t?.level));
         }
 
-        private static bool IsOpen(UIDefine.Name name)
-        {
-            return Singleton<UIModel>.Instance.IsUIActive(name);
-        }
-
-        private string Text(string path)
-        {
-            return game.Find(path).GetComponent<Text>().text;
-        }
-
         private int Prompts(TextDictType type)
         {
             return game.Log.Count(line => line.EndsWith("Prompt: " + ManagerMediator.TextDict.GetString(type)));
@@ -57,18 +49,10 @@ namespace Game.Tests
             game.Frames(50);
         }
 
-        private void Add(string tower, string coin, string level)
-        {
-            EngineHost.Type(game.Shown("GM/Panel/ipAddTower"), tower);
-            EngineHost.Type(game.Shown("GM/Panel/ipAddCoin"), coin);
-            EngineHost.Type(game.Shown("GM/Panel/ipJumpLevel"), level);
-            game.Click("GM/Panel/btnAdd");
-        }
-
         private void Gm(string tower, string coin, string level)
         {
             Open("TowerMain/Defense/btnGM", UIDefine.Name.GM);
-            Add(tower, coin, level);
+            game.TypeGm(tower, coin, level);
         }
 
         // the shop opens from guide group 5 on: the test runs with the guide past it, then the guide is put back
@@ -92,7 +76,7 @@ namespace Game.Tests
         {
             Open("TowerMain/Defense/btnGM", UIDefine.Name.GM);
             double coin = Info.Coin;
-            Add("", (-coin).ToString("R"), "");
+            game.TypeGm("", (-coin).ToString("R"), "");
             try
             {
                 test();
@@ -117,12 +101,12 @@ namespace Game.Tests
             PastGuide(() =>
             {
                 Open("TowerMain/Bottom/btnShop", UIDefine.Name.TankShop);
-                double coin = Info.Coin, price = double.Parse(Text(Row + "1/BuyBtn/CanGet/Count"));
+                double coin = Info.Coin, price = double.Parse(game.Text(Row + "1/BuyBtn/CanGet/Count"));
                 game.Click(Row + "1/BuyBtn");
 
                 Assert.Equal(1, Info.Towers[pos.x, pos.y].level);
                 Assert.InRange(coin - Info.Coin, price, price + 1);
-                Assert.True(double.Parse(Text(Row + "1/BuyBtn/CanGet/Count")) > price);
+                Assert.True(double.Parse(game.Text(Row + "1/BuyBtn/CanGet/Count")) > price);
                 string saved = new GameRecord { RoleId = ManagerMediator.GameRecord.RoleId }.Role.playerInfo;
                 Assert.Equal(Info.shopBuyNum[0], ((TowerPlayerInfo)JsonUtil.ImportFromJsonContent(saved, typeof(TowerPlayerInfo))).shopBuyNum[0]);
                 CloseShop();
@@ -210,7 +194,7 @@ namespace Game.Tests
         {
             Gm("", "10000", "");
             Open("TowerMain/Bottom/btnJiaSu", UIDefine.Name.Skill);
-            double coin = Info.Coin, price = double.Parse(Text("Skill/Panel/txCoinNum"));
+            double coin = Info.Coin, price = double.Parse(game.Text("Skill/Panel/txCoinNum"));
             game.Click("Skill/Panel/btnCoin");
             try
             {
@@ -266,7 +250,7 @@ namespace Game.Tests
                 Assert.Equal(Math.Floor(times), times);
                 Assert.InRange(times, Config.DROP_COIN_MIN, Config.DROP_COIN_MAX);
                 Assert.Equal(string.Format(ManagerMediator.TextDict.GetString(TextDictType.ClaimGold), gold.ToLargeNum()),
-                    Text("ClaimItem/ContentPanel/ItemPanel/ItemNumImg/ItemNumTxt"));
+                    game.Text("ClaimItem/ContentPanel/ItemPanel/ItemNumImg/ItemNumTxt"));
                 Assert.Equal(count + 1, daily.dailyCount);
                 game.Click("ClaimItem/ContentPanel/BottomPanel/ClaimBtnContainer/HasClaimedBtn");
                 Assert.False(IsOpen(UIDefine.Name.ClaimItem));
@@ -325,12 +309,12 @@ namespace Game.Tests
             int pass = Info.passId;
             Open("TowerMain/Defense/btnGM", UIDefine.Name.GM);
             double coin = Info.Coin;
-            Add("", "1234", "3");
+            game.TypeGm("", "1234", "3");
             try
             {
                 Assert.Equal(coin + 1234, Info.Coin);
                 Assert.Equal(3, Info.passId);
-                game.Until(() => Text("TowerMain/Top/LevelNum/txLevelNum") == "1-3");
+                game.Until(() => game.Text("TowerMain/Top/LevelNum/txLevelNum") == "1-3");
             }
             finally
             {
@@ -350,7 +334,7 @@ namespace Game.Tests
             string board = Board();
             double coins = Info.Coin;
             int pass = Info.passId;
-            Add(tower, coin, level);
+            game.TypeGm(tower, coin, level);
 
             Assert.Equal(board, Board());
             Assert.Equal(coins, Info.Coin);

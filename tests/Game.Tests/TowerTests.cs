@@ -5,10 +5,11 @@ using com.bribevex.Common;
 using com.bribevex.Context.Game.RedPacket;
 using com.bribevex.Context.Game.Tower;
 using com.bribevex.Context.UI;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+
+using static Game.Tests.GameFixture;
 
 namespace Game.Tests
 {
@@ -94,28 +95,12 @@ namespace Game.Tests
             Defense.NextLevel(true, false);
         }
 
-        private static bool IsOpen(UIDefine.Name name)
-        {
-            return Singleton<UIModel>.Instance.IsUIActive(name);
-        }
-
-        private static int[] Levels()
-        {
-            return Info.Towers.Cast<TowerData>().Where(t => null != t && t.IsTower).Select(t => t.level).ToArray();
-        }
-
         // the wave played out to the PassLevel panel; its title
         private string Title()
         {
             game.Until(() => IsOpen(UIDefine.Name.PassLevel));
             game.Frames(2);
             return game.Find("PassLevel/Panel/imgTitle").GetComponent<Image>().sprite.name;
-        }
-
-        private string Text(string path)
-        {
-            GameObject go = game.Find(path);
-            return go.GetComponent<Text>()?.text ?? go.GetComponent<TextMeshProUGUI>().text;
         }
 
         private void Drag(string from, string to)
@@ -128,10 +113,7 @@ namespace Game.Tests
         private void GM(string tank, string coin = "", string jump = "")
         {
             game.Click(Board + "btnGM");
-            EngineHost.Type(game.Shown("GM/Panel/ipAddTower"), tank);
-            EngineHost.Type(game.Shown("GM/Panel/ipAddCoin"), coin);
-            EngineHost.Type(game.Shown("GM/Panel/ipJumpLevel"), jump);
-            game.Click("GM/Panel/btnAdd");
+            game.TypeGm(tank, coin, jump);
             if (IsOpen(UIDefine.Name.Unlock))
             {
                 game.Click("Unlock/Bg/CloseBtn");
@@ -178,8 +160,8 @@ namespace Game.Tests
         public void HammerBuildsAFreeTankAndCountsItDown()
         {
             Hammer();
-            Assert.Equal(new[] { 1 }, Levels());
-            Assert.Equal("9/10", Text("TowerMain/Bottom/WaitTwr/WaitCount/Value"));
+            Assert.Equal(new[] { 1 }, TankLevels());
+            Assert.Equal("9/10", game.Text("TowerMain/Bottom/WaitTwr/WaitCount/Value"));
         }
 
         [Fact]
@@ -191,17 +173,17 @@ namespace Game.Tests
             game.Until(() => 10 == Info.waitTwrCount);
             Assert.InRange(Time.time - used, 9.9f, 10.1f);
             game.Frames(310);
-            Assert.Equal("10/10", Text("TowerMain/Bottom/WaitTwr/WaitCount/Value"));
+            Assert.Equal("10/10", game.Text("TowerMain/Bottom/WaitTwr/WaitCount/Value"));
         }
 
         [Fact]
         public void QuickBuyPaysTheShownPriceForItsTankAndThePriceRises()
         {
-            Assert.Equal("100", Text("TowerMain/Bottom/BuyTank/Price/Value"));
+            Assert.Equal("100", game.Text("TowerMain/Bottom/BuyTank/Price/Value"));
             Build(() => game.Click("TowerMain/Bottom/BuyTank"));
-            Assert.Equal(new[] { 1 }, Levels());
+            Assert.Equal(new[] { 1 }, TankLevels());
             Assert.Equal(100, Info.Coin);
-            Assert.Equal("107", Text("TowerMain/Bottom/BuyTank/Price/Value"));
+            Assert.Equal("107", game.Text("TowerMain/Bottom/BuyTank/Price/Value"));
         }
 
         [Fact]
@@ -210,10 +192,10 @@ namespace Game.Tests
             AddTank(10);
             GM("", "4984");
             Build(() => game.Click("TowerMain/Bottom/BuyTank"));
-            Assert.Equal("6", Text("TowerMain/Bottom/BuyTank/Level/Value"));
+            Assert.Equal("6", game.Text("TowerMain/Bottom/BuyTank/Level/Value"));
             Build(() => game.Click("TowerMain/Bottom/BuyTank"));
             Assert.Equal(1000, Info.Coin);
-            Assert.Equal("4", Text("TowerMain/Bottom/BuyTank/Level/Value"));
+            Assert.Equal("4", game.Text("TowerMain/Bottom/BuyTank/Level/Value"));
         }
 
         [Fact]
@@ -227,7 +209,7 @@ namespace Game.Tests
             game.Click("TowerMain/Bottom/BuyTank");
             Assert.True(IsOpen(UIDefine.Name.MoreGold));
             game.Click("MoreGold/ContentPanel/Close");
-            Assert.Empty(Levels());
+            Assert.Empty(TankLevels());
             Assert.Equal(50, Info.Coin);
         }
 
@@ -255,7 +237,7 @@ namespace Game.Tests
         public void TankDroppedOnTheShopButtonIsSold()
         {
             Drag(Hammer(), "TowerMain/Bottom/btnShop");
-            Assert.Empty(Levels());
+            Assert.Empty(TankLevels());
             Assert.Null(Model.twrViews[0, 1]);
         }
 
@@ -269,7 +251,7 @@ namespace Game.Tests
             Assert.Equal(Defense.twrFloors[0, 1].position, Model.twrViews[0, 1].transform.position);
 
             Drag(AddTank(66), AddTank(66));
-            Assert.Equal(new[] { 1, 66, 66 }, Levels());
+            Assert.Equal(new[] { 1, 66, 66 }, TankLevels());
         }
 
         [Fact]
@@ -281,7 +263,7 @@ namespace Game.Tests
             game.Click("PassLevel/Panel/btnContinue");
             game.Until(() => !IsOpen(UIDefine.Name.PassLevel));
             Assert.Equal(2, Info.passId);
-            Assert.Equal("1-2", Text("TowerMain/Top/LevelNum/txLevelNum"));
+            Assert.Equal("1-2", game.Text("TowerMain/Top/LevelNum/txLevelNum"));
         }
 
         [Fact]
@@ -304,10 +286,10 @@ namespace Game.Tests
             Title();
             game.Click("PassLevel/Panel/btnContinue");
             game.Click("PassLevel/TixinWnd/btnGiveUp");
-            game.Until(() => "2-1" == Text("TowerMain/Top/LevelNum/txLevelNum"));
+            game.Until(() => "2-1" == game.Text("TowerMain/Top/LevelNum/txLevelNum"));
             Assert.Equal(6, Info.passId);
             Assert.Equal(0, Model.CrtPassRedPacketCount);
-            Assert.Equal(new[] { 10 }, Levels());
+            Assert.Equal(new[] { 10 }, TankLevels());
         }
 
         [Fact]
@@ -318,7 +300,7 @@ namespace Game.Tests
             game.Until(() => 1 == Info.GetRedCoinCount() && !Defense.preDrops.Any());
             game.Click(Board + "RedCoins/Drop0_1");
             game.Click("RedPacketMain/Panel/WaitOpenPanel/WaitOpenBtn");
-            game.Until(() => "1/6" == Text(Board + "btnCrtRedPacketCount/Text") && redPacket.IsHaveRedCash);
+            game.Until(() => "1/6" == game.Text(Board + "btnCrtRedPacketCount/Text") && redPacket.IsHaveRedCash);
             Assert.Equal(0, Info.GetRedCoinCount());
 
             float money = redPacket.PlayerMoney;
@@ -336,7 +318,7 @@ namespace Game.Tests
             Info.crtPassRedPacketCount = 5;
             game.Click(Board + Drop(1000));
             game.Click(Board + Drop(1000));
-            game.Until(() => 0 == Info.GetRedCoinCount() && "6/6" == Text(Board + "btnCrtRedPacketCount/Text"));
+            game.Until(() => 0 == Info.GetRedCoinCount() && "6/6" == game.Text(Board + "btnCrtRedPacketCount/Text"));
             Assert.Equal(6, Model.CrtPassRedPacketCount);
             Assert.False(IsOpen(UIDefine.Name.RedPacketMain));
         }
@@ -345,7 +327,7 @@ namespace Game.Tests
         public void TreasureBoxOffersGoldWhichTheClaimAdds()
         {
             game.Click(Board + Drop(2000));
-            string offer = Text("ClaimItem/ContentPanel/ItemPanel/ItemNumImg/ItemNumTxt");
+            string offer = game.Text("ClaimItem/ContentPanel/ItemPanel/ItemNumImg/ItemNumTxt");
             game.Click("ClaimItem/ContentPanel/BottomPanel/ClaimBtnContainer/SingleClaimBtn");
             game.Until(() => Info.Coin > 200);
             Assert.Contains((Info.Coin - 200).ToString(), offer);
@@ -359,7 +341,7 @@ namespace Game.Tests
             Jump(1);
             Title();
             double reward = Info.Coin - 200;
-            Assert.Equal(reward.ToString(), Text("PassLevel/Panel/txBg/txCoinNum"));
+            Assert.Equal(reward.ToString(), game.Text("PassLevel/Panel/txBg/txCoinNum"));
             game.Click("PassLevel/Panel/btnGet");
             game.Until(() => Info.Coin > 200 + reward);
             Assert.Equal(200 + 2 * reward, Info.Coin);
@@ -378,7 +360,7 @@ namespace Game.Tests
             game.Click("PassLevel/Panel/RedPacketRoot/PassLevelRedPacket (0)");
             game.Until(() => 0 == Model.CrtPassRedPacketCount);
             Assert.True(redPacket.PlayerMoney > money);
-            Assert.Equal("已领取", Text("PassLevel/Panel/RedPacketRoot/PassLevelRedPacket (0)/txGetState"));
+            Assert.Equal("已领取", game.Text("PassLevel/Panel/RedPacketRoot/PassLevelRedPacket (0)/txGetState"));
             game.Click("RedPacketMain/Panel/OpenedPanel/CloseBtn");
             game.Click("PassLevel/Panel/btnContinue");
         }
