@@ -12,9 +12,9 @@ using Newtonsoft.Json;
 
 public class IOSCallBack 
 {
-    const string server = "http://auth.example:61821/game/";
+    const string server = "https://auth.example:61821/game/";
 
-    private string _loginVerifyURL = "http://auth.example:61821/game/" + "/login";
+    private string _loginVerifyURL = "https://auth.example:61821/game/" + "/login";
 
     static string PRODUCT_CODE = "YOUR_PRODUCT_CODE";
 
