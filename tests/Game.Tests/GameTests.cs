@@ -242,6 +242,16 @@ namespace Game.Tests
             EngineHost.Click("UIRoot/ShellMessageBoxUiView/Panel/Confirm");
             game.Until(() => !box.gameObject.activeSelf && !loading.gameObject.activeSelf);
             Assert.Equal(45, ConfigManager.AppInfoConfig.GetAppRedTime());
+
+            // an app info with no entry for this package: its getters give the defaults
+            File.WriteAllText(appInfo, text.Replace("com.bribevex.tower", "com.other.app"));
+            ContextEntranceUtils.StaticStartCoroutine(UnitySingletonPersistent<Shell>.Instance.InitNext());
+            game.Until(() => 45 != ConfigManager.AppInfoConfig.GetAppRedTime() && !loading.gameObject.activeSelf);
+            Assert.Equal(60, ConfigManager.AppInfoConfig.GetAppRedTime());
+            Assert.False(ConfigManager.AppInfoConfig.IsNextVersion());
+            File.WriteAllText(appInfo, text);
+            ContextEntranceUtils.StaticStartCoroutine(UnitySingletonPersistent<Shell>.Instance.InitNext());
+            game.Until(() => 30 == ConfigManager.AppInfoConfig.GetAppRedTime() && !loading.gameObject.activeSelf);
         }
 
         [Fact]

@@ -92,13 +92,29 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
+        /// 获取某一个App对象，不存在时用默认值
+        /// </summary>
+        /// <param name="bundleID"></param>
+        /// <returns></returns>
+        private AppInfo GetAppOrDefault(string bundleID)
+        {
+            AppInfo appInfo = GetAppByBundleID(bundleID);
+            if (appInfo == null)
+            {
+                appInfo = new AppInfo();
+                appInfo.initDefaultData();
+            }
+            return appInfo;
+        }
+
+        /// <summary>
         /// 获取App的F值
         /// </summary>
         /// <returns></returns>
         public string GetAppFValue()
         {
             string packageName = NativeCodeGlobalInterface.GetPackageName();
-            return GetAppByBundleID(packageName.Trim()).FValue.Trim();
+            return GetAppOrDefault(packageName.Trim()).FValue.Trim();
         }
 
         /// <summary>
@@ -123,7 +139,7 @@ namespace com.bribevex.Common
         public string GetAppDownloadUrl()
         {
             string packageName = NativeCodeGlobalInterface.GetPackageName();
-            return GetAppByBundleID(packageName.Trim()).DownloadUrl;
+            return GetAppOrDefault(packageName.Trim()).DownloadUrl;
         }
 
         /// <summary>
@@ -133,7 +149,7 @@ namespace com.bribevex.Common
         public string GetAppDownloadInfo()
         {
             string packageName = NativeCodeGlobalInterface.GetPackageName();
-            return GetAppByBundleID(packageName.Trim()).DownloadInfo;
+            return GetAppOrDefault(packageName.Trim()).DownloadInfo;
         }
 
 
@@ -154,7 +170,7 @@ namespace com.bribevex.Common
         {
             string packageName = NativeCodeGlobalInterface.GetPackageName();
             Debug.Log("GetAppAdRate:packageName:" + packageName);
-            AppInfo appInfor = GetAppByBundleID(packageName.Trim());
+            AppInfo appInfor = GetAppOrDefault(packageName.Trim());
             Debug.Log(appInfor);
             Debug.Log(appInfor.ShowRate);
             return StringUtils.ToInt(appInfor.ShowRate);
@@ -168,7 +184,7 @@ namespace com.bribevex.Common
         {
             string packageName = NativeCodeGlobalInterface.GetPackageName();
             Debug.Log("GetAppAdRate:packageName:" + packageName);
-            AppInfo appInfor = GetAppByBundleID(packageName.Trim());
+            AppInfo appInfor = GetAppOrDefault(packageName.Trim());
             Debug.Log(appInfor);
             Debug.Log(appInfor.TiliTime);
             return StringUtils.ToInt(appInfor.TiliTime);
@@ -182,7 +198,7 @@ namespace com.bribevex.Common
         {
             string packageName = NativeCodeGlobalInterface.GetPackageName();
             Debug.Log("GetAppAdRate:packageName:" + packageName);
-            AppInfo appInfor = GetAppByBundleID(packageName.Trim());
+            AppInfo appInfor = GetAppOrDefault(packageName.Trim());
             Debug.Log(appInfor);
             Debug.Log(appInfor.MaxTiLiCount);
             return StringUtils.ToInt(appInfor.MaxTiLiCount);
@@ -196,7 +212,7 @@ namespace com.bribevex.Common
         {
             string packageName = NativeCodeGlobalInterface.GetPackageName();
             Debug.Log("GetAppAdRate:packageName:" + packageName);
-            AppInfo appInfor = GetAppByBundleID(packageName.Trim());
+            AppInfo appInfor = GetAppOrDefault(packageName.Trim());
             Debug.Log(appInfor);
             Debug.Log(appInfor.RedTime);
             return StringUtils.ToInt(appInfor.RedTime);
@@ -211,7 +227,7 @@ namespace com.bribevex.Common
         {
             string packageName = NativeCodeGlobalInterface.GetPackageName();
             Debug.Log("GetAppDebugVersion:packageName:" + packageName);
-            return GetAppByBundleID(packageName.Trim()).DebugVersion.Trim();
+            return GetAppOrDefault(packageName.Trim()).DebugVersion.Trim();
         }
 
         /// <summary>
@@ -221,7 +237,7 @@ namespace com.bribevex.Common
         public string GetAppNextVersion()
         {
             string packageName = NativeCodeGlobalInterface.GetPackageName();
-            return GetAppByBundleID(packageName.Trim()).NextVersion.Trim();
+            return GetAppOrDefault(packageName.Trim()).NextVersion.Trim();
         }
 
         /// <summary>
@@ -231,7 +247,7 @@ namespace com.bribevex.Common
         public string GetAppNextVersions()
         {
             string packageName = NativeCodeGlobalInterface.GetPackageName();
-            return GetAppByBundleID(packageName.Trim()).NextVersions.Trim();
+            return GetAppOrDefault(packageName.Trim()).NextVersions.Trim();
         }
 
         /// <summary>
@@ -252,7 +268,7 @@ namespace com.bribevex.Common
         public bool GetAppIsIOSScore()
         {
             string packageName = NativeCodeGlobalInterface.GetPackageName();
-            return GetAppByBundleID(packageName.Trim()).IOSScore.Trim() == "1";
+            return GetAppOrDefault(packageName.Trim()).IOSScore.Trim() == "1";
         }
 
         /// <summary>
@@ -262,7 +278,7 @@ namespace com.bribevex.Common
         public bool GetAppIsQuick()
         {
             string packageName = NativeCodeGlobalInterface.GetPackageName();
-            return GetAppByBundleID(packageName.Trim()).IsQuick.Trim() == "1";
+            return GetAppOrDefault(packageName.Trim()).IsQuick.Trim() == "1";
         }
 
         /// <summary>
@@ -366,6 +382,9 @@ namespace com.bribevex.Common
                 ShowRate = "3";
                 TiliTime = "120";
                 RedTime = "60";
+                NextVersions = "";
+                MaxTiLiCount = "0";
+                IOSScore = "0";
             }
         }
 
