@@ -74,7 +74,7 @@ namespace com.bribevex.Common
         /// </summary>
         public void SaveAccoundInfo(string account, string password)
         {
-            SaveAccoundInfo(account,password, _account.LastChannel, _account.SDKData);
+            SaveAccoundInfo(account,password, Account.LastChannel, Account.SDKData);
         }
 
 
@@ -92,6 +92,7 @@ namespace com.bribevex.Common
             if (System.LastAccount != account)
             {
                 System.LastAccount = account;
+                _account = null;
                 if (_role != null)
                 {
                     LoadRole();
