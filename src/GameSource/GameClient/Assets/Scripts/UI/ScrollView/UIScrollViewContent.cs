@@ -29,6 +29,8 @@ namespace com.bribevex.Context.UI
         {
             if (isReinit || _prefabPath != prefabPath)
             {
+                // 换了预设：旧预设的元素不能复用
+                _isNeedDestroyWhenDespawn |= _prefabPath != prefabPath;
                 Reset();
             }
             _prefabPath = prefabPath;
