@@ -18,8 +18,8 @@ namespace com.bribevex.SDK
             }
             LogManager.LogWarning("viewportPoint", viewPortPoint);
 
-            screenPosition.x = Screen.currentResolution.width / 1 * viewPortPoint.x;
-            screenPosition.y = Screen.currentResolution.height / 1 * viewPortPoint.y;
+            screenPosition.x = Screen.width / 1 * viewPortPoint.x;
+            screenPosition.y = Screen.height / 1 * viewPortPoint.y;
             LogManager.LogWarning("screenPosition", screenPosition);
 
             return true;
