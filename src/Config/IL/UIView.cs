@@ -537,7 +537,7 @@ namespace com.bribevex.Context.UI
             //Clear旧数据
             foreach (var uiActorGroup in UIActorGroups)
             {
-                if (null == uiActorGroup)
+                if (null == uiActorGroup || null != newGroup)
                     continue;
 
                 uiActorGroup.Clear();
@@ -551,11 +551,11 @@ namespace com.bribevex.Context.UI
                     return;
                 }
 
-                if (UIActorGroups[(int)UIActorGroupType.Default] == null)
+                if (UIActorGroups[(int)newGroup.UiActorGroupType] == null)
                 {
-                    UIActorGroups[(int)UIActorGroupType.Default] = new UIActorGroupList();
+                    UIActorGroups[(int)newGroup.UiActorGroupType] = new UIActorGroupList();
                 }
-                UIActorGroups[(int)UIActorGroupType.Default].UIActorGroups.Add(newGroup);
+                UIActorGroups[(int)newGroup.UiActorGroupType].UIActorGroups.Add(newGroup);
             }
             else
             {

@@ -67,7 +67,8 @@ namespace com.bribevex.Context.Game
             GameRoot.Instance.WhenAppInactive += GuangBo.GuangBoModel.Instance.StopGuangBo;
             GameRoot.Instance.WhenAppActive += GuangBo.GuangBoModel.Instance.PlayGuangBo;
 
-            Common.CommonManager.Instance.HttpManager.UploadLogFiles();
+            if (ManagerMediator.GameRecord.System.IsUploadLogFiles)
+                Common.CommonManager.Instance.HttpManager.UploadLogFiles();
 
             yield return InitLoginAsync();
         }

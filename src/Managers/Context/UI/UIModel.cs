@@ -330,6 +330,7 @@ namespace com.bribevex.Context.UI
 			yield return uiResourceLoader.WaitForCompleteAsync ();
 			if (!uiResourceLoader.IsSuccess) {
 				LogManager.LogError ("无法加载预设", uiData.PrefabPath);
+				GameObjectHelper.Destroy (instanceAsset);
 				yield break;
 			}
 

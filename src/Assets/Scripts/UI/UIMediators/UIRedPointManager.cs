@@ -60,6 +60,7 @@ namespace com.bribevex.Context.UI
                 {
                     SetAllRedPointFalseFromSelfId(point.NodeIdList[i]);
                 }
+                SetRedPointFalse(point.LastId);
             }
         }
 

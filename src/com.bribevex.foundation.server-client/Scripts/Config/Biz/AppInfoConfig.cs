@@ -310,7 +310,7 @@ namespace com.bribevex.Common
             {
                 f = true;
             }
-            else if (nexts.Contains(version))
+            else if (System.Text.RegularExpressions.Regex.IsMatch(nexts, "(^|[^0-9.])" + System.Text.RegularExpressions.Regex.Escape(version) + "($|[^0-9.])"))
             {
                 f = true;
             }

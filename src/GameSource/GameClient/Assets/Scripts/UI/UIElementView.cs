@@ -76,7 +76,7 @@ namespace com.bribevex.Context.UI
 
 		public IEnumerator WaitForFinishInitializeElementAsync()
 		{
-			if (null == UIWrapContent)
+			while (null == UIWrapContent)
 			{
 				yield return null;
 			}

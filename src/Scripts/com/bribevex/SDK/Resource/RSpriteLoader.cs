@@ -46,7 +46,7 @@ namespace com.bribevex.SDK
             {
                 image.SetNativeSize();
             }
-            onComplete?.Invoke(true);
+            onComplete?.Invoke(null != image.sprite);
         }
 
         public static void ReleaseAllSprites(Transform transform)
