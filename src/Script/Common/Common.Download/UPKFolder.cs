@@ -14,12 +14,21 @@ namespace com.bribevex.Common
             {
                 long total = reader.BaseStream.Length;
                 int count = reader.ReadInt32();
+                string root = Path.GetFullPath(outFolder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
                 for (int i = 0; i < count; i++)
                 {
-                    string path = Path.Combine(outFolder, reader.ReadString());
+                    string path = Path.GetFullPath(Path.Combine(outFolder, reader.ReadString()));
                     byte[] bytes = reader.ReadBytes(reader.ReadInt32());
-                    Directory.CreateDirectory(Path.GetDirectoryName(path));
-                    File.WriteAllBytes(path, bytes);
+                    // 只解到目标目录之内
+                    if (path.StartsWith(root, System.StringComparison.Ordinal))
+                    {
+                        Directory.CreateDirectory(Path.GetDirectoryName(path));
+                        File.WriteAllBytes(path, bytes);
+                    }
+                    else
+                    {
+                        LogManager.LogError("patch file outside ", outFolder, ": ", path);
+                    }
                     progress?.Invoke(reader.BaseStream.Position, total);
                     yield return null;
                 }
