@@ -72,7 +72,8 @@ namespace com.bribevex.shell
 			ConfigManager.LoadPriority();
 			_dispatcheres = new Dictionary<DownloadState,IDownloadStateDispatcher>
 			{
-				{DownloadState.DownLoadingAppInfo, new DownloadingAppInfoStateDispatcher(this)}
+				{DownloadState.DownLoadingAppInfo, new DownloadingAppInfoStateDispatcher(this)},
+				{DownloadState.DownloadingAffiche, new DownloadingAfficheStateDispatcher(this)}
 			};
 
 			_patchVersionFilePath = PathUtils.CombinePath(PathUtils.ArchivePath, PatchVersionFileName);
@@ -507,7 +508,7 @@ namespace com.bribevex.shell
 		{
 			public HandlingPatchStateDispatcher(DownloadManager manager) : base(manager, DownloadState.HandlingPatch)
 			{
-				IsSkipAfterFailure = false;
+				IsSkipAfterFailure = true;
 			}
 			
 			public override IEnumerator ProcessAsync()
