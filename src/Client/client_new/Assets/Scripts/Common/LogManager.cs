@@ -685,13 +685,23 @@ namespace com.bribevex.Common
                     FileInfo info = new FileInfo(_logFilePath[(int)type]);
                     if (info.Length > 1048576L)
                     {
-                        FileMove(_logFilePath[(int)type], Path.ChangeExtension(string.Format("{0}_{1}", Path.ChangeExtension(_logFilePath[(int)type], null), _logFileCount[(int)type]++).ToString(), "log"));
+                        string rotatedPath;
+                        do
+                        {
+                            // 重启后计数从0开始：跳过还没压缩上传的旧文件
+                            rotatedPath = Path.ChangeExtension(string.Format("{0}_{1}", Path.ChangeExtension(_logFilePath[(int)type], null), _logFileCount[(int)type]++).ToString(), "log");
+                        }
+                        while (File.Exists(rotatedPath));
+                        FileMove(_logFilePath[(int)type], rotatedPath);
                     }
                 }
             }
             catch (IOException ex)
             {
+                // 写日志失败的异常不再写入日志文件，免得无限递归
+                Application.logMessageReceived -= OutPutLog;
                 LogException(ex);
+                Application.logMessageReceived += OutPutLog;
             }
         }
 
@@ -1235,7 +1245,7 @@ namespace com.bribevex.Common
 
                 UsedStrBuilder.AppendLine(strline);
             }
-            FileUtils.WriteAllText(_watchLogPath + "SpriteName.csv", UsedStrBuilder.ToString());
+            FileUtils.WriteAllText(_watchLogPath + "AtlasSpriteName.csv", UsedStrBuilder.ToString());
         }
     }
 }
