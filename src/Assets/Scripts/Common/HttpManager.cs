@@ -35,7 +35,13 @@ namespace com.bribevex {
 					yield return www;
 					if (string.IsNullOrEmpty(www.error))
 					{
-						Singleton<LogManager>.Instance.DeleteLogZipFiles();
+						// 只删已上传的，其余的下次再传
+						for (int i = 0; i < files.Length && i < UploadLogMaxNum; i++)
+						{
+							File.Delete(files[i]);
+						}
+						if (files.Length <= UploadLogMaxNum)
+							Singleton<LogManager>.Instance.DeleteLogZipFiles();
 					}
 					else
 					{

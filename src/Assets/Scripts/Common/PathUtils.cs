@@ -1086,7 +1086,7 @@ namespace com.bribevex.Common
                 if (!IsDirectory(directoryInfo.FullName))
                 {
                     LogManager.LogError("GetFilesInDirectory path is not directory : ", directoryInfo.FullName);
-                    break;
+                    continue;
                 }
 
                 if (!directoryInfo.Exists && pattern.Trim() == string.Empty)

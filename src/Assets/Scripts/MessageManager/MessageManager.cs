@@ -121,7 +121,7 @@ namespace com.bribevex {
 				Message msg = NetworkManager.GetBufferedMessage();
 				Singleton<UIModel>.Instance.IsShowWaitServerResponse = false;
 				Singleton<UIModel>.Instance.UIBlockRaycastShow = false;
-				string result = Encoding.Default.GetString(msg.Payload);
+				string result = Encoding.UTF8.GetString(msg.Payload);
 				if (IsOpenLog)
 				{
 					LogManager.Log("收到服务器消息->"+msg.Type + result);

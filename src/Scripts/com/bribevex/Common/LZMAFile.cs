@@ -84,8 +84,8 @@ namespace com.bribevex.Common
             {
                 PathUtils.DirectoryCreate(Path.GetDirectoryName(outpath), true);
                 Encoder encoder = new Encoder();
-                FileStream inputStream = new FileStream(inpath, FileMode.Open);
-                FileStream outputStream = new FileStream(outpath, FileMode.Create);
+                using FileStream inputStream = new FileStream(inpath, FileMode.Open);
+                using FileStream outputStream = new FileStream(outpath, FileMode.Create);
                 encoder.WriteCoderProperties(outputStream);
                 outputStream.Write(BitConverter.GetBytes(inputStream.Length), 0, 8);
                 encoder.Code(inputStream, outputStream, inputStream.Length, -1, progress);
@@ -113,8 +113,8 @@ namespace com.bribevex.Common
             {
                 PathUtils.DirectoryCreate(Path.GetDirectoryName(outpath), true);
                 Decoder decoder = new Decoder();
-                FileStream inputStream = new FileStream(inpath, FileMode.Open);
-                FileStream outputStream = new FileStream(outpath, FileMode.Create);
+                using FileStream inputStream = new FileStream(inpath, FileMode.Open);
+                using FileStream outputStream = new FileStream(outpath, FileMode.Create);
                 byte[] property = new byte[5];
                 inputStream.Read(property, 0, property.Length);
                 byte[] lbs = new byte[8];
