@@ -3,6 +3,7 @@ using System.Linq;
 using com.bribevex;
 using com.bribevex.Activity;
 using com.bribevex.Common;
+using com.bribevex.Context.Game.GuangBo;
 using com.bribevex.Context.Game.Login;
 using com.bribevex.Context.Game.RedPacket;
 using com.bribevex.Context.Game.Scene;
@@ -96,6 +97,40 @@ namespace Game.Tests
             Assert.Equal(redPacket.PlayerMoney, PlayerPrefs.GetFloat(MessageManager.Instance.PlayerId + "PlayerMoney", 0));
             game.Click("RedPacketMain/Panel/OpenedPanel/CloseBtn");
             game.Click("TurnTable/ContentPanel/TitlePanel/CloseBtn");
+        }
+
+        [Fact]
+        public void TurntableReopenedSpinsOnceForARedPacketDraw()
+        {
+            RedPacketModel redPacket = Singleton<RedPacketModel>.Instance;
+            var turntable = Singleton<ActivityModel>.Instance.localActivityData.turntableData;
+            int total = turntable.totalCount;
+            for (int draw = 0; draw < 2; draw++)
+            {
+                // every third draw takes the red-packet path
+                turntable.totalCount = 3;
+                game.Until(() => redPacket.IsHaveRedCash);
+                game.Click("TowerMain/ActivityButtons/Turntable/openBtn");
+                game.Click("TurnTable/ContentPanel/BottomPanel/DrawBtn");
+                game.Until(() => IsOpen(UIDefine.Name.RedPacketMain));
+                game.Frames(30);
+                Assert.Equal(4, turntable.totalCount);
+                game.Click("RedPacketMain/Panel/OpenedPanel/CloseBtn");
+                game.Click("TurnTable/ContentPanel/TitlePanel/CloseBtn");
+                game.Until(() => !IsOpen(UIDefine.Name.TurnTable));
+            }
+            turntable.totalCount = total;
+        }
+
+        [Fact]
+        public void BroadcastPlaysFromASavedIndexBeyondItsEntries()
+        {
+            GuangBoModel guangBo = GuangBoModel.Instance;
+            guangBo.StopGuangBo();
+            guangBo.DefaultGuangBoInfoIndex = guangBo.DefaultChannelGuangBoInfos.Count + 2;
+            guangBo.PlayGuangBo();
+            game.Until(() => Singleton<UIModel>.Instance.GuangBoColumn.activeSelf);
+            Assert.InRange(guangBo.DefaultGuangBoInfoIndex, 1, guangBo.DefaultChannelGuangBoInfos.Count);
         }
 
         [Fact]

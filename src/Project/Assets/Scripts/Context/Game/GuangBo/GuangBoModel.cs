@@ -107,14 +107,21 @@ namespace com.bribevex.Context.Game.GuangBo
             if (crtChannelType == GuangBoDefine.GuangBoChannelType.All &&
                 DefaultChannelGuangBoInfos.Count != 0)
             {
-                if (DefaultChannelGuangBoInfos.Count == DefaultGuangBoInfoIndex)
+                if (DefaultChannelGuangBoInfos.Count <= DefaultGuangBoInfoIndex)
                 {
                     DefaultGuangBoInfoIndex = UnityEngine.Random.Range(0, DefaultChannelGuangBoInfos.Count);
                 }
 
                 _currentPlayingGuangBoInfo = DefaultChannelGuangBoInfos[DefaultGuangBoInfoIndex];
+                int skipped = 0;
                 while (!com.bribevex.Common.Singleton<com.bribevex.Context.Game.Login.LoginModel>.Instance.IsGuangBoShow && _currentPlayingGuangBoInfo.IsClientGuangBo && _currentPlayingGuangBoInfo.IsCanControl)
                 {
+                    //都不能播放
+                    if (++skipped >= DefaultChannelGuangBoInfos.Count)
+                    {
+                        _currentPlayingGuangBoInfo = null;
+                        return;
+                    }
                     DefaultGuangBoInfoIndex++;
                     if (DefaultChannelGuangBoInfos.Count == DefaultGuangBoInfoIndex)
                     {

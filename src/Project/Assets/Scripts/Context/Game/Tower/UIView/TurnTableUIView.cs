@@ -94,7 +94,7 @@ namespace com.bribevex.Context.Game.Tower
         {
             GameObject targetObject = null;
             //圆盘奖励创建
-            elementAngle = 360 / rewardElementCount;
+            elementAngle = 360f / rewardElementCount;
             isTurntableRotating = false;
             int residueDegree = ActivityModel.TURNTABLE_TIME_LIMIT - baseData.dailyCount;
             TipText.text = ManagerMediator.TextDict.GetString(TextDictType.ResidueDegreeDes, residueDegree);
@@ -181,7 +181,7 @@ namespace com.bribevex.Context.Game.Tower
         {
             baseData.isTurntableRedpacket = true;
             Singleton<Game.Activity.ActivitySignalManager>.Instance.ViewSignalManager.TurntableRedpacketSignal
-                .AddListener(() =>
+                .AddOnce(() =>
                 {
                     if (baseData.redpacketNum / 100f < 0.5)
                     {
