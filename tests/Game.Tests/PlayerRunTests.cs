@@ -97,6 +97,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MusicTurnedOffInTheSettingsStaysOffAfterARestart()
+        {
+            string phone = NewPhone();
+            const string setting = "click UIRoot/DefaultPlus2(Clone)/Setting/Bg/";
+            Play(phone, "frames 150", "click UIRoot/Default(Clone)/TowerMain/Top/SettingBtn", "frames 20",
+                setting + "Content/Music/Btn", "frames 10", setting + "CloseBtn", "frames 20");
+
+            Assert.DoesNotContain("audio Bgm", Play(phone, "frames 150", "screen"));
+        }
+
+        [Fact]
         public void BackKeyQuitsTheGame()
         {
             string output = Play(NewPhone(), "frames 150", "key escape", "screen");

@@ -132,7 +132,7 @@ namespace com.bribevex.Common
         /// <summary>
         /// 背景音乐是否启用
         /// </summary>
-        public bool IsMusicOn;
+        public bool IsMusicOn = true;
 
         /// <summary>
         /// 名字

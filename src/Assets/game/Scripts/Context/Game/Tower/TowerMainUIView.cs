@@ -154,7 +154,6 @@ namespace com.bribevex.Context.Game.Tower
 
         public void RefreshMusicState()
         {
-            ManagerMediator.GameRecord.System.IsMusicOn = true;
             if (ManagerMediator.GameRecord.System.IsMusicOn)
             {
                 ManagerMediator.AudioManager.PlayAudio(AudioId.Bgm);
@@ -335,7 +334,7 @@ namespace com.bribevex.Context.Game.Tower
 
         private void GuideShopCallBack()
         {
-            ManagerMediator.AudioManager.PauseAudio(AudioId.Button);
+            ManagerMediator.AudioManager.PlayAudio(AudioId.Button);
             Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(
                 new CommandParam() { UIName = UIDefine.Name.TankShop });
         }
