@@ -25,11 +25,11 @@ public class LotteryControl : MonoBehaviour
     }
     public void StartTurn(int randomTime, int index)
     {
-        _index = index;
         if (Spinning)
         {
             return;
         }
+        _index = index;
         int maxIndex = _currentIndex == index ? 0 : _totalCount;
         maxIndex += _totalCount * randomTime;
         maxIndex = maxIndex + index - _currentIndex;
@@ -75,7 +75,7 @@ public class LotteryControl : MonoBehaviour
             index++;
             active = !active;
             com.bribevex.SDK.GameObjectHelper.SetActiveSilent(Selects[_index], active);
-            if (index == 5)
+            if (index == 6)
             {
                 Spinning = false;
                 com.bribevex.ManagerMediator.TaskQueueManager.StopGroup("SelectActive");

@@ -36,6 +36,7 @@ namespace com.bribevex.Context.Game.Tower
             {
                 Singleton<TowerSignalManager>.Instance.ViewSignalManager.GetWaitTowerShowSignal.Dispatch(10);
                 Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(UIName);
+                Model.CleanNative();
                 return;
             }
 

@@ -208,7 +208,7 @@ namespace com.bribevex.Context.Game.RedPacket
                 Singleton<ActivitySignalManager>.Instance.ViewSignalManager.RefreshRedDotSignal.Dispatch(typeof(VideoRedPacket));
                 Singleton<ActivitySignalManager>.Instance.ViewSignalManager.RefreshRedDotSignal.Dispatch(typeof(LevelRedPacket));
             }
-            Singleton<TowerSignalManager>.Instance.ViewSignalManager.TowerMainRedPacketMoneySignal.Dispatch(_num);
+            Singleton<TowerSignalManager>.Instance.ViewSignalManager.TowerMainRedPacketMoneySignal.Dispatch(PlayerMoney);
         }
 
         #endregion

@@ -134,6 +134,8 @@ namespace com.bribevex.Activity
             GameObjectHelper.SetActiveSilent(tipDone.gameObject, true);
             GameObjectHelper.SetActiveSilent(tipWait.gameObject, false);
             tipDone.text = ManagerMediator.TextDict.GetString(TextDictType.CanReceiveTitle);
+            GameObjectHelper.SetActiveSilent(redDot, true);
+            GameObjectHelper.SetActiveSilent(spine, true);
             SetRotate(true);
 
         }

@@ -39,10 +39,11 @@ namespace com.bribevex.Context.Game.Tower
             {
                 Singleton<UISignalManager>.Instance.ShowPromptSignal.Dispatch(ManagerMediator.TextDict.GetString(TextDictType.ReachMaxReceiveCount));  
                 Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(UIName);
+                Model.CleanNative();
                 return;
             }
 
-            int lootNum = Random.Range(config.DROP_COIN_MIN,config.DROP_COIN_MAX);
+            int lootNum = Random.Range(config.DROP_COIN_MIN,config.DROP_COIN_MAX + 1);
             double goldNum = Singleton<TowerModel>.Instance.CrtTopBaseReward * lootNum * config.GET_COIN * 2;
             IdiomSDKManager.ShowVideo(delegate
             {

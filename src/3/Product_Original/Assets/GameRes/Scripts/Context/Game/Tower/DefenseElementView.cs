@@ -633,6 +633,7 @@ namespace com.bribevex.Context.Game.Tower
             {
                 ManagerMediator.UIDynamicEffectManager.Destroy(p);
             });
+            preDrops.Clear();
         }
 
         /// <summary>
