@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using com.bribevex.Common;
+using com.bribevex.Context.Game.Tower;
 using UnityEngine;
 using Xunit;
 
@@ -85,9 +86,25 @@ namespace Game.Tests
             Assert.Equal(1f, colour.r);
             Assert.Equal(0f, colour.g);
             Assert.Equal(0.2f, colour.b, 5);
+            Assert.Equal(1f, colour.a);
             Assert.Equal(Vector4.zero, vector4);
             Assert.Equal(Vector2.zero, empty);
             Assert.Equal(Vector3.zero, wrongCount);
+        }
+
+        [Fact]
+        public void MonsterPathEndsAtTheBaseAndLeavesOutARoadTileOffIt()
+        {
+            // the shipped first board with one more road tile, bottom left, that no road reaches
+            var s = Table("bg_array", new[] { "1", "4,2,2,2,2,3,1,1,1,1,2,1,3,2,2,2,2,3,3,2,1,1,1,3,3,2,2,2,2,5,2,3,3,3,3,3",
+                "6_11", "bg01_01,bg01_02,bg01_01", "1" });
+            var board = Map(s, new TableTemplateBgArray(0));
+            var path = System.Threading.Tasks.Task.Run(() => board.GetMonsterPath());
+
+            Assert.True(path.Wait(5000), "the path search never ended");
+            Assert.Equal(new TowerPos(0, 0), path.Result[0]);
+            Assert.Equal(new TowerPos(5, 4), path.Result[path.Result.Count - 1]);
+            Assert.DoesNotContain(new TowerPos(0, 5), path.Result);
         }
 
         [Fact]

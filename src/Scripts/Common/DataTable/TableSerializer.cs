@@ -484,6 +484,7 @@ namespace com.bribevex.Common
                 value.r = colorVector.x;
                 value.g = colorVector.y;
                 value.b = colorVector.z;
+                value.a = 1f;
             }
             catch (System.Exception crtlFExp)
             {

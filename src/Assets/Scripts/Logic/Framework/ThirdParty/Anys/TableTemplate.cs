@@ -351,6 +351,7 @@ namespace com.bribevex.Common
             var path = new List<TowerPos>();
             path.Add(floors[0].Key); floors.Remove(floors[0]);
             while (floors.Count > 0){
+                int count = floors.Count;
                 for (int i = 0; i < floors.Count; i++){
                     var cur = floors[i];
                     if (TowerPos.IsNeighbor(cur.Key, path.Last())){
@@ -359,6 +360,8 @@ namespace com.bribevex.Common
                         break;
                     }
                 }
+                //剩下的路块都接不上路径
+                if (count == floors.Count) break;
             }
             return path;
         }
