@@ -16,8 +16,20 @@ namespace Game.Tests
         [Fact]
         public void CountsDownOncePerSecondThenStops()
         {
+            CountsDownThenStops((counted) => Singleton<CountDownTimeManager>.Instance.AddEveryDelegateToTimeCalc("test-3s", 3f, x => counted.Add(x)));
+        }
+
+        [Fact]
+        public void TimerCountsDownOncePerSecondThenStops()
+        {
+            CountsDownThenStops((counted) => Singleton<TimerTimeManager>.Instance.AddEveryDelegateToTimeCalc("timer-3s", 3f, x => counted.Add(x)));
+        }
+
+        // a 3 s countdown added by add: counted once at once, then about once a second down to 0, then no more
+        private static void CountsDownThenStops(System.Func<List<int>, bool> add)
+        {
             var counted = new List<int>();
-            Assert.True(Singleton<CountDownTimeManager>.Instance.AddEveryDelegateToTimeCalc("test-3s", 3f, x => counted.Add(x)));
+            Assert.True(add(counted));
             Assert.Equal(new[] { 3 }, counted);
 
             Run(5f);

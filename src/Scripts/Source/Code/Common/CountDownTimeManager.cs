@@ -164,7 +164,7 @@ public class CountDownTimeManager : com.bribevex.Common.Singleton<CountDownTimeM
 
             if (b[i].TimeCalcInt_Delegate != null)
             {
-                b[i].TimeCalcInt_Delegate.Invoke((int)b[i].OverTimeDuration - (int)GetCalcTime(b[i].key));
+                b[i].TimeCalcInt_Delegate.Invoke(Mathf.Max(0, (int)b[i].OverTimeDuration - (int)GetCalcTime(b[i].key)));
             }
         }
 

@@ -147,7 +147,7 @@ public class TimerTimeManager : com.bribevex.Common.Singleton<TimerTimeManager>
 
         foreach (var item in TimeCalc.TimeCalcList)
         {
-            if (item.DelegateMode == 1 && (item.StartTime >= 0))
+            if (item.DelegateMode == 1 && (item.StartTime >= 0) && !item.IsOverTime)
                 b.Add(item);
         }
 
@@ -160,7 +160,7 @@ public class TimerTimeManager : com.bribevex.Common.Singleton<TimerTimeManager>
 
             if (b[i].TimeCalcInt_Delegate != null)
             {
-                b[i].TimeCalcInt_Delegate.Invoke((int)b[i].OverTimeDuration + (int)GetCalcTime(b[i].key));
+                b[i].TimeCalcInt_Delegate.Invoke(Mathf.Max(0, (int)b[i].OverTimeDuration - (int)GetCalcTime(b[i].key)));
             }
         }
 
