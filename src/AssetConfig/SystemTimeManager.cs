@@ -120,12 +120,12 @@ namespace com.bribevex.Common
 
         public long GetMilliSeconds()
         {
-            return (long)((DateTime.Now.Ticks - _beginTime.Ticks) * SecondsPerTicks * MilliSecondsPerSecond);
+            return (DateTime.Now.Ticks - _beginTime.Ticks) / (TicksPerSecond / MilliSecondsPerSecond);
         }
 
         public long GetMicroSeconds()
         {
-            return (long)((DateTime.Now.Ticks - _beginTime.Ticks) * SecondsPerTicks * MicroSecondsPerSecond);
+            return (DateTime.Now.Ticks - _beginTime.Ticks) / (TicksPerSecond / MicroSecondsPerSecond);
         }
 
         public static float GetTimeDistanceAfterTimestampBySeconds(long timeStamp)
@@ -135,7 +135,7 @@ namespace com.bribevex.Common
 
         public static long GetTimeStampBeforeGetServerTime()
         {
-            return (long)(ConvertDateTimeToUTC(DateTime.Now) * SecondsPerMilliSecond);
+            return ConvertDateTimeToUTC(DateTime.Now) / MilliSecondsPerSecond;
         }
 
         public long GetStartTimeOfToday()
@@ -395,11 +395,12 @@ namespace com.bribevex.Common
             }
 
             TimeSpan targerTimeSpan = TimeSpan.MaxValue;
+            TimeSpan firstTimeSpan = TimeSpan.MaxValue;
             foreach (TimeSpan beginTime in timeSpans)
             {
-                if (targerTimeSpan > beginTime)
+                if (firstTimeSpan > beginTime)
                 {
-                    targerTimeSpan = beginTime;
+                    firstTimeSpan = beginTime;
                 }
                 if (IsArriveTargerTime(beginTime))
                 {
@@ -412,7 +413,8 @@ namespace com.bribevex.Common
                 }
             }
 
-            return targerTimeSpan;
+            //今天的都已过，取明天最早的
+            return targerTimeSpan == TimeSpan.MaxValue ? firstTimeSpan : targerTimeSpan;
         }
 
         public int GetCurrentTimeInSecondsToTargerTime(TimeSpan timeSpan)

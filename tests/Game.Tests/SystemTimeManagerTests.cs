@@ -48,5 +48,17 @@ namespace Game.Tests
             time.ServerTime = Utc(2026, 12, 6, 23);
             Assert.InRange(time.GetCurrentTimeToTargerTime(SystemTimeManager.ZeroRefreshTime), 3602, 3603);
         }
+
+        [Fact]
+        public void NearestTimeIsTheNextToComeTodayElseTheFirstTomorrow()
+        {
+            SystemTimeManager time = ManagerMediator.SystemTimeManager;
+            time.ServerTime = Utc(2026, 12, 6, 12);
+            var times = new System.Collections.Generic.List<TimeSpan> { TimeSpan.FromHours(20), TimeSpan.FromHours(8), TimeSpan.FromHours(14) };
+
+            Assert.Equal(TimeSpan.FromHours(14), time.GetNearestTime(times));
+            time.ServerTime = Utc(2026, 12, 6, 21);
+            Assert.Equal(TimeSpan.FromHours(8), time.GetNearestTime(times));
+        }
     }
 }
