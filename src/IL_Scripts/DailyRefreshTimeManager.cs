@@ -45,13 +45,14 @@ namespace com.bribevex.Common
             }
         }
 
-        public void AddObserver(string timeString, Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
+        /// <returns>观察组的名字，用来查询下一个重置时间</returns>
+        public string AddObserver(string timeString, Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
         {
             var nodeGUID = ManagerMediator.GuidGenerator.GenerateGUID(ObjectType.Observer).ToString();
             if (int.MaxValue == ManagerMediator.SystemTimeManager.ServerTime)
             {
                 LogManager.LogError("服务器时间未初始化，说明还未登陆，那你不能在这个时刻注册，改到OnHumanLogin去注册");
-                return;
+                return null;
             }
             
             long lastRefreshTime = int.MaxValue != lastRefreshTimeFunc
@@ -89,11 +90,12 @@ namespace com.bribevex.Common
 
                 _observers[nodeGUID].ActionPairs.Add(action);
             }
+            return nodeGUID;
         }
 
-        public void AddZeroObserver(Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
+        public string AddZeroObserver(Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
         {
-            AddObserver("00:00:00", refreshAction, lastRefreshTimeFunc);
+            return AddObserver("00:00:00", refreshAction, lastRefreshTimeFunc);
         }
 
         public void Tick()
@@ -129,7 +131,7 @@ namespace com.bribevex.Common
                     foreach (var refreshAction in refreshData.ActionPairs)
                     {
                         if (lastResetTime > refreshAction.LastRefreshTime && lastResetTime < ManagerMediator.SystemTimeManager.ServerTime)
-                            return (long)(lastResetTime*0.001f);
+                            return lastResetTime / 1000;
                     }   
                 }
             }
