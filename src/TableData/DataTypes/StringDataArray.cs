@@ -8,7 +8,7 @@ namespace com.bribevex.Common
 
         public bool IsEqual(string[] values)
         {
-            if (Count > 0)
+            if (Count > 0 || (values != null && values.Length > 0))
             {
                 if (values == null || Count != values.Length)
                 {

@@ -121,6 +121,7 @@ namespace com.bribevex.Common
                 return values;
             }
             List<T> random = new List<T>();
+            values = new List<T>(values);
             while (random.Count < count)
             {
                 int index = Random(0, values.Count);
@@ -165,7 +166,7 @@ namespace com.bribevex.Common
             {
                 return (short)(a + b);
             }
-            return short.MaxValue;
+            return a < 0 ? short.MinValue : short.MaxValue;
         }
 
         public static bool IsIntAddOverflow(this int a, int b)
@@ -180,7 +181,7 @@ namespace com.bribevex.Common
             {
                 return a + b;
             }
-            return IntMaxValue;
+            return a < 0 ? int.MinValue : IntMaxValue;
         }
 
         public static bool IsLongAddOverflow(this long a, long b)
@@ -195,7 +196,7 @@ namespace com.bribevex.Common
             {
                 return a + b;
             }
-            return long.MaxValue;
+            return a < 0 ? long.MinValue : long.MaxValue;
         }
 
         public static int SafeDivideInt(this int numerator, int denominator)
