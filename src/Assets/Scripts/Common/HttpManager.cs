@@ -35,13 +35,18 @@ namespace com.bribevex {
 					yield return www;
 					if (string.IsNullOrEmpty(www.error))
 					{
-						// 只删已上传的，其余的下次再传
-						for (int i = 0; i < files.Length && i < UploadLogMaxNum; i++)
-						{
-							File.Delete(files[i]);
-						}
 						if (files.Length <= UploadLogMaxNum)
+						{
 							Singleton<LogManager>.Instance.DeleteLogZipFiles();
+						}
+						else
+						{
+							// 只删已上传的，其余的下次再传
+							for (int i = 0; i < UploadLogMaxNum; i++)
+							{
+								File.Delete(files[i]);
+							}
+						}
 					}
 					else
 					{

@@ -27,10 +27,13 @@ namespace com.bribevex.Context.UI
             Action setUpdateContentSize = null, Func<int, int> getElementIndex = null, bool isNeedDestroyWhenDespawn = false,
             Transform elementParent = null, bool isReinit = false, Action onInitFinish = null)
         {
-            if (isReinit || _prefabPath != prefabPath)
+            if (_prefabPath != prefabPath)
             {
                 // 换了预设：旧预设的元素不能复用
-                _isNeedDestroyWhenDespawn |= _prefabPath != prefabPath;
+                OnDestroyAllElements();
+            }
+            else if (isReinit)
+            {
                 Reset();
             }
             _prefabPath = prefabPath;
