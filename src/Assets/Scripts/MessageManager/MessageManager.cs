@@ -101,7 +101,7 @@ namespace com.bribevex {
 						Singleton<UISignalManager>.Instance.ShowPromptSignal.Dispatch("网络连接失败!");
 					}
 				};
-				AddListener("redPackDraw", ReceiveSubResult);
+				AddListener(MessageType.RedPackDrawMessage, ReceiveSubResult);
 				
 				Url = ConfigManager.AppInfoConfig.ServerBaseURL;
 				Singleton<RedPacketModel>.Instance.Init(listener, _successRedPacketInterval, _failedRedPacketInterval);
@@ -191,7 +191,7 @@ namespace com.bribevex {
 			{
 				this.ClearListener ();
 				
-				TableTemplateWrongTextDict data = (TableTemplateWrongTextDict) ManagerMediator.DataManager.GetTableData<TableTemplateWrongTextDict>(errorCode);
+				TableTemplateWrongTextDict data = ManagerMediator.DataManager.GetTableData<TableTemplateWrongTextDict>(errorCode);
 				if (data == null) {
 					Singleton<UISignalManager>.Instance.ShowPromptSignal.Dispatch($"not exist code:{errorCode}");	
 					return;
@@ -289,9 +289,8 @@ namespace com.bribevex {
 			/// </summary>
 			public static string GetMd5Sign(string _str)
 			{
-				var _orgStr = _str;
 				StringBuilder md5Str = new StringBuilder();
-				byte[] data = System.Security.Cryptography.MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(_orgStr));
+				byte[] data = System.Security.Cryptography.MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(_str));
 				for (int i = 0; i < data.Length; i++)
 				{
 					md5Str.Append(data[i].ToString("x2"));

@@ -65,7 +65,7 @@ namespace com.bribevex {
 			public static void HandleRedPackMessage(GCRedPackDraw gcRedPackDraw)
 			{
 				Singleton<RedPacketModel>.Instance.SetPlayerMoney(gcRedPackDraw.redPackTotal/100.0f);
-				MessageManager.Instance.InvokeListener<GCBase>("redPackDraw",gcRedPackDraw);
+				MessageManager.Instance.InvokeListener<GCBase>(MessageType.RedPackDrawMessage,gcRedPackDraw);
 			}
 			#endregion
 
