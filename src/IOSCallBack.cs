@@ -14,7 +14,7 @@ public class IOSCallBack
 {
     const string server = "https://auth.example:61821/game/";
 
-    private string _loginVerifyURL = "https://auth.example:61821/game/" + "/login";
+    private string _loginVerifyURL = server + "/login";
 
     static string PRODUCT_CODE = "YOUR_PRODUCT_CODE";
 
@@ -25,7 +25,7 @@ public class IOSCallBack
 
     public static void OnLogin()
     {
-        bool aa = AllIOSSDKManager.IsInit;
+        bool isInit = AllIOSSDKManager.IsInit;
     }
 
     void loginVerify(string code,string token,string uid)
