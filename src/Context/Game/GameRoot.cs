@@ -13,8 +13,8 @@ namespace com.bribevex.Context.Game
     /// </summary>
     /// <remarks>继承ContextRoot，提供Update、Destroy等事件回调。
     /// Root即游戏启动时的入口场景，可作为游戏主逻辑最外层的管理<br/>
-    /// 除了场景上下文，建议把全局上下文也在ExpRoot内部通过ContextUtils进行启动，这要比把全局上下文挂载到主场景上方便些，也更容易管理。
-    /// 在任意代码中，可通过static方法ExpRoot.Instance获取游戏启动时加载的ExpRoot实例<br/>
+    /// 除了场景上下文，建议把全局上下文也在GameRoot内部通过ContextUtils进行启动，这要比把全局上下文挂载到主场景上方便些，也更容易管理。
+    /// 在任意代码中，可通过static方法GameRoot.Instance获取游戏启动时加载的GameRoot实例<br/>
     /// 在游戏启动时，最好能加载一个loading界面，用来显示准确的游戏加载进度。但也可直接在loading界面的场景上挂载LoadingRoot作为loading界面的上下文</remarks>
     public class GameRoot : ContextRoot<GameRoot, GameContext>
     {
