@@ -222,11 +222,11 @@ namespace com.bribevex.shell
 		
 		public static string GetLibraryNameFromProjectPath(string projectPath)
 		{
-			string lowerCaseFileName = Path.GetFileNameWithoutExtension(projectPath);
+			string fileName = Path.GetFileNameWithoutExtension(projectPath);
 
 			foreach (string possibleLibName in ManagedLibrary)
 			{
-				if (string.Compare(lowerCaseFileName, possibleLibName, StringComparison.OrdinalIgnoreCase) == 0)
+				if (string.Compare(fileName, possibleLibName, StringComparison.OrdinalIgnoreCase) == 0)
 				{
 					return Path.ChangeExtension(projectPath, "dll");
 				}
@@ -234,7 +234,7 @@ namespace com.bribevex.shell
 
 			foreach (string possibleLibName in UnmanagedLibrary)
 			{
-				if (string.Compare(lowerCaseFileName, possibleLibName, StringComparison.OrdinalIgnoreCase) == 0)
+				if (string.Compare(fileName, possibleLibName, StringComparison.OrdinalIgnoreCase) == 0)
 				{
 					return Path.ChangeExtension(projectPath, ".so");
 				}
