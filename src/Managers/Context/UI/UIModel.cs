@@ -26,7 +26,7 @@ namespace com.bribevex.Context.UI
 				if (OpenUIStartTime == -1)
 					return false;
 
-				bool ret = (ManagerMediator.SystemTimeManager.ServerTime - OpenUIStartTime) >= ShowWaitTime * 1000;
+				bool ret = (ManagerMediator.SystemTimeManager.ServerTime - OpenUIStartTime) >= ShowWaitTime * SystemTimeManager.MilliSecondsPerSecond;
                 LogManager.LogError(ManagerMediator.SystemTimeManager.ServerTime - OpenUIStartTime);
 				return ret;
 			}
@@ -253,12 +253,12 @@ namespace com.bribevex.Context.UI
 
         public UIDefine.OpenType GetUIType(UIDefine.Name id)
         {
-            UIConfig.UIData X = ManagerMediator.ConfigManager.UIConfig.Find(id);
-            if (X == null)
+            UIConfig.UIData uiData = ManagerMediator.ConfigManager.UIConfig.Find(id);
+            if (uiData == null)
             {
                 return UIDefine.OpenType.FullScreen;
             }
-            return X.Type;
+            return uiData.Type;
         }
 
 		public void Tick(float deltaTimeInSecond)
