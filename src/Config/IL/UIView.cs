@@ -142,7 +142,7 @@ namespace com.bribevex.Context.UI
         }
 
         /// <summary>
-        /// 界面显示的时候传入的参数,GetParam以及SetParam均是根据索引基于ShowParam, 子界面使用时均可以使用索引偏移量(RoleFunctionView类)
+        /// 界面显示的时候传入的参数,GetParam以及SetParam均是根据索引基于ShowParam, 子界面使用时均可以使用索引偏移量
         /// </summary>
         public ShowParam ShowParams { get; private set; }
 
@@ -245,8 +245,6 @@ namespace com.bribevex.Context.UI
                 InitAfterShow();
                 AfterInitAfterShow();
                 Singleton<LogManager>.Instance.PrintWatch(LogManager.StopWatchType.UI, "InitAfterShow:" + UIName);
-
-                var isShowCurrencyItems = IsShowCurrencyItems;
             }
             catch (Exception ex)
             {
@@ -392,8 +390,7 @@ namespace com.bribevex.Context.UI
                     AfterInitAfterShow();
                     Singleton<LogManager>.Instance.PrintWatch(LogManager.StopWatchType.UI, "UIView AfterInitAfterShow:" + UIName);
 
-                    var isShowCurrencyItems = IsShowCurrencyItems;
-                    if (isShowCurrencyItems)
+                    if (IsShowCurrencyItems)
                     {
                         Singleton<LogManager>.Instance.PrintWatch(LogManager.StopWatchType.UI, "UIView ShowCurrencyItems " + UIName);
                     }
@@ -433,7 +430,7 @@ namespace com.bribevex.Context.UI
                 Singleton<GuangBoModel>.Instance.PlayGuangBo();
             }
 
-            UIData.ExtraCacheTime += 30;
+            UIData.ExtraCacheTime += UIConfig.UIData.ExtraCacheTimePerOpen;
 
             Singleton<UIModel>.Instance.OpenUIStartTime = -1;
             Singleton<UIModel>.Instance.IsShowWaitServerResponse = false;
