@@ -57,10 +57,9 @@ namespace com.bribevex.SDK
                 image.material = _uiGreyMaterialLoader.Asset;
                 return;
             }
-            var localImage = image;
             _uiGreyMaterialLoader = RSimpleResourceLoader<RMaterialLoader, Material>.Load(PathUtils.UIGreyMaterialResourcePath, (isOK, material) =>
                                                                                                                                {
-                                                                                                                                   localImage.material = material;
+                                                                                                                                   image.material = material;
                                                                                                                                }, false);
         }
 

@@ -16,12 +16,11 @@ namespace com.bribevex.Context.UI
 
 		public void SetBackground(SpriteId spriteId)
 		{
-			var isLeftEnum = spriteId;
-			var isRightEnum = spriteId + 1;
-			if(TypeUtils.IsEnumDefined(isLeftEnum))
-				SDK.RSpriteLoader.SetSprite(BackgroundLeft, isLeftEnum);
-			if(TypeUtils.IsEnumDefined(isRightEnum))
-				SDK.RSpriteLoader.SetSprite(BackgroundRight, isRightEnum);
+			var rightSpriteId = spriteId + 1;
+			if(TypeUtils.IsEnumDefined(spriteId))
+				SDK.RSpriteLoader.SetSprite(BackgroundLeft, spriteId);
+			if(TypeUtils.IsEnumDefined(rightSpriteId))
+				SDK.RSpriteLoader.SetSprite(BackgroundRight, rightSpriteId);
 		}
 	}
 }
