@@ -1,7 +1,7 @@
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 与 ITableTemplate 接口不同的是，IDataTableTemplate 为方便操作，已将主键提出出来
+    /// ITableTemplateBase 为方便操作，已将主键提出出来
     /// </summary>
     public interface ITableTemplateBase : IData
     {

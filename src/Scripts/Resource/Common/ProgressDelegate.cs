@@ -1,4 +1,4 @@
 namespace com.bribevex.Common
 {
-    public delegate void ProgressDelegate(long fileSize,long processSize);
+    public delegate void ProgressDelegate(long processSize,long fileSize);
 }

@@ -147,24 +147,24 @@ public class CountDownTimeManager : com.bribevex.Common.Singleton<CountDownTimeM
         if ((Time.realtimeSinceStartup - _timeCalcLastTime) <= 1f)
             return;
 
-        var b = new List<TimeCalc>();
+        var runningCalcs = new List<TimeCalc>();
 
         foreach (var item in TimeCalc.TimeCalcList)
         {
             if (item.DelegateMode == 1 && (item.StartTime >= 0) && !item.IsOverTime)
-                b.Add(item);
+                runningCalcs.Add(item);
         }
 
-        for (var i = 0; i < b.Count; i++)
+        for (var i = 0; i < runningCalcs.Count; i++)
         {
-            if (Time.realtimeSinceStartup - b[i].StartTime > b[i].OverTimeDuration)
+            if (Time.realtimeSinceStartup - runningCalcs[i].StartTime > runningCalcs[i].OverTimeDuration)
             {
-                b[i].IsOverTime = true;
+                runningCalcs[i].IsOverTime = true;
             }
 
-            if (b[i].TimeCalcInt_Delegate != null)
+            if (runningCalcs[i].TimeCalcInt_Delegate != null)
             {
-                b[i].TimeCalcInt_Delegate.Invoke(Mathf.Max(0, (int)b[i].OverTimeDuration - (int)GetCalcTime(b[i].key)));
+                runningCalcs[i].TimeCalcInt_Delegate.Invoke(Mathf.Max(0, (int)runningCalcs[i].OverTimeDuration - (int)GetCalcTime(runningCalcs[i].key)));
             }
         }
 
