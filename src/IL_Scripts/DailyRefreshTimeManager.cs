@@ -46,7 +46,7 @@ namespace com.bribevex.Common
         }
 
         /// <returns>观察组的名字，用来查询下一个重置时间</returns>
-        public string AddObserver(string timeString, Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
+        public string AddObserver(string timeString, Action refreshAction, long initialLastRefreshTime = int.MaxValue)
         {
             var nodeGUID = ManagerMediator.GuidGenerator.GenerateGUID(ObjectType.Observer).ToString();
             if (int.MaxValue == ManagerMediator.SystemTimeManager.ServerTime)
@@ -55,8 +55,8 @@ namespace com.bribevex.Common
                 return null;
             }
             
-            long lastRefreshTime = int.MaxValue != lastRefreshTimeFunc
-                ? lastRefreshTimeFunc
+            long lastRefreshTime = int.MaxValue != initialLastRefreshTime
+                ? initialLastRefreshTime
                 : ManagerMediator.SystemTimeManager.ServerTime;
             var timeSpan = TimeSpan.Parse(timeString);
             List<TimeSpanOfDayArrayElement> spanOfDayArrayElements = new List<TimeSpanOfDayArrayElement>();
@@ -65,7 +65,7 @@ namespace com.bribevex.Common
                 TimeSpan = timeSpan,
                 Valid = true
             });
-            var weekTimeSpanOfDayArray = new TimeSpanOfDayArray(spanOfDayArrayElements);
+            var timeSpanOfDayArray = new TimeSpanOfDayArray(spanOfDayArrayElements);
             var action = new RefreshData.RefreshAction
             {
                 LastRefreshTime = lastRefreshTime,
@@ -76,7 +76,7 @@ namespace com.bribevex.Common
                 _observers.Add(nodeGUID,
                     new RefreshData()
                     {
-                        TimeSpans = new WeekTimeSpanOfDayArray(weekTimeSpanOfDayArray),
+                        TimeSpans = new WeekTimeSpanOfDayArray(timeSpanOfDayArray),
                         ActionPairs = new List<RefreshData.RefreshAction>()
                         {
                             action
@@ -85,7 +85,7 @@ namespace com.bribevex.Common
             }
             else
             {
-                _observers[nodeGUID].TimeSpans = new WeekTimeSpanOfDayArray(weekTimeSpanOfDayArray);
+                _observers[nodeGUID].TimeSpans = new WeekTimeSpanOfDayArray(timeSpanOfDayArray);
                     
 
                 _observers[nodeGUID].ActionPairs.Add(action);
@@ -93,9 +93,9 @@ namespace com.bribevex.Common
             return nodeGUID;
         }
 
-        public string AddZeroObserver(Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
+        public string AddZeroObserver(Action refreshAction, long initialLastRefreshTime = int.MaxValue)
         {
-            return AddObserver("00:00:00", refreshAction, lastRefreshTimeFunc);
+            return AddObserver(SystemTimeManager.ZeroTime, refreshAction, initialLastRefreshTime);
         }
 
         public void Tick()
@@ -105,13 +105,13 @@ namespace com.bribevex.Common
                 if (!pair.Value.Valid) continue;
                 foreach (var timeSpan in pair.Value.TimeSpans.Elements)
                 {
-                    foreach (var pair2 in pair.Value.ActionPairs.Where(pair2 =>
+                    foreach (var refreshAction in pair.Value.ActionPairs.Where(refreshAction =>
                         !timeSpan.IsWeek || ManagerMediator.SystemTimeManager.NeedReset(timeSpan.WeekDay, 
-                            timeSpan.TimeSpan, pair2.LastRefreshTime)))
+                            timeSpan.TimeSpan, refreshAction.LastRefreshTime)))
                     {
-                        if (!timeSpan.IsWeek && !ManagerMediator.SystemTimeManager.NeedReset(timeSpan.TimeSpan, pair2.LastRefreshTime)) continue;
-                        pair2.Action();
-                        pair2.LastRefreshTime = ManagerMediator.SystemTimeManager.ServerTime;
+                        if (!timeSpan.IsWeek && !ManagerMediator.SystemTimeManager.NeedReset(timeSpan.TimeSpan, refreshAction.LastRefreshTime)) continue;
+                        refreshAction.Action();
+                        refreshAction.LastRefreshTime = ManagerMediator.SystemTimeManager.ServerTime;
                     }
                 }
             }
@@ -131,7 +131,7 @@ namespace com.bribevex.Common
                     foreach (var refreshAction in refreshData.ActionPairs)
                     {
                         if (lastResetTime > refreshAction.LastRefreshTime && lastResetTime < ManagerMediator.SystemTimeManager.ServerTime)
-                            return lastResetTime / 1000;
+                            return lastResetTime / SystemTimeManager.MilliSecondsPerSecond;
                     }   
                 }
             }
