@@ -281,16 +281,16 @@ namespace com.bribevex.Common
             }
             if (!IsPrintUIStopWatch && (stopWatchType == StopWatchType.Monitoring))
                 return;
-            Stopwatch _stopwatch;
-            if (!_stopwatchDict.TryGetValue(stopWatchType, out _stopwatch))
+            Stopwatch stopwatch;
+            if (!_stopwatchDict.TryGetValue(stopWatchType, out stopwatch))
                 return;
             if (stopWatchType == StopWatchType.Monitoring)
             {
-                _stopwatch.Start();
+                stopwatch.Start();
                 return;
             }
-            _stopwatch.Reset();
-            _stopwatch.Start();
+            stopwatch.Reset();
+            stopwatch.Start();
         }
 
         public void StartSingleStepWatch(StopWatchType stopWatchType, string subType)
@@ -306,19 +306,19 @@ namespace com.bribevex.Common
                 return;
 
             var key = StringUtils.LinkText(stopWatchType.ToString(), subType);
-            Stopwatch _stopwatch;
-            if (!_singleStepStopWatches.TryGetValue(key, out _stopwatch))
+            Stopwatch stopwatch;
+            if (!_singleStepStopWatches.TryGetValue(key, out stopwatch))
             {
-                _stopwatch = new Stopwatch();
-                _singleStepStopWatches.Add(key, _stopwatch);
+                stopwatch = new Stopwatch();
+                _singleStepStopWatches.Add(key, stopwatch);
             }
             if (stopWatchType == StopWatchType.Monitoring)
             {
-                _stopwatch.Start();
+                stopwatch.Start();
                 return;
             }
-            _stopwatch.Reset();
-            _stopwatch.Start();
+            stopwatch.Reset();
+            stopwatch.Start();
         }
 
         [IDTag((int)LogManager.StopWatchType.UI)]
@@ -331,10 +331,10 @@ namespace com.bribevex.Common
                 if (stopWatchType == StopWatchType.PreloadScene || stopWatchType == StopWatchType.PreloadSceneSingleDetail)
                     return;
             }
-            Stopwatch _stopwatch;
-            if (!_stopwatchDict.TryGetValue(stopWatchType, out _stopwatch))
+            Stopwatch stopwatch;
+            if (!_stopwatchDict.TryGetValue(stopWatchType, out stopwatch))
                 return;
-            _stopwatch.Stop();
+            stopwatch.Stop();
         }
 
         public void StopAllWatch()
@@ -386,12 +386,12 @@ namespace com.bribevex.Common
             }
             if (!IsPrintUIStopWatch && (stopWatchType == StopWatchType.Monitoring))
                 return -1;
-            Stopwatch _stopwatch;
-            if (!_stopwatchDict.TryGetValue(stopWatchType, out _stopwatch))
+            Stopwatch stopwatch;
+            if (!_stopwatchDict.TryGetValue(stopWatchType, out stopwatch))
                 return -1;
 
             string showLog = string.Empty;
-            long time = _stopwatch.ElapsedMilliseconds;
+            long time = stopwatch.ElapsedMilliseconds;
             string content = "D/[StopWatchLog]:"
             + DateTime.Now.ToString("dd HH:mm:ss fff", CultureInfo.InvariantCulture)
             + ":"
@@ -401,23 +401,23 @@ namespace com.bribevex.Common
                 case StopWatchType.PreloadScene:
                 case StopWatchType.PreloadSceneSingleDetail:
                     {
-                        showLog = string.Format("{0}_类型,{1}运行时间：{2}毫秒", stopWatchType, watchName, _stopwatch.ElapsedMilliseconds);
+                        showLog = string.Format("{0}_类型,{1}运行时间：{2}毫秒", stopWatchType, watchName, stopwatch.ElapsedMilliseconds);
                         LogWarning(showLog);
-                        _stopwatch.Reset();
-                        _stopwatch.Start();
+                        stopwatch.Reset();
+                        stopwatch.Start();
                     }
                     break;
                 case StopWatchType.UI:
                     {
-                        showLog = string.Format("{0}_类型,{1}运行时间：{2}毫秒", stopWatchType, watchName, _stopwatch.ElapsedMilliseconds);
+                        showLog = string.Format("{0}_类型,{1}运行时间：{2}毫秒", stopWatchType, watchName, stopwatch.ElapsedMilliseconds);
                         LogWarning(showLog);
-                        _stopwatch.Reset();
-                        _stopwatch.Start();
+                        stopwatch.Reset();
+                        stopwatch.Start();
                     }
                     break;
                 case StopWatchType.Monitoring:
                     {
-                        showLog = string.Format("{0}_类型,{1}运行时间：{2}毫秒", stopWatchType, watchName, _stopwatch.ElapsedMilliseconds);
+                        showLog = string.Format("{0}_类型,{1}运行时间：{2}毫秒", stopWatchType, watchName, stopwatch.ElapsedMilliseconds);
                         LogWarning(showLog);
                     }
                     break;
@@ -525,10 +525,10 @@ namespace com.bribevex.Common
                 return;
 
             var key = StringUtils.LinkText(stopWatchType.ToString(), subType);
-            Stopwatch _stopwatch;
-            if (!_singleStepStopWatches.TryGetValue(key, out _stopwatch))
+            Stopwatch stopwatch;
+            if (!_singleStepStopWatches.TryGetValue(key, out stopwatch))
                 return;
-            LogWarning(subType, "运行时间：", _stopwatch.ElapsedMilliseconds, "毫秒");
+            LogWarning(subType, "运行时间：", stopwatch.ElapsedMilliseconds, "毫秒");
             _singleStepStopWatches.Remove(key);
         }
 
@@ -544,11 +544,11 @@ namespace com.bribevex.Common
             }
             if (!IsPrintUIStopWatch && (stopWatchType == StopWatchType.Monitoring))
                 return;
-            Stopwatch _stopwatch;
-            if (!_stopwatchDict.TryGetValue(stopWatchType, out _stopwatch))
+            Stopwatch stopwatch;
+            if (!_stopwatchDict.TryGetValue(stopWatchType, out stopwatch))
                 return;
-            _stopwatch.Reset();
-            _stopwatch.Stop();
+            stopwatch.Reset();
+            stopwatch.Stop();
         }
 
         public string[] GetLogZipFiles()
@@ -683,13 +683,13 @@ namespace com.bribevex.Common
                     FileAppendText(_logFilePath[(int)type], content);
 
                     FileInfo info = new FileInfo(_logFilePath[(int)type]);
-                    if (info.Length > 1048576L)
+                    if (info.Length > MathUtils.BytesPerMb)
                     {
                         string rotatedPath;
                         do
                         {
                             // 重启后计数从0开始：跳过还没压缩上传的旧文件
-                            rotatedPath = Path.ChangeExtension(string.Format("{0}_{1}", Path.ChangeExtension(_logFilePath[(int)type], null), _logFileCount[(int)type]++).ToString(), "log");
+                            rotatedPath = Path.ChangeExtension(string.Format("{0}_{1}", Path.ChangeExtension(_logFilePath[(int)type], null), _logFileCount[(int)type]++), "log");
                         }
                         while (File.Exists(rotatedPath));
                         FileMove(_logFilePath[(int)type], rotatedPath);
@@ -917,9 +917,8 @@ namespace com.bribevex.Common
             }
         }
 
-        public void GetObjAtlas(GameObject t, UIDefine.Name name)
+        public void GetObjAtlas(GameObject item, UIDefine.Name name)
         {
-            var item = t;
             Image[] images = item.GetComponentsInChildren<Image>();
             List<string> atliaNameList = new List<string>();
 
@@ -939,10 +938,10 @@ namespace com.bribevex.Common
                     LogError("找不到图集", imageId);
                     continue;
                 }
-                var tmp = tableItemTemplateSprite.AtlasResourcePath.Split('/')[2];
-                if (!atliaNameList.Contains(tmp))
+                var atlas = tableItemTemplateSprite.AtlasResourcePath.Split('/')[2];
+                if (!atliaNameList.Contains(atlas))
                 {
-                    atliaNameList.Add(tmp);
+                    atliaNameList.Add(atlas);
                 }
             }
             string atlasName = string.Empty;
@@ -964,12 +963,12 @@ namespace com.bribevex.Common
             {
                 value.AtliasNameList = atliaNameList;
                 value.AtlasCount = atliaNameList.Count;
-                value.GameObjectName = t.name;
+                value.GameObjectName = item.name;
             }
             else
             {
                 value = new StopWatchPrefabPerReport();
-                value.GameObjectName = t.name;
+                value.GameObjectName = item.name;
                 value.AtliasNameList = atliaNameList;
                 value.AtlasCount = atliaNameList.Count;
                 _reports.Add(name.ToString(), value);
@@ -1045,7 +1044,7 @@ namespace com.bribevex.Common
             }
             Dictionary<string, List<string>> atlasSpriteNameDic = new Dictionary<string, List<string>>();
 
-            List<string> fileNames = PathUtils.GetFilesInDirectory(PathUtils.GetFullPathFromResourcePath("Prefabs/UIs"), "*.prefab", true);
+            List<string> fileNames = PathUtils.GetFilesInDirectory(PathUtils.GetFullPathFromResourcePath(PathUtils.PrefabsUIsResourcePath), "*.prefab", true);
             if (fileNames == null || fileNames.Count <= 0)
             {
                 LogError("一个预设都没找到");
@@ -1084,8 +1083,7 @@ namespace com.bribevex.Common
                     }
                     else
                     {
-                        List<string> tmpSprite = new List<string>() { go.name };
-                        goList = tmpSprite;
+                        goList = new List<string>() { go.name };
                         atlasSpriteNameDic.Add(imageId.ToString(), goList);
                     }
                     if (notUseSpr.Contains(imageId))
@@ -1107,8 +1105,8 @@ namespace com.bribevex.Common
                     LogError("找不到图集", imageId);
                     continue;
                 }
-                var tmp = tableItemTemplateSprite.AtlasResourcePath.Split('/')[2];
-                var strline = tmp + "\t" + iter.Key + "\t" + iter.Value.Count;
+                var atlas = tableItemTemplateSprite.AtlasResourcePath.Split('/')[2];
+                var strline = atlas + "\t" + iter.Key + "\t" + iter.Value.Count;
                 foreach (var gos in iter.Value)
                 {
                     strline = strline + "\t" + gos;
@@ -1181,7 +1179,7 @@ namespace com.bribevex.Common
         {
             Dictionary<string, List<string>> atlasSpriteNameDic = new Dictionary<string, List<string>>();
 
-            List<string> fileNames = PathUtils.GetFilesInDirectory(PathUtils.GetFullPathFromResourcePath("Prefabs/UIs"), "*.prefab", true);
+            List<string> fileNames = PathUtils.GetFilesInDirectory(PathUtils.GetFullPathFromResourcePath(PathUtils.PrefabsUIsResourcePath), "*.prefab", true);
             if (fileNames == null || fileNames.Count <= 0)
             {
                 LogError("一个预设都没找到");
@@ -1212,11 +1210,11 @@ namespace com.bribevex.Common
                         LogError("找不到图集", imageId);
                         continue;
                     }
-                    var tmp = tableItemTemplateSprite.AtlasResourcePath.Split('/')[2];
+                    var atlas = tableItemTemplateSprite.AtlasResourcePath.Split('/')[2];
 
                     List<string> goList = null;
 
-                    if (atlasSpriteNameDic.TryGetValue(tmp, out goList))
+                    if (atlasSpriteNameDic.TryGetValue(atlas, out goList))
                     {
                         if (!goList.Contains(go.name))
                         {
@@ -1225,9 +1223,8 @@ namespace com.bribevex.Common
                     }
                     else
                     {
-                        List<string> tmpSprite = new List<string>() { go.name };
-                        goList = tmpSprite;
-                        atlasSpriteNameDic.Add(tmp, goList);
+                        goList = new List<string>() { go.name };
+                        atlasSpriteNameDic.Add(atlas, goList);
                     }
                 }
             }
