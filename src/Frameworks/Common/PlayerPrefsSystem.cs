@@ -67,7 +67,7 @@ namespace com.bribevex.Common
         }
         public string GetString(string key, string defaultValue = "")
         {
-            return (string)GetValue(key, defaultValue);
+            return GetValue(key, defaultValue);
         }
 
         /// //////////////////Int列表 key会添加数字后缀/////////////////////////////////

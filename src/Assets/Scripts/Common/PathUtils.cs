@@ -1250,8 +1250,7 @@ namespace com.bribevex.Common
                 return true;
             }
 
-            List<string> _files = GetFilesInDirectory(path);
-            return _files.Count <= 0;
+            return GetFilesInDirectory(path).Count <= 0;
         }
 
         /// <summary>

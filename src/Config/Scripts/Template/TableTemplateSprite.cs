@@ -55,7 +55,7 @@ namespace com.bribevex.Common
                     // fill name ids
                     if (!SpriteNameIds.ContainsKey(template.SpriteName))
                     {
-                        SpriteNameIds.Add(template.SpriteName, (int)template.TemplateId);
+                        SpriteNameIds.Add(template.SpriteName, template.TemplateId);
                     }
 
                     // fill index

@@ -16,7 +16,7 @@ namespace com.bribevex.Common
         public void AnalyzeAllEffectsInGame()
         {
             Time.timeScale = 0f;
-            CollectReports(((Component)ContextEntranceUtils.EntranceRoot).transform);
+            CollectReports(ContextEntranceUtils.EntranceRoot.transform);
             CollectReports(UnitySingletonPersistent<UnitySDKManager>.Instance.transform);
             _reports.Sort((report1, report2) => report1.TotalParticleCount - report2.TotalParticleCount);
         }
@@ -79,7 +79,7 @@ namespace com.bribevex.Common
 
         public void AppendCsvContent(StringBuilder builder)
         {
-            builder.AppendFormat("\n{0}\t{1}\t{2}", WFPS.instance.FPS, Math.Round((double)(Time.time - _oldTime), 3), _totalParticleCount);
+            builder.AppendFormat("\n{0}\t{1}\t{2}", WFPS.instance.FPS, Math.Round(Time.time - _oldTime, 3), _totalParticleCount);
             for (int i = _reports.Count - 1; i >= 0; i--)
             {
                 builder.AppendFormat("\t{0}", _reports[i].GetFileContent());
