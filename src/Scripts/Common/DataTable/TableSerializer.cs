@@ -163,9 +163,9 @@ namespace com.bribevex.Common
                 }
                 value = StringUtils.ToInt(subString);
             }
-            catch (System.Exception crtlFExp)
+            catch (System.Exception e)
             {
-                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", crtlFExp);
+                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", e);
             }
             finally
             {
@@ -184,9 +184,9 @@ namespace com.bribevex.Common
                 }
                 value = StringUtils.ToUInt(subString);
             }
-            catch (System.Exception crtlFExp)
+            catch (System.Exception e)
             {
-                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", crtlFExp);
+                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", e);
             }
             finally
             {
@@ -207,9 +207,9 @@ namespace com.bribevex.Common
                 }
                 value = StringUtils.ToBool(subString);
             }
-            catch (System.Exception crtlFExp)
+            catch (System.Exception e)
             {
-                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", crtlFExp);
+                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", e);
             }
             finally
             {
@@ -228,9 +228,9 @@ namespace com.bribevex.Common
                 }
                 value = StringUtils.ToLong(subString);
             }
-            catch (System.Exception crtlFExp)
+            catch (System.Exception e)
             {
-                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", crtlFExp);
+                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", e);
             }
             finally
             {
@@ -249,9 +249,9 @@ namespace com.bribevex.Common
                 }
                 value = StringUtils.ToULong(subString);
             }
-            catch (System.Exception crtlFExp)
+            catch (System.Exception e)
             {
-                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", crtlFExp);
+                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", e);
             }
             finally
             {
@@ -270,9 +270,9 @@ namespace com.bribevex.Common
                 }
                 value = StringUtils.ToFloat(subString);
             }
-            catch (System.Exception crtlFExp)
+            catch (System.Exception e)
             {
-                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", crtlFExp);
+                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", e);
             }
             finally
             {
@@ -291,9 +291,9 @@ namespace com.bribevex.Common
                 }
                 value = StringUtils.ToDouble(subString);
             }
-            catch (System.Exception crtlFExp)
+            catch (System.Exception e)
             {
-                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", crtlFExp);
+                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", e);
             }
             finally
             {
@@ -309,9 +309,9 @@ namespace com.bribevex.Common
                     value = string.Empty;
                 }
             }
-            catch (System.Exception crtlFExp)
+            catch (System.Exception e)
             {
-                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", crtlFExp);
+                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", e);
             }
             finally
             {
@@ -330,9 +330,9 @@ namespace com.bribevex.Common
                 }
                 value = subString.Split("|".ToCharArray());
             }
-            catch (System.Exception crtlFExp)
+            catch (System.Exception e)
             {
-                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", crtlFExp);
+                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", e);
             }
             finally
             {
@@ -351,9 +351,9 @@ namespace com.bribevex.Common
                 }
                 value = StringUtils.ToIntArray(subString, "|");
             }
-            catch (System.Exception crtlFExp)
+            catch (System.Exception e)
             {
-                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", crtlFExp);
+                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", e);
             }
             finally
             {
@@ -381,9 +381,9 @@ namespace com.bribevex.Common
                     value[i] = StringUtils.ToFloat(substr[i]);
                 }
             }
-            catch (System.Exception crtlFExp)
+            catch (System.Exception e)
             {
-                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", crtlFExp);
+                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", e);
             }
             finally
             {
@@ -409,9 +409,9 @@ namespace com.bribevex.Common
                 }
                 value = new Vector2(StringUtils.ToFloat(substr[0]), StringUtils.ToFloat(substr[1]));
             }
-            catch (System.Exception crtlFExp)
+            catch (System.Exception e)
             {
-                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", crtlFExp);
+                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", e);
             }
             finally
             {
@@ -437,9 +437,9 @@ namespace com.bribevex.Common
                 }
                 value = new Vector3(StringUtils.ToFloat(substr[0]), StringUtils.ToFloat(substr[1]), StringUtils.ToFloat(substr[2]));
             }
-            catch (System.Exception crtlFExp)
+            catch (System.Exception e)
             {
-                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", crtlFExp);
+                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", e);
             }
             finally
             {
@@ -465,9 +465,9 @@ namespace com.bribevex.Common
                 }
                 value = new Vector4(StringUtils.ToFloat(substr[0]), StringUtils.ToFloat(substr[1]), StringUtils.ToFloat(substr[2]), StringUtils.ToFloat(substr[3]));
             }
-            catch (System.Exception crtlFExp)
+            catch (System.Exception e)
             {
-                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", crtlFExp);
+                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", e);
             }
             finally
             {
@@ -486,9 +486,9 @@ namespace com.bribevex.Common
                 value.b = colorVector.z;
                 value.a = 1f;
             }
-            catch (System.Exception crtlFExp)
+            catch (System.Exception e)
             {
-                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", crtlFExp);
+                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", e);
             }
         }
         private void Set<T>(int lineIndex, ref T value, T defualtEnumValue)
@@ -507,9 +507,9 @@ namespace com.bribevex.Common
                 }
                 value = StringUtils.ToEnum<T>(subString, defualtEnumValue);
             }
-            catch (System.Exception crtlFExp)
+            catch (System.Exception e)
             {
-                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", crtlFExp);
+                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", e);
             }
             finally
             {
@@ -545,9 +545,9 @@ namespace com.bribevex.Common
                     }
                 }
             }
-            catch (System.Exception crtlFExp)
+            catch (System.Exception e)
             {
-                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", crtlFExp);
+                LogManager.LogException("table[", _fileName, "] id[", GetRowId(lineIndex), "] has invalid value in _fieldStrings[", lineIndex, "][", _currentColumns[lineIndex], "] because of ", e);
             }
             finally
             {
