@@ -591,7 +591,7 @@ namespace com.bribevex.Context.Game.Tower
                     TowerPos pos = new TowerPos(j, i);
                     if (data != null)
                     {
-                        if (data.level == 1000 || data.level == 2000)
+                        if (data.level == TowerData.RedCoin || data.level == TowerData.TreasureBox)
                         {
                             CreatDrop(pos, data);
                         }
@@ -844,7 +844,7 @@ namespace com.bribevex.Context.Game.Tower
                 return;
             }
 
-            if (targetData != null && targetData.level >= 1000)
+            if (targetData != null && targetData.level >= TowerData.RedCoin)
             {
                 CloseTipChange();
                 return;
@@ -915,7 +915,7 @@ namespace com.bribevex.Context.Game.Tower
             pressView.imgTower.color = Color.white;
 
             //UI摄像机世界坐标
-            Vector2 pos1 = (Vector2)Singleton<UIModel>.Instance.UI2DCamera.WorldToScreenPoint(main.btnShop.transform.position);
+            Vector2 pos1 = Singleton<UIModel>.Instance.UI2DCamera.WorldToScreenPoint(main.btnShop.transform.position);
             Vector2 pos2 = evt.position;
 
             if (!CanInputTwr)
@@ -931,7 +931,7 @@ namespace com.bribevex.Context.Game.Tower
                 //自身最近 | 目标不为塔 原位置
                 pressView.transform.position = twrFloors[pressPos.x, pressPos.y].transform.position;
             }
-            else if (targetData != null && targetData.level >= 1000)
+            else if (targetData != null && targetData.level >= TowerData.RedCoin)
             {
                 //特殊塔我方指定或空投宝箱目的地
                 //目的地不为炮塔
@@ -1290,14 +1290,14 @@ namespace com.bribevex.Context.Game.Tower
                 return twrFloors[p.x, p.y].position;
             }).ToArray();
 
-            List<int> changeCounts = TablePassLevel.LoadMonsters();
+            List<int> mstIds = TablePassLevel.LoadMonsters();
             int i = 0;
             SetChushengdiState(ChushengdianState.Dakai);
-            while (i < changeCounts.Count)
+            while (i < mstIds.Count)
             {
                 yield return new WaitForSeconds(GameConfig.MONSTER_CD / 1000f);
                 yield return new WaitUntil(() => { return !IsGamePause; });
-                int mstId = changeCounts[i];
+                int mstId = mstIds[i];
                 CreatMst(mstId);
                 i++;
             }
@@ -1688,14 +1688,14 @@ namespace com.bribevex.Context.Game.Tower
             Vector3 targetPos = twrFloors[pos.x, pos.y].position;
             EventTriggerListener.PointerDelegate dropClick = null;
             Transform root = null;
-            if (data.level == 1000)
+            if (data.level == TowerData.RedCoin)
             {
                 name = UIDynamicEffectName.RedCoin;
                 originPos = main.MoneyIcon.position;
                 dropClick = OnRedCoinClickDelegate;
                 root = RedCoinsRoot;
             }
-            else if (data.level == 2000)
+            else if (data.level == TowerData.TreasureBox)
             {
                 name = UIDynamicEffectName.TreasureBox;
                 originPos = main.CoinIcon.position;
@@ -1915,11 +1915,11 @@ namespace com.bribevex.Context.Game.Tower
                     if (redCoinCount < 2 && Singleton<RedPacketModel>.Instance.PlayerMoney < GameConfig.RED_PACKET_CASH_MONEY_MAX / 100f
                         && (Singleton<RedPacketModel>.Instance.PlayerMoney * 100 + Model.CrtPassRedPacketCount) < GameConfig.ACT_RED_PACKET_CASH_MONEY_MAX)
                     {
-                        drop = new TowerData() { level = 1000 };
+                        drop = new TowerData() { level = TowerData.RedCoin };
                     }
                     else if (treasureBoxCount < 2)
                     {
-                        drop = new TowerData() { level = 2000 };
+                        drop = new TowerData() { level = TowerData.TreasureBox };
                     }
                     else
                     {
