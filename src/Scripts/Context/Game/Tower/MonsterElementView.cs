@@ -27,9 +27,9 @@ namespace com.bribevex.Context.Game.Tower
         private DefenseElementView df;
         public double crtHp;
         public TableTemplateMonster table;
-        private float imgTowerChangeTime;
+        private float imgMonsterChangeTime;
         private float imgWeiChangeTime;
-        private int crtTwrSpriteIndex;
+        private int crtMonsterSpriteIndex;
         private int crtWeiSpriteIndex;
         private float hpFullWidth;
 
@@ -43,8 +43,8 @@ namespace com.bribevex.Context.Game.Tower
             this.table = table;
             fullHP = table.hp * df.TablePassLevel.diff;
             crtHp = fullHP;
-            crtTwrSpriteIndex = 1;
-            imgTowerChangeTime = 0;
+            crtMonsterSpriteIndex = 1;
+            imgMonsterChangeTime = 0;
             hpFullWidth = imgHPBg.rectTransform.rect.width;
             lastLocalPos = transform.localPosition;
             transform.position = df.MonsterPath.First();
@@ -69,23 +69,23 @@ namespace com.bribevex.Context.Game.Tower
 
         public void ChangeSpriteState()
         {
-            imgTowerChangeTime += Time.deltaTime;
-            if (imgTowerChangeTime >= table.changeTime)
+            imgMonsterChangeTime += Time.deltaTime;
+            if (imgMonsterChangeTime >= table.changeTime)
             {
-                if (crtTwrSpriteIndex == 1)
+                if (crtMonsterSpriteIndex == 1)
                 {
                     RSpriteLoader.SetSprite(imgMonster, table.sprite2, false, null);
 
-                    crtTwrSpriteIndex = 2;
+                    crtMonsterSpriteIndex = 2;
                 }
                 else
                 {
                     RSpriteLoader.SetSprite(imgMonster, table.sprite1, false, null);
 
-                    crtTwrSpriteIndex = 1;
+                    crtMonsterSpriteIndex = 1;
                 }
 
-                imgTowerChangeTime = 0;
+                imgMonsterChangeTime = 0;
             }
 
             imgWeiChangeTime += Time.deltaTime;

@@ -84,7 +84,7 @@ namespace com.bribevex.Context.Game.Tower
                 Tip.transform.position = new Vector3(100, Hand.position.y-guideData.uiOffset.y+0.75f, Hand.position.z);
                 JianTou.position = Hand.position - guideData.uiOffset + new Vector3(0, 0.4f, 0);
             }
-            JianTouYDownMove();
+            JianTouBigger();
             HandBigger();
         }
 
@@ -109,19 +109,19 @@ namespace com.bribevex.Context.Game.Tower
             Hand.DOLocalMoveY(-160, 1).SetLoops(600);
         }
 
-        private void JianTouYDownMove()
+        private void JianTouBigger()
         {
             JianTou.DOScale(new Vector3(1f, 1f, 1f), 0.5f).OnComplete(() =>
             {
-                JianTouYUpMove();
+                JianTouSmaller();
             });
         }
 
-        private void JianTouYUpMove()
+        private void JianTouSmaller()
         {
             JianTou.DOScale(new Vector3(0.9f, 0.9f, 1f), 0.5f).OnComplete(() =>
             {
-                JianTouYDownMove();
+                JianTouBigger();
             });
         }
 
