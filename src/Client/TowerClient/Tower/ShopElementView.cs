@@ -98,7 +98,7 @@ namespace com.bribevex.Context.Game.Tower
             }
             else
             {
-                if ((int)Mathf.Min((level + 4), 66) > topLevel)
+                if (Mathf.Min((level + 4), 66) > topLevel)
                 {
                     TipText.text = ManagerMediator.TextDict.GetString(TextDictType.UnLockTank, Mathf.Min((level + 4), 66));
                     Tip.SetActiveSilent(true);
@@ -139,7 +139,7 @@ namespace com.bribevex.Context.Game.Tower
             }
             else
             {
-                if ((int)Mathf.Min((level + 4), 66) > topLevel)
+                if (Mathf.Min((level + 4), 66) > topLevel)
                 {
                     Singleton<UISignalManager>.Instance.ShowPromptSignal.Dispatch(ManagerMediator.TextDict.GetString(TextDictType.ConNotEnough));
                     return;
@@ -187,7 +187,7 @@ namespace com.bribevex.Context.Game.Tower
             }
             else
             {
-                if ((int)Mathf.Min((level + 4), 66) > topLevel)
+                if (Mathf.Min((level + 4), 66) > topLevel)
                 {
                     Singleton<UISignalManager>.Instance.ShowPromptSignal.Dispatch(ManagerMediator.TextDict.GetString(TextDictType.ConNotEnough));
                     return;

@@ -43,8 +43,7 @@ namespace com.bribevex.Context.Game.Tower
         {
             if (obj is TowerPos)
             {
-                var a = (TowerPos) obj;
-                return this == a;
+                return this == (TowerPos) obj;
             }
 
             return false;

@@ -452,8 +452,7 @@ namespace com.bribevex.Context.Game.Tower
         {
             if (Model.skillCdTime > 0)
             {
-                string format = SystemTimeManager.GetTimeDayHourMinuteSecondFormat((int)Model.skillCdTime);
-                txJasuCd.text = format;
+                txJasuCd.text = SystemTimeManager.GetTimeDayHourMinuteSecondFormat((int)Model.skillCdTime);
                 Model.skillCdTime -= Time.deltaTime;
                 if (spineJiasu.startingAnimation == "time_1")
                 {

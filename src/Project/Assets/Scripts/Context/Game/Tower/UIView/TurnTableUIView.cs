@@ -199,7 +199,7 @@ namespace com.bribevex.Context.Game.Tower
 
         private void StartRotate(int targetId)
         {
-            var rotateTrans = null as Transform;
+            Transform rotateTrans = null;
             Debug.Log($"TargetID:{targetId}");
             isTurntableRotating = true;
             int rotateAngle;
