@@ -219,13 +219,13 @@ namespace com.bribevex.Activity
                     }
                     else
                     {
-                        double c = _count * ManagerMediator.ConfigManager.GameConstantsConfig.PHONE_COIN *
+                        double coins = _count * ManagerMediator.ConfigManager.GameConstantsConfig.PHONE_COIN *
                                    Singleton<TowerModel>.Instance.CrtTopBaseReward;
                         // 增加 金币
                  
                         Singleton<com.bribevex.Context.Game.Tower.TowerSignalManager>.Instance.ViewSignalManager
-                            .ChangeCoinSignal.Dispatch(c);
-                        _count = (int) c;
+                            .ChangeCoinSignal.Dispatch(coins);
+                        _count = (int) coins;
                     }
 
                     Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam()

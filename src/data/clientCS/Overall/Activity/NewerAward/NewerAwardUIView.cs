@@ -100,14 +100,14 @@ namespace com.bribevex.Activity
         {
             // 获取当日开奖时间
             int dayHour = ActivityModel.NEWER_AWARD_KAI_JIANG_TIME;
-            long todayTime = timeManager.GetStartTimeOfThisDay(timeManager.ServerTime) + dayHour * 3600000L;
+            long todayTime = timeManager.GetStartTimeOfThisDay(timeManager.ServerTime) + dayHour * SystemTimeManager.MilliSecondsPerHour;
             endTimeFormat = SystemTimeManager.ConvertUTCDateTime(todayTime);
 
             isTodayTurn = timeManager.ServerTime < (todayTime); // 判断当前时间是否超过了今天的开奖时间
 
             // 获取奖励开奖时间
-            openAwardTime = timeManager.GetStartTimeOfThisDay(timeManager.ServerTime) + dayHour * 3600000L;
-            openNextAwardTime = timeManager.GetStartTimeOfThisDay(timeManager.ServerTime) + 24 * 3600000L + dayHour * 3600000L;
+            openAwardTime = timeManager.GetStartTimeOfThisDay(timeManager.ServerTime) + dayHour * SystemTimeManager.MilliSecondsPerHour;
+            openNextAwardTime = timeManager.GetStartTimeOfThisDay(timeManager.ServerTime) + SystemTimeManager.MilliSecondsPerDay + dayHour * SystemTimeManager.MilliSecondsPerHour;
 
             // 编配奖励信息
             InitNewerAwardWraps();
@@ -163,9 +163,9 @@ namespace com.bribevex.Activity
 
                     foreach (NewerAwardWrap item in awards)
                     {
-                        AwardElementView wrap = GameObjectHelper.Instantiate(targetAsset, AwardContent).TouchAutoInjectUI<AwardElementView>();
+                        AwardElementView awardElement = GameObjectHelper.Instantiate(targetAsset, AwardContent).TouchAutoInjectUI<AwardElementView>();
 
-                        wrap.Initialize(this, item);
+                        awardElement.Initialize(this, item);
                     }
 
                     if (countDownCoroutine != null)

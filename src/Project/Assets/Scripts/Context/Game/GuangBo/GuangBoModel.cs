@@ -102,7 +102,7 @@ namespace com.bribevex.Context.Game.GuangBo
                 com.bribevex.Common.Singleton<com.bribevex.Context.UI.UIModel>.Instance.GuangBoColumn, false);
 
             var crtChannelType = CurrentGuangBoType();
-            var crtChannelName = string.Empty;
+            var crtContent = string.Empty;
 
             if (crtChannelType == GuangBoDefine.GuangBoChannelType.All &&
                 DefaultChannelGuangBoInfos.Count != 0)
@@ -129,10 +129,10 @@ namespace com.bribevex.Context.Game.GuangBo
                     }
                     _currentPlayingGuangBoInfo = DefaultChannelGuangBoInfos[DefaultGuangBoInfoIndex];
                 }
-                crtChannelName = _currentPlayingGuangBoInfo.Content;
+                crtContent = _currentPlayingGuangBoInfo.Content;
 
                 com.bribevex.Common.Singleton<GuangBoSignalManager>.Instance.CommandSignalManager.GuangBoColumnSignal
-                    .Dispatch(crtChannelName);
+                    .Dispatch(crtContent);
                 DefaultGuangBoInfoIndex++;
 
                 com.bribevex.Common.UnitySingletonPersistent<SDK.UnitySDKManager>.Instance.GameRecord.Role.DefaultGuangBoInfoIndex =
@@ -146,7 +146,7 @@ namespace com.bribevex.Context.Game.GuangBo
                 return;
             }
 
-            com.bribevex.Common.StringUtils.GetStrWight(crtChannelName, "UI/Fonts/SimHei/SimHei", 20,
+            com.bribevex.Common.StringUtils.GetStrWight(crtContent, "UI/Fonts/SimHei/SimHei", 20,
                 delegate(int length)
                 {
                     com.bribevex.Common.Singleton<CountDownTimeManager>.Instance.AddEveryDelegateToTimeCalc(ToString(),
