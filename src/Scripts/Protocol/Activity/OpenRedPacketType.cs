@@ -5,6 +5,5 @@ namespace com.bribevex.Activity
         VideoRedPacket,
         LevelRedPacket,
         Other,
-        NormalRedPacket = VideoRedPacket, //视频红包的旧名
     }
 }

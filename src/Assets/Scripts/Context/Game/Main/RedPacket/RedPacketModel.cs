@@ -348,7 +348,7 @@ namespace com.bribevex.Context.Game.RedPacket
                 - phoneChipServerData.phoneDrawCount;
             Singleton<ActivitySignalManager>.Instance.ViewSignalManager.RefreshPhoneChipIconSignal.Dispatch();
             RedPacketHandleMessage.SendRedPackGainMsg();
-            if (Singleton<ActivityModel>.Instance.OpenRedPacketType == OpenRedPacketType.NormalRedPacket)
+            if (Singleton<ActivityModel>.Instance.OpenRedPacketType == OpenRedPacketType.VideoRedPacket)
             {
                 Singleton<ActivitySignalManager>.Instance.ViewSignalManager.VideoRedpacketSignal.Dispatch();
             }
