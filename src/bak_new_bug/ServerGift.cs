@@ -84,8 +84,7 @@ public class ServerGift : ActivityIconBase
 
     bool IsServerGiftOpen()
     {
-        int serverGifOpenLevel = ActivityModel.SERVER_GIFT_OPEN_LEVEL;
-        if (Singleton<ActivityModel>.Instance.gameDetailData.GameLevel < serverGifOpenLevel)
+        if (Singleton<ActivityModel>.Instance.gameDetailData.GameLevel < ActivityModel.SERVER_GIFT_OPEN_LEVEL)
         {
             return false;
         }

@@ -90,8 +90,8 @@ namespace com.bribevex.Activity
         {
 
             var remainDay = ActivityModel.SERVER_GIFT_ACTIVITY_TIME - 1;
-            var endTime = Singleton<ActivityModel>.Instance.gameDetailData.CreateTime + 24L * 60 * 60 * 1000 * remainDay;
-            endTime = ManagerMediator.SystemTimeManager.GetStartTimeOfThisDay(endTime) + 24L * 60 * 60 * 1000;
+            var endTime = Singleton<ActivityModel>.Instance.gameDetailData.CreateTime + SystemTimeManager.MilliSecondsPerDay * remainDay;
+            endTime = ManagerMediator.SystemTimeManager.GetStartTimeOfThisDay(endTime) + SystemTimeManager.MilliSecondsPerDay;
             return endTime - ManagerMediator.SystemTimeManager.ServerTime;
         }
 

@@ -66,7 +66,7 @@ namespace com.bribevex.Activity
                     Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new Context.UI.OpenUICommand.CommandParam()
                     {
                         UIName = UIDefine.Name.ClaimItem,
-                        ShowParams = new object[] { (ItemType) targetItem.itemType, res, Context.Game.Tower.ClaimState.DoubleRate}
+                        ShowParams = new object[] { targetItem.itemType, res, Context.Game.Tower.ClaimState.DoubleRate}
                     });
                     break;
                 case ItemType.REDPACKET:

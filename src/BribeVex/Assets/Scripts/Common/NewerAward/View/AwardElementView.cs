@@ -72,16 +72,14 @@ namespace com.bribevex.Activity {
 
 			// Complete Type 1 : Watch one video award.
 			if (type == 1) {
-				int CompletedTimes = baseData.completedTimes;
 				return string.Format(ManagerMediator.TextDict.GetString(TextDictType.WatchVideoNumberButton),
-					CompletedTimes
+					baseData.completedTimes
 					, baseData.newerAward.TargetValue);
 			}
 			// Complete Type 2 : Share one award.
 			else if (type == 2) {
-				var completedTimes = baseData.completedTimes;
 				return string.Format(ManagerMediator.TextDict.GetString(TextDictType.ShareNumberButton)
-					, completedTimes
+					, baseData.completedTimes
 					, baseData.newerAward.TargetValue);
 			}
 			else return "Error type!";
