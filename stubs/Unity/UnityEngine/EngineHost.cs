@@ -144,7 +144,7 @@ namespace UnityEngine
         {
             Canvas canvas = go.GetComponentInParent<Canvas>();
             Camera camera = null == canvas ? Camera.main : canvas.renderMode == RenderMode.ScreenSpaceOverlay ? null : canvas.worldCamera;
-            return null == camera ? (Vector2)go.transform.position : (Vector2)camera.WorldToScreenPoint(go.transform.position);
+            return null == camera ? go.transform.position : camera.WorldToScreenPoint(go.transform.position);
         }
 
         private static Camera EventCamera(GameObject go)
@@ -192,8 +192,7 @@ namespace UnityEngine
             data.pointerPress = go;
             Handler<IPointerDownHandler>(go)?.OnPointerDown(data);
             Handler<IPointerUpHandler>(go)?.OnPointerUp(data);
-            IPointerClickHandler click = Handler<IPointerClickHandler>(go);
-            click?.OnPointerClick(data);
+            Handler<IPointerClickHandler>(go)?.OnPointerClick(data);
             return true;
         }
 

@@ -291,7 +291,7 @@ namespace UnityEngine
             {
                 if (pair.Key is Component from)
                 {
-                    CopyFields(from, (Component)pair.Value, map);
+                    CopyFields(from, pair.Value, map);
                 }
             }
             Vector3 world = source.transform.position;

@@ -173,7 +173,7 @@ namespace UnityEngine
             {
                 return node.gameObject;
             }
-            return typeof(Component).IsAssignableFrom(type) ? (object)node.GetComponent(type) : null;
+            return typeof(Component).IsAssignableFrom(type) ? node.GetComponent(type) : null;
         }
 
         private static Transform Named(Transform parent, string name)
