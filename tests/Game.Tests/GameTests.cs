@@ -20,7 +20,7 @@ using static Game.Tests.GameFixture;
 namespace Game.Tests
 {
     /// <summary>
-    /// The jobs of the game as a player meets them, through clicks on the screens of one running game.
+    /// The game as a player meets it, through clicks on the screens of one running game.
     /// </summary>
     [Collection("game")]
     public class GameTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Jobs that span the program's start: the player run as ./play runs it, on a phone folder of its own,
+    /// Runs that span the program's start: the player run as ./play runs it, on a phone folder of its own,
     /// against a server stand-in of this class.
     /// </summary>
     [Collection("game")]
@@ -91,7 +91,7 @@ namespace Game.Tests
             string[] first = tanks[1].Split('\t');
             first[9] = "123";
             tanks[1] = string.Join("\t", first);
-            File.WriteAllLines(Path.Combine(phone, "archive", "1.0.0", "updatetable.bytes"), tanks);
+            File.WriteAllLines(Path.Combine(phone, "archive", UnityEngine.Application.version, "updatetable.bytes"), tanks);
 
             Assert.Matches(@"BuyTank \*\n(.*\n)*?\s+Price\n\s+Value ""123""", Play(phone, "frames 150", "screen"));
         }

@@ -146,14 +146,14 @@ namespace Game.Tests
             return Build(() => GM(level.ToString()));
         }
 
-        // a drop (1000 a red coin, 2000 a box) landed on the first empty cell, as UpdateDrop lands it
+        // a drop (TowerData.RedCoin or TreasureBox) landed on the first empty cell, as UpdateDrop lands it
         private string Drop(int level)
         {
             TowerPos pos = Info.GetEmptyTwrPos(Model.FloorTypes);
             Info.Towers[pos.x, pos.y] = new TowerData { level = level };
             Defense.CreatDrop(pos, Info.Towers[pos.x, pos.y]);
             game.Until(() => !Defense.preDrops.Any());
-            return (1000 == level ? "RedCoins" : "TreasureBoxes") + "/Drop" + pos.x + "_" + pos.y;
+            return (TowerData.RedCoin == level ? "RedCoins" : "TreasureBoxes") + "/Drop" + pos.x + "_" + pos.y;
         }
 
         [Fact]
@@ -246,7 +246,7 @@ namespace Game.Tests
         {
             string tank = Hammer();
             Drag(tank, "TwrFloors/TwrFloor1-0");
-            Drag(tank, Drop(1000));
+            Drag(tank, Drop(TowerData.RedCoin));
             Assert.Equal(1, Info.Towers[0, 1].level);
             Assert.Equal(Defense.twrFloors[0, 1].position, Model.twrViews[0, 1].transform.position);
 
@@ -316,8 +316,8 @@ namespace Game.Tests
         {
             Model.isGetRedPacketViewOpen = false;
             Info.crtPassRedPacketCount = 5;
-            game.Click(Board + Drop(1000));
-            game.Click(Board + Drop(1000));
+            game.Click(Board + Drop(TowerData.RedCoin));
+            game.Click(Board + Drop(TowerData.RedCoin));
             game.Until(() => 0 == Info.GetRedCoinCount() && "6/6" == game.Text(Board + "btnCrtRedPacketCount/Text"));
             Assert.Equal(6, Model.CrtPassRedPacketCount);
             Assert.False(IsOpen(UIDefine.Name.RedPacketMain));
@@ -326,7 +326,7 @@ namespace Game.Tests
         [Fact]
         public void TreasureBoxOffersGoldWhichTheClaimAdds()
         {
-            game.Click(Board + Drop(2000));
+            game.Click(Board + Drop(TowerData.TreasureBox));
             string offer = game.Text("ClaimItem/ContentPanel/ItemPanel/ItemNumImg/ItemNumTxt");
             game.Click("ClaimItem/ContentPanel/BottomPanel/ClaimBtnContainer/SingleClaimBtn");
             game.Until(() => Info.Coin > 200);
